@@ -1,0 +1,30 @@
+using System.Windows;
+using System.Windows.Controls;
+using DevComponents.WpfDesign.Shared;
+
+namespace DevComponents.WPF.Controls.VisualStudio.Design
+{
+    /// <summary>
+    /// Adds a data form header and a help button to the selection task menu that the designer shows
+    /// when a data form is primary-selected.
+    /// </summary>
+    public class DataFormPrimarySelectionAdorner : PrimarySelectionAdornerWithTasks
+    {
+        protected override void CreateTaskCommands(TaskList taskList)
+        {
+            taskList.Items.Add(CreateTaskHeaderLabel("DataForm Tasks"));
+            // Added before calling the base method, so these entries appear above whatever entries
+            // the base class contributes.
+            taskList.Items.Add(CreateTaskMenuButton("OpenDataFormQuickStartArticle", "Open Quick Start Article", null, OpenDataFormQuickStartArticleExecuted));
+            base.CreateTaskCommands(taskList);
+        }
+
+        /// <summary>
+        /// Passes the link to the shell, which opens it in the user's default browser.
+        /// </summary>
+        private void OpenDataFormQuickStartArticleExecuted(object sender, RoutedEventArgs e)
+        {
+            System.Diagnostics.Process.Start("http://www.controlvendor.example/kb2/?p=1427");
+        }
+    }
+}
