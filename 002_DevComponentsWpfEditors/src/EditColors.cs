@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Media;
 using DevComponents.WpfEditors.Themes;
+using DevComponents.WpfSchedule;
 
 namespace DevComponents.WpfEditors
 {

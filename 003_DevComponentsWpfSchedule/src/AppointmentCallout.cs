@@ -105,17 +105,9 @@ namespace DevComponents.WpfSchedule
         /// <param name="newValue"></param>
         protected virtual void OnCategoryColorChanged(string oldValue, string newValue)
         {
-            // A null or empty colour selects the "Default" resource set, so the brushes always
-            // resolve to some key.
-            string color = "Default";
-            if (!String.IsNullOrEmpty(newValue))
-                color = newValue;
-
-            // The brushes are set as resource references rather than fixed values, so they follow
-            // theme or dictionary changes; the key is the appointment prefix, the colour name,
-            // then "Background" or "Border".
-            this.SetResourceReference(AppointmentBackgroundProperty, new ComponentResourceKey(typeof(ScheduleColors), ScheduleColors.Appointment + color + "Background"));
-            this.SetResourceReference(AppointmentBorderBrushProperty, new ComponentResourceKey(typeof(ScheduleColors), ScheduleColors.Appointment + color + "Border"));
+            // The same brushes as the appointment view: a '#' ARGB colour directly, otherwise the
+            // resource references Appointment + colour name (or "Default") + Background/Border.
+            AppointmentView.SetCategoryBrushes(this, AppointmentBackgroundProperty, AppointmentBorderBrushProperty, newValue);
         }
 
         /// <summary>

@@ -12,7 +12,6 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Threading;
-using DevComponents.WpfEditors;
 using DevComponents.WpfSchedule.Extensions;
 using DevComponents.WpfSchedule.Model;
 using DevComponents.WpfSchedule.Themes;

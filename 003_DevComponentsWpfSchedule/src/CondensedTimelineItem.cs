@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using DevComponents.WpfSchedule.Model;
 
 namespace DevComponents.WpfSchedule
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Globalization;
 using System.Windows.Input;
-using DevComponents.WpfEditors.Internal;
 
 namespace DevComponents.WpfSchedule
 {

@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using DevComponents.WpfSchedule.Model;
-using DevComponents.WpfSchedule.Utilities;
 
 namespace DevComponents.WpfSchedule
 {

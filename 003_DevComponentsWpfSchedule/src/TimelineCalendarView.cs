@@ -3,12 +3,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using DevComponents.WpfSchedule.Views;
 using System.Windows.Input;
 using System.ComponentModel;
 using System.Windows.Controls.Primitives;
 using System.Collections.Specialized;
-using DevComponents.WpfSchedule.ViewData;
 
 namespace DevComponents.WpfSchedule
 {

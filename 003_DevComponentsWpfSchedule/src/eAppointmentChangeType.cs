@@ -16,6 +16,10 @@ namespace DevComponents.WpfSchedule
         /// <summary>
         /// Indicates that <see cref="DevComponents.WpfSchedule.Model.Appointment">Appointment</see> owner is changed.
         /// </summary>
-        OwnerChanged
+        OwnerChanged,
+        /// <summary>
+        /// Indicates that <see cref="DevComponents.WpfSchedule.Model.Appointment">Appointment</see> owner is about to change.
+        /// </summary>
+        OwnerChanging
     }
 }

@@ -48,6 +48,10 @@ namespace DevComponents.WpfSchedule
         /// <summary>
         /// Indicates Timeline view header.
         /// </summary>
-        TimelineHeader
+        TimelineHeader,
+        /// <summary>
+        /// Indicates an item (appointment or custom item) in the view.
+        /// </summary>
+        Item
     }
 }

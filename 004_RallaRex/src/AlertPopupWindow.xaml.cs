@@ -54,7 +54,7 @@ namespace RallaRex
         }
 
         public bool Flag_ShowAdditionalInformation = false;
-        public PromptAlertWindowButtonEnum PromptAlertWindowButton = PromptAlertWindowButtonEnum.None;
+        public PromptAlertWindowButtonEnum PromptAlertWindowButton = PromptAlertWindowButtonEnum.OK;
         /// <summary>
         /// Clicking the symbol image toggles the extra text. Two clicks bring back the plain
         /// prompt, and AdditionalInformation is read at click time.

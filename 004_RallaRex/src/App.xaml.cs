@@ -45,6 +45,12 @@ namespace RallaRex
             }
         }
 
+        private void App_Startup(object sender, StartupEventArgs e)
+        {
+            // MainWindow builds its layout in code, so there is no MainWindow.xaml to start from.
+            new MainWindow().Show();
+        }
+
         private void App_DispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
             MainWindowHelper.Helper_Popup_ShowAlertMessage("Unfortunately the application has reached an unknown state. Please restart the application again.\n\nError:" + e.Exception.Message.ToString(), "Application Error", PromptAlertWindowButtonEnum.Close);

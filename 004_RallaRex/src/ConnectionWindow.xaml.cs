@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Controls;
-using Zeroconf;
 using System.Windows.Threading;
 using System.Windows;
 using System.Windows.Input;
@@ -16,7 +15,6 @@ using RallaRex.Properties;
 using System.Management;
 using System.Net.Sockets;
 using System.Net;
-using FontAwesome.WPF;
 
 namespace RallaRex
 {
@@ -313,7 +311,7 @@ namespace RallaRex
                                             // All good, login establish, open the main window
                                             MainWindowHelper.Helper_WaitForXSeconds_NoPopup(1);
                                             this.Hide();
-                                            ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(ForceDisconnect: false);
+                                            ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(false);
                                         }
                                         else
                                         {
@@ -327,7 +325,7 @@ namespace RallaRex
                                         // All good, login establish, open the main window
                                         MainWindowHelper.Helper_WaitForXSeconds_NoPopup(1);
                                         this.Hide();
-                                        ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(ForceDisconnect: false);
+                                        ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(false);
                                     }
                                 }
                             }
@@ -375,7 +373,7 @@ namespace RallaRex
                                             // All good, login establish, open the main window
                                             MainWindowHelper.Helper_WaitForXSeconds_NoPopup(1);
                                             this.Hide();
-                                            ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(ForceDisconnect: false);
+                                            ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(false);
                                         }
                                         else
                                         {
@@ -389,7 +387,7 @@ namespace RallaRex
                                         // All good, login establish, open the main window
                                         MainWindowHelper.Helper_WaitForXSeconds_NoPopup(1);
                                         this.Hide();
-                                        ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(ForceDisconnect: false);
+                                        ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(false);
                                     }
                                 }
                             }
@@ -446,7 +444,7 @@ namespace RallaRex
                                         // All good, login establish, open the main window
                                         MainWindowHelper.Helper_WaitForXSeconds_NoPopup(1);
                                         this.Hide();
-                                        ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(ForceDisconnect: false);
+                                        ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(false);
                                         // The success paths return here, so the window stays
                                         // hidden. Every other outcome falls through to the re-show
                                         // below.
@@ -464,7 +462,7 @@ namespace RallaRex
                                     // All good, login establish, open the main window
                                     MainWindowHelper.Helper_WaitForXSeconds_NoPopup(1);
                                     this.Hide();
-                                    ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(ForceDisconnect: false);
+                                    ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(false);
                                     return;
                                 }
                             }
@@ -521,7 +519,7 @@ namespace RallaRex
                                         // All good, login establish, open the main window
                                         MainWindowHelper.Helper_WaitForXSeconds_NoPopup(1);
                                         this.Hide();
-                                        ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(ForceDisconnect: false);
+                                        ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(false);
                                         return;
                                     }
                                     else
@@ -536,7 +534,7 @@ namespace RallaRex
                                     // All good, login establish, open the main window
                                     MainWindowHelper.Helper_WaitForXSeconds_NoPopup(1);
                                     this.Hide();
-                                    ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(ForceDisconnect: false);
+                                    ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(false);
                                     return;
                                 }
                             }
@@ -809,7 +807,7 @@ namespace RallaRex
             ((MainWindow)Application.Current.MainWindow).Helper_Priority_GenerateConfigFile(Helper_ApplicationPathHandler.GET_Path_AppRoamingPriorityFileName());
 
             // Lets go and open the main window in offline mode
-            ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(ForceDisconnect: true);
+            ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(true);
         }
 
         /// <summary>
@@ -838,7 +836,7 @@ namespace RallaRex
             ((MainWindow)Application.Current.MainWindow).Helper_Priority_GenerateConfigFile(Helper_ApplicationPathHandler.GET_Path_AppRoamingPriorityFileName());
 
             // Lets go and open the main window in offline mode
-            ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(ForceDisconnect: true);
+            ((MainWindow)Application.Current.MainWindow).MainWindow_Opening(true);
         }
 
         private void Button_manual_Click(object sender, RoutedEventArgs e)
@@ -1275,12 +1273,12 @@ namespace RallaRex
                                     if (((MainWindow)Application.Current.MainWindow).LoginToDevice() == true)
                                     {
                                         // Wait for 2s to let device do repo save followup
-                                        MainWindowHelper.Helper_WaitForXMilliSeconds(2000, customMessage: "Processing...");
+                                        MainWindowHelper.Helper_WaitForXMilliSeconds(2000, title: "Processing...");
 
                                         // Re-boot the device to test the devices ability to reboot
                                         ((MainWindow)Application.Current.MainWindow).MainWindow_DisconnectFromDevice();
 
-                                        MainWindowHelper.Helper_WaitForXMilliSeconds(3000, customMessage: "Processing...");
+                                        MainWindowHelper.Helper_WaitForXMilliSeconds(3000, title: "Processing...");
                                     }
                                     else
                                     {
@@ -1341,11 +1339,11 @@ namespace RallaRex
                                 if (((MainWindow)Application.Current.MainWindow).LoginToDevice() == true)
                                 {
                                     // Wait for 2s to let device do repo save followup
-                                    MainWindowHelper.Helper_WaitForXMilliSeconds(2000, customMessage: "Processing...");
+                                    MainWindowHelper.Helper_WaitForXMilliSeconds(2000, title: "Processing...");
 
                                     // Re-boot the device to test the devices ability to reboot
                                     ((MainWindow)Application.Current.MainWindow).MainWindow_DisconnectFromDevice();
-                                    MainWindowHelper.Helper_WaitForXMilliSeconds(3000, customMessage: "Processing...");
+                                    MainWindowHelper.Helper_WaitForXMilliSeconds(3000, title: "Processing...");
                                 }
                                 else
                                 {

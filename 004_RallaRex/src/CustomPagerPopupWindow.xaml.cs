@@ -4,7 +4,6 @@ using System.Windows.Input;
 using System.Windows.Controls.Primitives;
 using DevComponents.WpfEditors;
 using System.Windows.Markup.Localizer;
-using RallaRex.DataObjects;
 using RallaRex.Helpers;
 
 namespace RallaRex

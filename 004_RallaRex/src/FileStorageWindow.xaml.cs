@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
-using RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoConfig;
 using static RallaRex.Helpers.Helper_InputValidators;
 using RallaRex.Repository;
 using Microsoft.Win32;

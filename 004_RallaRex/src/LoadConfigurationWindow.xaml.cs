@@ -1264,7 +1264,7 @@ namespace RallaRex
                     // "ERROR".
                     if (System.IO.File.Exists(Helper_ApplicationPathHandler.GET_Path_AppRoamingDaylightSavingsFileName()))
                     {
-                        if (((MainWindow)System.Windows.Application.Current.MainWindow).COMMSMODE == Helper_ApplicationPathHandler.COMMSMODE_IS.COMMSMODE_RS232)
+                        if (((MainWindow)System.Windows.Application.Current.MainWindow).COMMSMODE == RepoConfig.CommsModeEnum.SERIAL)
                         {
                             if (((MainWindow)System.Windows.Application.Current.MainWindow).Helper_FileSystem_XMODEM_SendSingleFile(Helper_FirmwarePathHandler.GET_Path_DaylightSavingsFilePathAndName(), Helper_ApplicationPathHandler.GET_Path_AppRoamingDaylightSavingsFileName(), true, true, false) == false)
                             {

@@ -2,13 +2,12 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;
 using RallaRex.Scheduler;
-using RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoConfig;
 
 namespace RallaRex
 {
     public partial class LogicInputsOutputsWindow8 : Window
     {
-        SchedulerRepository schedulerRepository;
 
         /// <summary>
         /// Fills every GPI and GPO control from the stored device config, using slot indices 0 to 7

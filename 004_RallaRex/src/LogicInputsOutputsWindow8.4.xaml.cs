@@ -1,4 +1,3 @@
-using EWSoftware.PDI.Data;
 using System;
 using System.Linq;
 using System.Windows;

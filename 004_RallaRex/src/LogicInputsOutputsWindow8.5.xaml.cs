@@ -4,9 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 
-using RallaRex.Setup;
-using RallaRex.Messages;
-using RallaRex.LogicScenes;
 using RallaRex.Repository;
 
 

@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Xceed.Wpf.Toolkit;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
 using System.Windows.Automation.Provider;
-using static RallaRex.SplashScreen.SplashScreenL2Base;
 using System.Runtime.CompilerServices;
-using RallaRex.Glyphs;
 using RallaRex.Helpers;
-using RallaRex.Initializers;
 using RallaRex.Repository;
 
 namespace RallaRex
@@ -673,7 +669,7 @@ namespace RallaRex
 
             // The checkbox holds the opposite of the flag: a false flag checks the box and a true
             // flag clears it.
-            if (Helper_LocalConfigurationHandler.Get_FlagPromptSchedulerInfoWindow() == false)
+            if (Helper_LocalConfigurationHandler.Get_FlagPromptGPIOInfoWindow() == false)
             {
                 helpPopup.CheckBox_ShowInfoPrompt.IsChecked = true;
             }

@@ -1,26 +1,11 @@
-using ToggleSwitch;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using RallaRex.Backups;
-using RallaRex.Enums;
-using RallaRex.HelperClasses;
-using RallaRex.HelperClasses.CustomExtensions;
-using RallaRex.Repository.RepoConfig;
-using RallaRex.Repository.ZmRepo;
+using static RallaRex.Repository.RepoConfig;
 using RallaRex.Scheduler;
-using RallaRex.Settings;
-using static RallaRex.BarixBackup;
-using static RallaRex.Library.CustomExtensions;
 using static RallaRex.Scheduler.SchedulerAddEditTaskScheduleWindow;
-using Log = RallaRex.LogHelper.Log;
 using MessageBox = System.Windows.MessageBox;
 using Microsoft.Win32;
-using FontAwesome.WPF;
-using RallaRex.Classes;
-using Xceed.Wpf.Toolkit.Core;
-using RallaRex.Classes.Managers;
-using RallaRex.ZMNetworkDriver;
 
 namespace RallaRex
 {

@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using static RallaRex.MainWindowHelper;
 using static RallaRex.Repository.RepoHandler_Get;
-using RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoConfig;
 using RallaRex.Scheduler;
 
 namespace RallaRex

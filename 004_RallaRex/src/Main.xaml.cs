@@ -5,13 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Input;
 using Xceed.Wpf.Toolkit;
-using Xceed.Wpf.Toolkit.Primitives;
-using static RallaRex.DeviceManager;
-using static RallaRex.InputFilterEditor;
 using RallaRex.Repository;
-using RallaRex.Repository.Data.Observable;
-using RallaRex.Repository.Data;
-using RallaRex.Repository.Data.Observable.DSP;
 
 namespace RallaRex
 {

@@ -428,9 +428,9 @@ namespace RallaRex
                 popupWindow.ShowDialog();
             }
 
-            // Both models use the 8-channel window class. For MODEL_88, channels 5 to 8 are
+            // Both models use the 8-channel window class. For ZONEMIX4, channels 5 to 8 are
             // hidden.
-            if (ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.MODEL_88)
+            if (ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.ZONEMIX4)
             {
                 if (LogicInputsOutputsSubWindow8 == null || LogicInputsOutputsSubWindow8.IsLoaded == false)
                 {
@@ -615,7 +615,7 @@ namespace RallaRex
         {
             // Serial mode fetches the file over XMODEM. Other modes use HTTP GET. In both cases
             // the file is written to the same app roaming path.
-            if (this.COMMSMODE == RepoConfig.CommsModeEnum.COMMS_MODE_SERIALPORT) 
+            if (this.COMMSMODE == RepoConfig.CommsModeEnum.SERIAL) 
             { 
                 if (Helper_FileSystem_XMODEM_RetrieveSingleFile(Helper_FirmwarePathHandler.GET_Path_DaylightSavingsFilePathAndName(),
                                                                 Helper_ApplicationPathHandler.GET_Path_AppRoamingDaylightSavingsFileName(),

@@ -1,4 +1,3 @@
-using EWSoftware.PDI.Data;
 using Microsoft.Win32;
 using System;
 using System.Diagnostics;
@@ -321,7 +320,7 @@ namespace RallaRex
                 PresetNameChangeWindow.Activate();
             }
             //Reset selection after action is completed
-            comboBox_preset_action_global.SelectedIndex = (int)CommonEnum.ZERO;
+            comboBox_preset_action_global.SelectedIndex = 0;
         }
         /// <summary>
         /// Maps a zone combo list position to a preset number from 1 to 4. Positions 4-7, 11-14 and
@@ -330,7 +329,7 @@ namespace RallaRex
         /// </summary>
         private int comboBox_preset_action_zoneX_GetPresetNumFromListIndex(int listIndex)
         {
-            int presetActionInt = (int)CommonEnum.ZERO;
+            int presetActionInt = 0;
 
             switch (listIndex)
             {
@@ -368,7 +367,7 @@ namespace RallaRex
                     }
                 default:
                     {
-                        presetActionInt = (int)CommonEnum.ZERO;
+                        presetActionInt = 0;
                         break;
                     }
             }
@@ -384,7 +383,7 @@ namespace RallaRex
         /// </summary>
         private int comboBox_preset_action_zoneX_GetPresetActionFromListIndex(int listIndex)
         {
-            int presetActionInt = (int)CommonEnum.ZERO;
+            int presetActionInt = 0;
 
             switch (listIndex)
             {
@@ -414,7 +413,7 @@ namespace RallaRex
                     }
                 default:
                     {
-                        presetActionInt = (int)CommonEnum.ZERO;
+                        presetActionInt = 0;
                         break;
                     }
             }

@@ -113,10 +113,10 @@ namespace RallaRex
             {
                 string[] firstPart = reply.Substring(0, openingBracket).Split(new char[] { ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
                 string lastPart = reply.Substring(openingBracket, reply.Length - openingBracket).Replace("\"", "").Replace("\r", "");
-                // Only Get replies have their outer brackets stripped, and only when the tail both
+                // Only GET replies have their outer brackets stripped, and only when the tail both
                 // starts with '[' and ends with ']'; any trailing text after the closing bracket
                 // leaves the brackets in place.
-                if ((op == RepoConfig.CommsOperation.Get) && lastPart[0] == '[' && lastPart[lastPart.Length - 1] == ']')
+                if ((op == RepoConfig.CommsOperation.GET) && lastPart[0] == '[' && lastPart[lastPart.Length - 1] == ']')
                 {
                     // Nested brackets are also removed, so "[[1,2],[3,4]]" flattens to "1,2,3,4".
                     lastPart = lastPart.Substring(1, lastPart.Length - 2).Replace("[", "").Replace("]", "");
@@ -137,7 +137,7 @@ namespace RallaRex
             string outputvalue = "";
             // An empty string is returned when no branch matches, such as a ZONEMIX8 output not in
             // mode "s" or a mode other than "s" or "m".
-            if (ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX6)
+            if (ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4)
             {
                 if (ActiveRepo.output_out[outputIndex].mode == "s")
                 {

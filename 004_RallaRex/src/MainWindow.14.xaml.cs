@@ -173,9 +173,9 @@ namespace RallaRex {
 
                     //ZONE-SPECIFIC PRIORITY
                     writer.WriteLine("# Zone-specific Priority (0, 1, 2 .. 5 = decending priority order, 6 = off)");
-                    // Zone_Mix_4 writes four zones and every other model writes eight. outX must
+                    // ZONEMIX4 writes four zones and every other model writes eight. outX must
                     // hold at least that many entries.
-                    for (int i = 0; i < ((ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.Zone_Mix_4) ? 4 : 8); i++) {
+                    for (int i = 0; i < ((ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.ZONEMIX4) ? 4 : 8); i++) {
                         // Keys are numbered from 1, so index 0 writes Z_P_PAGE_Z1.
                         writer.WriteLine("Z_P_PAGE_Z" + (i + 1).ToString() + "=" + ActiveRepo.device_priority.outX[i].paging_prioritylevel.ToString());
                         writer.WriteLine("Z_P_TONE_Z" + (i + 1).ToString() + "=" + ActiveRepo.device_priority.outX[i].tones_prioritylevel.ToString());
@@ -273,7 +273,7 @@ namespace RallaRex {
                 ProgressStart("Sending Audio File...");
 
                 switch (COMMSMODE) {
-                    case RepoConfig.CommsModeEnum.XMODEM: {
+                    case RepoConfig.CommsModeEnum.SERIAL: {
                         // The device path is the SD card folder plus the local file name, so a
                         // file of the same name on the card is the target. A failed send only
                         // shows a popup, and the method still returns true.
@@ -306,7 +306,7 @@ namespace RallaRex {
         //##### SEND PRIORITY CONFIG TO DEVICE #####
         public bool Helper_Priority_SendConfigToDevice() {
             switch (COMMSMODE) {
-                case RepoConfig.CommsModeEnum.XMODEM: {
+                case RepoConfig.CommsModeEnum.SERIAL: {
                     // The same local priority file, kept in the application's roaming folder, is
                     // sent to the fixed priority path on the device.
                     if (Helper_FileSystem_XMODEM_SendSingleFile(Helper_FirmwarePathHandler.GET_Path_PriorityFilePathAndName(), Helper_ApplicationPathHandler.GET_Path_AppRoamingPriorityFileName(), true, true, false) == false) {
@@ -330,7 +330,7 @@ namespace RallaRex {
         //##### DOWNLOAD CONFIG FROM DEVICE #####
         public bool Helper_Priority_DownloadConfigFromDevice() {
             switch (COMMSMODE) {
-                case RepoConfig.CommsModeEnum.XMODEM: {
+                case RepoConfig.CommsModeEnum.SERIAL: {
                     // The downloaded settings overwrite the local priority file, which is the same
                     // file the send helper uploads.
                     if (Helper_FileSystem_XMODEM_RetrieveSingleFile(Helper_FirmwarePathHandler.GET_Path_PriorityFilePathAndName(), Helper_ApplicationPathHandler.GET_Path_AppRoamingPriorityFileName(), true, false, true, true) == false) {

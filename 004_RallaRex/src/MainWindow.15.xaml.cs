@@ -13,20 +13,9 @@ using System.Windows.Controls;
 using System.Collections.Concurrent;
 using System.Runtime.CompilerServices;
 using RallaRex.Helpers;
-using RallaRex.ZoneMixer;
-using RallaRex.CustomControls;
-using RallaRex.DataTemplates;
-using RallaRex.Models;
-using RallaRex.UserControls;
-using ZeroconfService;
 using System.Collections;
 using Microsoft.Win32;
 using System.Net.Http.Headers;
-using Xceed.Wpf.Toolkit.Primitives;
-using Xceed.Wpf;
-using EWSoftware.PDI;
-using EWSoftware.PDI.Data.Repositories;
-using EWSoftware.PDI.Data.Schedules;
 using System.CodeDom.Compiler;
 
 namespace RallaRex

@@ -3,16 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using Newtonsoft.Json;
-using RallaRex.Assets;
-using RallaRex.Dialogs;
-using RallaRex.Extensions;
-using RallaRex.Network;
 using RallaRex.Properties;
-using RallaRex.Constant;
-using RallaRex.HelperClasses;
-using RallaRex.Classes.Logger;
-using Commands = RallaRex.Assets.Commands;
-using RallaRex.Models;
 
 namespace RallaRex
 {

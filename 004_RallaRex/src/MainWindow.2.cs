@@ -549,12 +549,12 @@ namespace RallaRex
                                                             }
                                                             else
                                                             {
-                                                                MainWindowHelper.Helper_Popup_ShowAlertMessage("Firmware update completed.\nFailed to reset the device configuration to factory default settings.", "Error");
+                                                                MainWindowHelper.Helper_Popup_ShowAlertMessage("Firmware update completed.\nFailed to reset the device configuration to factory default settings.", "Error", PromptAlertWindowButtonEnum.OK);
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            MainWindowHelper.Helper_Popup_ShowAlertMessage("Firmware update completed.\nLogin failed.", "Error");
+                                                            MainWindowHelper.Helper_Popup_ShowAlertMessage("Firmware update completed.\nLogin failed.", "Error", PromptAlertWindowButtonEnum.OK);
                                                         }
 
                                                         break;
@@ -575,42 +575,42 @@ namespace RallaRex
                                         // failed or the last attempt returned an error.
                                         if (!string.IsNullOrEmpty(readXmodemMessage) || i >= 100)
                                         {
-                                            MainWindowHelper.Helper_Popup_ShowAlertMessage("Firmware update incomplete.\nUnable to reset device.\n\n• Power device off\n• Wait 2 seconds\n• Power device on\n• Wait for device to start up", "Error");
+                                            MainWindowHelper.Helper_Popup_ShowAlertMessage("Firmware update incomplete.\nUnable to reset device.\n\n• Power device off\n• Wait 2 seconds\n• Power device on\n• Wait for device to start up", "Error", PromptAlertWindowButtonEnum.OK);
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    MainWindowHelper.Helper_Popup_ShowAlertMessage("Device connection lost, Firmware update incomplete.\n\n• Power device off\n• Wait 2 seconds\n• Power device on\n• Wait for device to start up", "Error");
+                                    MainWindowHelper.Helper_Popup_ShowAlertMessage("Device connection lost, Firmware update incomplete.\n\n• Power device off\n• Wait 2 seconds\n• Power device on\n• Wait for device to start up", "Error", PromptAlertWindowButtonEnum.OK);
                                 }
                             }
                             else
                             {
-                                MainWindowHelper.Helper_Popup_ShowAlertMessage("Firmware update failed", "Error");
+                                MainWindowHelper.Helper_Popup_ShowAlertMessage("Firmware update failed", "Error", PromptAlertWindowButtonEnum.OK);
                             }
                         }
                         else
                         {
                             ProgressStop();
-                            MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to start Firmware update", "Error");
+                            MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to start Firmware update", "Error", PromptAlertWindowButtonEnum.OK);
                         }
                     }
                     else
                     {
-                        MainWindowHelper.Helper_Popup_ShowAlertMessage("Invalid file", "Error");
+                        MainWindowHelper.Helper_Popup_ShowAlertMessage("Invalid file", "Error", PromptAlertWindowButtonEnum.OK);
                         responseValue = true;
                     }
                 }
                 else
                 {
-                    MainWindowHelper.Helper_Popup_ShowAlertMessage("Could not open file", "Error");
+                    MainWindowHelper.Helper_Popup_ShowAlertMessage("Could not open file", "Error", PromptAlertWindowButtonEnum.OK);
                     responseValue = true;
                 }
             }
             catch (Exception exception)
             {
                 ProgressStop();
-                MainWindowHelper.Helper_Popup_ShowAlertMessage("Firmware update failed. " + exception.Message, "Error");
+                MainWindowHelper.Helper_Popup_ShowAlertMessage("Firmware update failed. " + exception.Message, "Error", PromptAlertWindowButtonEnum.OK);
             }
 
             return responseValue;
@@ -670,7 +670,7 @@ namespace RallaRex
                         {
                             if (showSuccessPopup)
                             {
-                                MainWindowHelper.Helper_Popup_ShowAlertMessage("Successfully uploaded the ZONEMIX firmware!", "Success");
+                                MainWindowHelper.Helper_Popup_ShowAlertMessage("Successfully uploaded the ZONEMIX firmware!", "Success", PromptAlertWindowButtonEnum.OK);
                             }
                             responseValue = true;
                         }
@@ -680,26 +680,26 @@ namespace RallaRex
                             {
                                 // When showSuccessPopup is false, failures are silent too and only
                                 // the return value reports them.
-                                MainWindowHelper.Helper_Popup_ShowAlertMessage("Firmware upload failed.\n" + dataBufferString.ToString(), "Failed");
+                                MainWindowHelper.Helper_Popup_ShowAlertMessage("Firmware upload failed.\n" + dataBufferString.ToString(), "Failed", PromptAlertWindowButtonEnum.OK);
                             }
                             responseValue = false;
                         }
                     }
                     else
                     {
-                        MainWindowHelper.Helper_Popup_ShowAlertMessage("Invalid file", "Error");
+                        MainWindowHelper.Helper_Popup_ShowAlertMessage("Invalid file", "Error", PromptAlertWindowButtonEnum.OK);
                         responseValue = false;
                     }
                 }
                 else
                 {
-                    MainWindowHelper.Helper_Popup_ShowAlertMessage("Could not open file", "Error");
+                    MainWindowHelper.Helper_Popup_ShowAlertMessage("Could not open file", "Error", PromptAlertWindowButtonEnum.OK);
                     responseValue = false;
                 }
             }
             catch (Exception exception)
             {
-                MainWindowHelper.Helper_Popup_ShowAlertMessage("Firmware update failed. " + exception.Message, "Error");
+                MainWindowHelper.Helper_Popup_ShowAlertMessage("Firmware update failed. " + exception.Message, "Error", PromptAlertWindowButtonEnum.OK);
                 responseValue = false;
             }
 

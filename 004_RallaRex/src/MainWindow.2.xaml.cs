@@ -454,20 +454,20 @@ namespace RallaRex
             comboBox_outputX_mode.Items.Refresh();
 
             //Set the tag values for people trigger controls
-            UpDown_volmax_mixoutXinPaging.Tag = (int)Repository.RepoConfig.PersonClass.MixIN.PAGING;
+            UpDown_volmax_mixoutXinPaging.Tag = (int)Repository.RepoConfig.INDEX_IN_PAGINGINPUT;
             // Max and min controls for the same input carry the same Tag, so a shared handler can
             // tell which mix input a control belongs to by reading the Tag. The Tag holds a boxed
             // int, not the enum, so readers must unbox it as int.
-            UpDown_volmin_mixoutXinPaging.Tag = (int)Repository.RepoConfig.PersonClass.MixIN.PAGING;
-            // The Tone controls are tagged with ALERTASSIGNIN, not with a value named after tone.
-            UpDown_volmax_mixoutXinTone.Tag = (int)Repository.RepoConfig.PersonClass.MixIN.ALERTASSIGNIN;
+            UpDown_volmin_mixoutXinPaging.Tag = (int)Repository.RepoConfig.INDEX_IN_PAGINGINPUT;
+            // The Tone controls are tagged with INDEX_IN_PAGINGTONE.
+            UpDown_volmax_mixoutXinTone.Tag = (int)Repository.RepoConfig.INDEX_IN_PAGINGTONE;
             // Same value as the max Tone control above, so the min and max controls stay paired.
-            UpDown_volmin_mixoutXinTone.Tag = (int)Repository.RepoConfig.PersonClass.MixIN.ALERTASSIGNIN;
-            // The Message controls are tagged with ALERTMESSAGE.
-            UpDown_volmax_mixoutXinMessage.Tag = (int)Repository.RepoConfig.PersonClass.MixIN.ALERTMESSAGE;
+            UpDown_volmin_mixoutXinTone.Tag = (int)Repository.RepoConfig.INDEX_IN_PAGINGTONE;
+            // The Message controls are tagged with INDEX_IN_TONEMESSAGE.
+            UpDown_volmax_mixoutXinMessage.Tag = (int)Repository.RepoConfig.INDEX_IN_TONEMESSAGE;
             // Same value as the max Message control above, so the min and max controls stay
             // paired.
-            UpDown_volmin_mixoutXinMessage.Tag = (int)Repository.RepoConfig.PersonClass.MixIN.ALERTMESSAGE;
+            UpDown_volmin_mixoutXinMessage.Tag = (int)Repository.RepoConfig.INDEX_IN_TONEMESSAGE;
             
             // Runs before the constructor returns, so the stores already hold defaults by the time
             // the Loaded handler runs.

@@ -10,15 +10,12 @@ using System.Windows.Threading;
 using System.Xml.Serialization;
 using System.Text.Json;
 
-using FontAwesome.WPF;
 
 using DevComponents.WpfSchedule;
 
-using Microsoft.Win32.TaskScheduler;
 
 using NLog;
 
-using RallaRex.MysqlQueryProcessing;
 using Task = System.Threading.Tasks.Task;
 using Repository = RallaRex.Repository;
 

@@ -15,24 +15,18 @@ using System.IO.Ports;
 using System.Drawing.Imaging;
 using System.Windows.Media.Media3D;
 using System.Net.Sockets;
-using OxyPlot.Wpf;
 using OxyPlot;
 using OxyPlot.Axes;
 using OxyPlot.Series;
 using Newtonsoft.Json;
-using Common.Logging.Factory;
-using Xceed.Wpf.Toolkit;
 using System.Windows.Markup;
 using RallaRex.Repository;
-using EWSoftware.PDI;
 using static System.Net.Mime.MediaTypeNames;
 using System.Drawing.Text;
 using System.Net.Http;
 using RallaRex.Helpers;
 using System.Diagnostics.Eventing.Reader;
 using DevComponents.WpfSchedule;
-using FontAwesome.WPF;
-using EWSoftware.PDI.Data;
 
 namespace RallaRex
 {
@@ -271,7 +265,7 @@ namespace RallaRex
                             {
                                 if (n != 9) { newTask.WriteLine("active in" + (n + 1) + " name \"" + ActiveRepo.input_in[n].name.ToString() + "\""); }
                             }
-                            if (ZONEMIXMODEL == MODEL_ZONEMIX880)
+                            if (ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.ZONEMIX4)
                                 newTask.WriteLine("active in1 stereolink " + ActiveRepo.input_in[0].stereolink.ToString().ToLower());
                             newTask.WriteLine("active in1 mode \"" + ActiveRepo.input_in[0].mode.ToString() + "\"");
                             newTask.WriteLine("active in2 mode \"" + ActiveRepo.input_in[1].mode.ToString() + "\"");
@@ -288,12 +282,12 @@ namespace RallaRex
                             {
                                 if (n != 1 || !ActiveRepo.input_in[0].stereolink)
                                 {
-                                    newTask.WriteLine("active in" + (n + 1) + " filter1 enable " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.input_in[n].filter[0].enable, ActiveRepo.input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.LEFTCHANNELONLY : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.ALLCHANNELS));
-                                    newTask.WriteLine("active in" + (n + 1) + " filter1 freq " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.input_in[n].filter[0].freq, ActiveRepo.input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.LEFTCHANNELONLY : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.ALLCHANNELS));
-                                    newTask.WriteLine("active in" + (n + 1) + " filter1 gain " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.input_in[n].filter[0].gain, ActiveRepo.input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.LEFTCHANNELONLY : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.ALLCHANNELS));
-                                    newTask.WriteLine("active in" + (n + 1) + " filter1 q " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.input_in[n].filter[0].q, ActiveRepo.input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.LEFTCHANNELONLY : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.ALLCHANNELS));
-                                    newTask.WriteLine("active in" + (n + 1) + " filter1 family " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.input_in[n].filter[0].family, ActiveRepo.input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.LEFTCHANNELONLY : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.ALLCHANNELS));
-                                    newTask.WriteLine("active in" + (n + 1) + " filter1 slope " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.input_in[n].filter[0].slope, ActiveRepo.input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.LEFTCHANNELONLY : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.ALLCHANNELS));
+                                    newTask.WriteLine("active in" + (n + 1) + " filter1 enable " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.input_in[n].filter[0].enable, ActiveRepo.input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.FirstElement : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.SecondElement));
+                                    newTask.WriteLine("active in" + (n + 1) + " filter1 freq " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.input_in[n].filter[0].freq, ActiveRepo.input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.FirstElement : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.SecondElement));
+                                    newTask.WriteLine("active in" + (n + 1) + " filter1 gain " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.input_in[n].filter[0].gain, ActiveRepo.input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.FirstElement : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.SecondElement));
+                                    newTask.WriteLine("active in" + (n + 1) + " filter1 q " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.input_in[n].filter[0].q, ActiveRepo.input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.FirstElement : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.SecondElement));
+                                    newTask.WriteLine("active in" + (n + 1) + " filter1 family " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.input_in[n].filter[0].family, ActiveRepo.input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.FirstElement : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.SecondElement));
+                                    newTask.WriteLine("active in" + (n + 1) + " filter1 slope " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.input_in[n].filter[0].slope, ActiveRepo.input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.FirstElement : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.SecondElement));
                                 }
                             }
 
@@ -339,7 +333,7 @@ namespace RallaRex
                                 newTask.WriteLine("active out" + (n + 1) + " compressor hold " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.output_out[n].compressor.hold, (Helper_GetStringFormatFromArrayObject_ElementSelect_Enum)ActiveRepo.mapper.output_out[n]));
                                 newTask.WriteLine("active out" + (n + 1) + " compressor release " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.output_out[n].compressor.release, (Helper_GetStringFormatFromArrayObject_ElementSelect_Enum)ActiveRepo.mapper.output_out[n]));
 
-                                if (ZONEMIXMODEL == MODEL_ZONEMIX880)
+                                if (ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.ZONEMIX4)
                                 {
                                     newTask.WriteLine("active out" + (n + 1) + " delay enable " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.output_out[n].delay.enable, (Helper_GetStringFormatFromArrayObject_ElementSelect_Enum)ActiveRepo.mapper.output_out[n]));
                                     newTask.WriteLine("active out" + (n + 1) + " delay time " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.output_out[n].delay.time, (Helper_GetStringFormatFromArrayObject_ElementSelect_Enum)ActiveRepo.mapper.output_out[n]));
@@ -373,7 +367,7 @@ namespace RallaRex
                                 newTask.WriteLine("preset" + (z + 1) + " in1 phantom " + PresetRepo[z].input_in[0].phantom.ToString().ToLower());
                                 newTask.WriteLine("preset" + (z + 1) + " in2 phantom " + PresetRepo[z].input_in[1].phantom.ToString().ToLower());
 
-                                if (ZONEMIXMODEL == MODEL_ZONEMIX880)
+                                if (ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.ZONEMIX4)
                                     newTask.WriteLine("preset" + (z + 1) + " in1 stereolink " + PresetRepo[z].input_in[0].stereolink.ToString().ToLower());
 
                                 newTask.WriteLine("preset" + (z + 1) + " in3 pad enable " + PresetRepo[z].input_in[2].pad.enable.ToString().ToLower());
@@ -388,12 +382,12 @@ namespace RallaRex
                                 {
                                     if (n != 1 || !PresetRepo[z].input_in[0].stereolink)
                                     {
-                                        newTask.WriteLine("preset" + (z + 1) + " in" + (n + 1) + " filter1 enable " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[z].input_in[n].filter[0].enable, PresetRepo[z].input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.LEFTCHANNELONLY : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.ALLCHANNELS));   // [z] instead of [bankCurrent]
-                                        newTask.WriteLine("preset" + (z + 1) + " in" + (n + 1) + " filter1 freq " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[z].input_in[n].filter[0].freq, PresetRepo[z].input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.LEFTCHANNELONLY : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.ALLCHANNELS));
-                                        newTask.WriteLine("preset" + (z + 1) + " in" + (n + 1) + " filter1 gain " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[z].input_in[n].filter[0].gain, PresetRepo[z].input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.LEFTCHANNELONLY : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.ALLCHANNELS));
-                                        newTask.WriteLine("preset" + (z + 1) + " in" + (n + 1) + " filter1 q " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[z].input_in[n].filter[0].q, PresetRepo[z].input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.LEFTCHANNELONLY : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.ALLCHANNELS));
-                                        newTask.WriteLine("preset" + (z + 1) + " in" + (n + 1) + " filter1 family " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[z].input_in[n].filter[0].family, PresetRepo[z].input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.LEFTCHANNELONLY : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.ALLCHANNELS));
-                                        newTask.WriteLine("preset" + (z + 1) + " in" + (n + 1) + " filter1 slope " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[z].input_in[n].filter[0].slope, PresetRepo[z].input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.LEFTCHANNELONLY : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.ALLCHANNELS));
+                                        newTask.WriteLine("preset" + (z + 1) + " in" + (n + 1) + " filter1 enable " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[z].input_in[n].filter[0].enable, PresetRepo[z].input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.FirstElement : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.SecondElement));   // [z] instead of [bankCurrent]
+                                        newTask.WriteLine("preset" + (z + 1) + " in" + (n + 1) + " filter1 freq " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[z].input_in[n].filter[0].freq, PresetRepo[z].input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.FirstElement : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.SecondElement));
+                                        newTask.WriteLine("preset" + (z + 1) + " in" + (n + 1) + " filter1 gain " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[z].input_in[n].filter[0].gain, PresetRepo[z].input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.FirstElement : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.SecondElement));
+                                        newTask.WriteLine("preset" + (z + 1) + " in" + (n + 1) + " filter1 q " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[z].input_in[n].filter[0].q, PresetRepo[z].input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.FirstElement : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.SecondElement));
+                                        newTask.WriteLine("preset" + (z + 1) + " in" + (n + 1) + " filter1 family " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[z].input_in[n].filter[0].family, PresetRepo[z].input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.FirstElement : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.SecondElement));
+                                        newTask.WriteLine("preset" + (z + 1) + " in" + (n + 1) + " filter1 slope " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[z].input_in[n].filter[0].slope, PresetRepo[z].input_in[0].stereolink ? Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.FirstElement : Helper_GetStringFormatFromArrayObject_ElementSelect_Enum.SecondElement));
                                     }
                                 }
 
@@ -440,7 +434,7 @@ namespace RallaRex
                                     newTask.WriteLine("preset" + (z + 1) + " out" + (n + 1) + " compressor hold " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[z].output_out[n].compressor.hold, (Helper_GetStringFormatFromArrayObject_ElementSelect_Enum)PresetRepo[z].mapper.output_out[n]));
                                     newTask.WriteLine("preset" + (z + 1) + " out" + (n + 1) + " compressor release " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[z].output_out[n].compressor.release, (Helper_GetStringFormatFromArrayObject_ElementSelect_Enum)PresetRepo[z].mapper.output_out[n]));
 
-                                    if (ZONEMIXMODEL == MODEL_ZONEMIX880)
+                                    if (ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.ZONEMIX4)
                                     {
                                         newTask.WriteLine("preset" + (z + 1) + " out" + (n + 1) + " delay enable " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[z].output_out[n].delay.enable, (Helper_GetStringFormatFromArrayObject_ElementSelect_Enum)PresetRepo[z].mapper.output_out[n]));
                                         newTask.WriteLine("preset" + (z + 1) + " out" + (n + 1) + " delay time " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[z].output_out[n].delay.time, (Helper_GetStringFormatFromArrayObject_ElementSelect_Enum)PresetRepo[z].mapper.output_out[n]));

@@ -14,13 +14,11 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Management;
 using System.Diagnostics.Eventing;
-using Zeroconf;
 using static System.Net.WebRequestMethods;
 using System.Net;
 using System.Drawing.Printing;
 using SearchOption = System.IO.SearchOption;
 using File = System.IO.File;
-using OxyPlot.Wpf;
 using OxyPlot;
 using OxyPlot.Series;
 using OxyPlot.Axes;
@@ -35,12 +33,6 @@ namespace RallaRex
 {
     public partial class MainWindow : Window
     {
-        public enum UpdateMainWindow_StateMachineEnum
-        {
-            STATE_UPDATE_INPUTS,            
-            STATE_UPDATE_MIXERS,
-            STATE_UPDATE_OUTPUTS
-        }
 
         /// <summary>
         /// Each call does one step of a three-step cycle: inputs, then mixers, then outputs, then
@@ -309,7 +301,7 @@ namespace RallaRex
                 {
                     label_comport_status.Text = "Status: Offline";
                 }
-                else if(COMMSMODE == CommsModeEnum.COMMSMODE_SERIAL)
+                else if(COMMSMODE == CommsModeEnum.SERIAL)
                 {
                     label_comport_status.Text = "Status: Connected via USB";
                 }
@@ -376,7 +368,7 @@ namespace RallaRex
             // This model shows stereo inputs 3 to 6, output grids 1 to 4, the advanced output mode
             // and stereo link. Its zone select row collapses to zero height, and row 3 is 75
             // pixels instead of 100.
-            if (ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIXER_TDM16XXDSP_Model)
+            if (ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4)
             {
                 // build device mainwindows grid -> ROW2
                 row1.Height = new GridLength(52, GridUnitType.Pixel);
@@ -592,21 +584,21 @@ namespace RallaRex
         {
             // The combined 1+2 text box shows input 1's name, because the pair is labelled by its
             // first channel.
-            textbox_in1.Text = RepoHandler_Get.RepoGet_active_inX_name(InitConfigClass.INPUT1);
-            textbox_in2.Text = RepoHandler_Get.RepoGet_active_inX_name(InitConfigClass.INPUT2);
-            textbox_in1_2.Text = RepoHandler_Get.RepoGet_active_inX_name(InitConfigClass.INPUT1);
-            textbox_in3.Text = RepoHandler_Get.RepoGet_active_inX_name(InitConfigClass.INPUT3);
-            textbox_in4.Text = RepoHandler_Get.RepoGet_active_inX_name(InitConfigClass.INPUT4);
-            textbox_in5.Text = RepoHandler_Get.RepoGet_active_inX_name(InitConfigClass.INPUT5);
-            textbox_in6.Text = RepoHandler_Get.RepoGet_active_inX_name(InitConfigClass.INPUT6);
-            textbox_in11.Text = RepoHandler_Get.RepoGet_active_inX_name(InitConfigClass.INPUT11);
-            textbox_in12.Text = RepoHandler_Get.RepoGet_active_inX_name(InitConfigClass.INPUT12);
-            textbox_in13.Text = RepoHandler_Get.RepoGet_active_inX_name(InitConfigClass.INPUT13);
-            textbox_in14.Text = RepoHandler_Get.RepoGet_active_inX_name(InitConfigClass.INPUT14);
-            textbox_in15.Text = RepoHandler_Get.RepoGet_active_inX_name(InitConfigClass.INPUT15);
-            textbox_in16.Text = RepoHandler_Get.RepoGet_active_inX_name(InitConfigClass.INPUT16);
-            textbox_in17.Text = RepoHandler_Get.RepoGet_active_inX_name(InitConfigClass.INPUT17);
-            textbox_in18.Text = RepoHandler_Get.RepoGet_active_inX_name(InitConfigClass.INPUT18);
+            textbox_in1.Text = RepoHandler_Get.RepoGet_active_inX_name(0);
+            textbox_in2.Text = RepoHandler_Get.RepoGet_active_inX_name(1);
+            textbox_in1_2.Text = RepoHandler_Get.RepoGet_active_inX_name(0);
+            textbox_in3.Text = RepoHandler_Get.RepoGet_active_inX_name(2);
+            textbox_in4.Text = RepoHandler_Get.RepoGet_active_inX_name(3);
+            textbox_in5.Text = RepoHandler_Get.RepoGet_active_inX_name(4);
+            textbox_in6.Text = RepoHandler_Get.RepoGet_active_inX_name(5);
+            textbox_in11.Text = RepoHandler_Get.RepoGet_active_inX_name(10);
+            textbox_in12.Text = RepoHandler_Get.RepoGet_active_inX_name(11);
+            textbox_in13.Text = RepoHandler_Get.RepoGet_active_inX_name(12);
+            textbox_in14.Text = RepoHandler_Get.RepoGet_active_inX_name(13);
+            textbox_in15.Text = RepoHandler_Get.RepoGet_active_inX_name(14);
+            textbox_in16.Text = RepoHandler_Get.RepoGet_active_inX_name(15);
+            textbox_in17.Text = RepoHandler_Get.RepoGet_active_inX_name(16);
+            textbox_in18.Text = RepoHandler_Get.RepoGet_active_inX_name(17);
 
             RedrawButton_in1_name();
             RedrawButton_in2_name();
@@ -624,18 +616,18 @@ namespace RallaRex
             // The pad styles are inverted: an enabled pad gets the inactive style and a disabled
             // pad gets the active style. The label shows -14dB when the pad is enabled and 0dB
             // when it is not.
-            this.button_pad_in3.Style = RepoHandler_Get.RepoGet_active_inX_pad_enable(InitConfigClass.INPUT3) ? (Style)this.Resources["ButtonToggleInactiveStyle"] : (Style)this.Resources["ButtonToggleActiveStyle"];
-            this.button_pad_in4.Style = RepoHandler_Get.RepoGet_active_inX_pad_enable(InitConfigClass.INPUT4) ? (Style)this.Resources["ButtonToggleInactiveStyle"] : (Style)this.Resources["ButtonToggleActiveStyle"];
-            this.button_pad_in5.Style = RepoHandler_Get.RepoGet_active_inX_pad_enable(InitConfigClass.INPUT5) ? (Style)this.Resources["ButtonToggleInactiveStyle"] : (Style)this.Resources["ButtonToggleActiveStyle"];
-            this.button_pad_in6.Style = RepoHandler_Get.RepoGet_active_inX_pad_enable(InitConfigClass.INPUT6) ? (Style)this.Resources["ButtonToggleInactiveStyle"] : (Style)this.Resources["ButtonToggleActiveStyle"];
+            this.button_pad_in3.Style = RepoHandler_Get.RepoGet_active_inX_pad_enable(2) ? (Style)this.Resources["ButtonToggleInactiveStyle"] : (Style)this.Resources["ButtonToggleActiveStyle"];
+            this.button_pad_in4.Style = RepoHandler_Get.RepoGet_active_inX_pad_enable(3) ? (Style)this.Resources["ButtonToggleInactiveStyle"] : (Style)this.Resources["ButtonToggleActiveStyle"];
+            this.button_pad_in5.Style = RepoHandler_Get.RepoGet_active_inX_pad_enable(4) ? (Style)this.Resources["ButtonToggleInactiveStyle"] : (Style)this.Resources["ButtonToggleActiveStyle"];
+            this.button_pad_in6.Style = RepoHandler_Get.RepoGet_active_inX_pad_enable(5) ? (Style)this.Resources["ButtonToggleInactiveStyle"] : (Style)this.Resources["ButtonToggleActiveStyle"];
 
-            this.button_pad_in3.Content = RepoHandler_Get.RepoGet_active_inX_pad_enable(InitConfigClass.INPUT3) ? "In3 -14dB" : "In3 0dB";
-            this.button_pad_in4.Content = RepoHandler_Get.RepoGet_active_inX_pad_enable(InitConfigClass.INPUT4) ? "In4 -14dB" : "In4 0dB";
-            this.button_pad_in5.Content = RepoHandler_Get.RepoGet_active_inX_pad_enable(InitConfigClass.INPUT5) ? "In5 -14dB" : "In5 0dB";
-            this.button_pad_in6.Content = RepoHandler_Get.RepoGet_active_inX_pad_enable(InitConfigClass.INPUT6) ? "In6 -14dB" : "In6 0dB";
+            this.button_pad_in3.Content = RepoHandler_Get.RepoGet_active_inX_pad_enable(2) ? "In3 -14dB" : "In3 0dB";
+            this.button_pad_in4.Content = RepoHandler_Get.RepoGet_active_inX_pad_enable(3) ? "In4 -14dB" : "In4 0dB";
+            this.button_pad_in5.Content = RepoHandler_Get.RepoGet_active_inX_pad_enable(4) ? "In5 -14dB" : "In5 0dB";
+            this.button_pad_in6.Content = RepoHandler_Get.RepoGet_active_inX_pad_enable(5) ? "In6 -14dB" : "In6 0dB";
 
             // stereo mode is on both
-            if(RepoHandler_Get.RepoGet_active_inX_stereolink(InitConfigClass.INPUT1) == true)
+            if(RepoHandler_Get.RepoGet_active_inX_stereolink(0) == true)
             {
                 button_stereolink.IsChecked = true;
                 grid_Input1_2.Visibility = System.Windows.Visibility.Visible;
@@ -658,11 +650,11 @@ namespace RallaRex
 
             // A mode of "m" checks the mode toggle. Any other value, including an empty one,
             // leaves it unchecked.
-            this.toggle_in1_mode.IsChecked = RepoHandler_Get.RepoGet_active_inX_mode(InitConfigClass.INPUT1) == "m" ? true : false;
-            this.toggle_in2_mode.IsChecked = RepoHandler_Get.RepoGet_active_inX_mode(InitConfigClass.INPUT2) == "m" ? true : false;
+            this.toggle_in1_mode.IsChecked = RepoHandler_Get.RepoGet_active_inX_mode(0) == "m" ? true : false;
+            this.toggle_in2_mode.IsChecked = RepoHandler_Get.RepoGet_active_inX_mode(1) == "m" ? true : false;
             
-            this.toggle_in1_phantom.IsChecked = RepoHandler_Get.RepoGet_active_inX_phantom(InitConfigClass.INPUT1);
-            this.toggle_in2_phantom.IsChecked = RepoHandler_Get.RepoGet_active_inX_phantom(InitConfigClass.INPUT2);
+            this.toggle_in1_phantom.IsChecked = RepoHandler_Get.RepoGet_active_inX_phantom(0);
+            this.toggle_in2_phantom.IsChecked = RepoHandler_Get.RepoGet_active_inX_phantom(1);
 
             // A phantom toggle is visible only for an input whose mode toggle is checked. The
             // shared label shows while at least one of them is.

@@ -17,19 +17,14 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Shapes;
-using Common.Logging;
 using OxyPlot;
 using OxyPlot.Series;
 using OxyPlot.Annotations;
 using System.Windows.Threading;
 using System.Management;
-using Common.Logging.Simple;
 using RallaRex.Repository;
-using RallaRex.Entities;
-using RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoConfig;
 using RallaRex.Helpers;
-using RallaRex.UI;
-using RallaRex.UI.Pages;
 
 
 namespace RallaRex
@@ -124,7 +119,7 @@ namespace RallaRex
         {
             // In serial mode the file goes over XMODEM with the updaters left stopped and no
             // progress window of its own. Any other mode posts the file over HTTP instead.
-            if (COMMSMODE == Repository.RepoConfig.CommsModeEnum.Serial)
+            if (COMMSMODE == Repository.RepoConfig.CommsModeEnum.SERIAL)
             {
                 if (!this.Helper_FileSystem_XMODEM_SendSingleFile(firmwareDirectoryDestination, localFilePath, false, showProgressWindow: false, enableUploadProgressUpdate: enableUpdateProgress))
                 {
@@ -916,11 +911,6 @@ namespace RallaRex
         #endregion xmodem declaration
 
         #region window properties for pointer tracking helping purposes
-        public class FileSystem_XMODEMTransferProperties_Struct
-        {
-            public string source { get; set; }
-            public string destination { get; set; }
-        }
         #endregion window properties
     }
 }

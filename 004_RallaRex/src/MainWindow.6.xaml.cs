@@ -4,41 +4,26 @@ using System.Windows.Controls.Primitives;
 
 using System.Windows.Threading;
 
-using ToggleSwitch;
 using NLog;
 using RallaRex.Repository;
-using RallaRex.RestApi;
 using RallaRex.Helpers;
-using Xceed.Wpf.Toolkit;
-using RallaRex.Schedule_GUI_Events;
 using System.Text.Json;
 using OxyPlot.Axes;
-using DevComponents.WpfEditors.ValueEditors;
 using System.Windows.Ink;
 using System.Diagnostics.Eventing.Reader;
 using DevComponents.WpfSchedule;
-using EWSoftware.PDI;
-using System.ServiceModel;
-using System.ServiceModel.Description;
-using Zeroconf;//https://github.com/phnx47/net-zeroconf
-using Zeroconf.Implementation;
 using System.Net.Http.Headers;
 using System.Net.Http;
-using System.ServiceModel.Channels;
-using RallaRex.ProductDataInformation_Menu;
 using Microsoft.Win32;
-using DevComponents.WpfRichTextEditor;
 using System.Runtime.Serialization.Json;
 using System.Net.NetworkInformation;
 using System.Net.Mail;
 using System.Net.Sockets;
 using OxyPlot.Series;
 using Point = System.Windows.Point;
-using RallaRex.LiveData;
 using Newtonsoft.Json;
 using System.Windows.Media.Effects;
 using System.Xaml.Schema;
-using DevComponents.WpfDock;
 using System.Security.Policy;
 using System.Windows.Forms;
 

@@ -5,23 +5,14 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using System.IO.Ports;
 using DevComponents.WpfSchedule;
-using DevComponents.WPF.Controls;
 using Microsoft.Win32;
-using ToggleSwitch;
-using Xceed.Wpf.Toolkit;
 using System.Windows.Media.Animation;
 using RallaRex;
 using System.Security;
-using Zeroconf;
 using System.Net.NetworkInformation;
-using RallaRex.Helpers.Device;
-using Audio;
 using OxyPlot;
 using OxyPlot.Series;
-using Events;
-using Zeroconf.Platforms;
 using RallaRex.Repository;
-using RallaRex.Helpers.Devices;
 using NLog;
 
 namespace RallaRex
@@ -33,9 +24,9 @@ namespace RallaRex
 
 
         /// <summary>
-        /// Model selector. Only ZONEMIX840 shows the delay controls in UpdateActiveOutput.
+        /// Model selector. Only ZONEMIX4 shows the delay controls in UpdateActiveOutput.
         /// </summary>
-        public Repository.RepoConfig.ZoneMixModelEnum ZONEMIXMODEL = Repository.RepoConfig.ZoneMixModelEnum.ZONEMIX840;
+        public Repository.RepoConfig.ZoneMixModelEnum ZONEMIXMODEL = Repository.RepoConfig.ZoneMixModelEnum.ZONEMIX4;
 
         //Update Output UI 1-8 buttons and active data for selected module on screen
         private void UpdateActiveOutput(int outputIndex)
@@ -66,9 +57,9 @@ namespace RallaRex
 
             
 
-            // The delay controls appear only on the ZONEMIX840 model. The branch for output 0
+            // The delay controls appear only on the ZONEMIX4 model. The branch for output 0
             // below may hide them again, so this check must run first.
-            if (ZONEMIXMODEL == Repository.RepoConfig.ZoneMixModelEnum.ZONEMIX840)
+            if (ZONEMIXMODEL == Repository.RepoConfig.ZoneMixModelEnum.ZONEMIX4)
             {
                 button_delay.Visibility = Visibility.Visible;
                 textBlock_delay.Visibility = Visibility.Visible;
@@ -96,7 +87,7 @@ namespace RallaRex
             {
                 button_zone_out1.Style = (Style)this.Resources["ButtonZoneActiveStyle"];
                 textbox_zone_out1.Style = (Style)this.Resources["TextboxZoneActiveStyle"]; 
-                // For output 0 the delay controls are hidden even on the ZONEMIX840. This
+                // For output 0 the delay controls are hidden even on the ZONEMIX4. This
                 // overrides the model check above, so that check must stay before this branch.
                 button_delay.Visibility = Visibility.Hidden;
                 textBlock_delay.Visibility = Visibility.Hidden;

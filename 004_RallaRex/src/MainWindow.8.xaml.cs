@@ -1,4 +1,3 @@
-using FontAwesome.WPF;
 using Microsoft.Win32;
 using System;
 using System.Drawing;
@@ -11,16 +10,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using RallaRex.DataContext;
 using RallaRex.Repository;
-using RallaRex.Services;
-using Common.Logging;
-using EWSoftware.PDI;
 
 using System.Numerics;
 
 //WPF - WPF TOOLKIT
-using Xceed.Wpf.Toolkit;
 using MessageBox = System.Windows.MessageBox;
 using Brush = System.Windows.Media.Brush;
 

@@ -3,38 +3,26 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using OxyPlot;
-using OxyPlot.Wpf;
 using OxyPlot.Series;
 using OxyPlot.Axes;
 using LineSeries = OxyPlot.Series.LineSeries;
-using RallaRex.Classes;
 using Button = System.Windows.Controls.Button;
 using MessageBox = System.Windows.MessageBox;
 using System.Windows.Threading;
 using DevComponents.WpfSchedule;
 using System.IO;
 using System.Text.Json;
-using EWSoftware.PDI.Data;
-using EWSoftware.PDI.Objects;
-using ButtonState = RallaRex.Classes.ButtonState;
 using System.Windows.Shapes;
 using Control = System.Windows.Controls.Control;
 using TextBox = System.Windows.Controls.TextBox;
-using Xceed.Wpf.Toolkit;
-using Button_toggle = ToggleSwitch.HorizontalToggleSwitch;
 using Color = System.Windows.Media.Color;
 using Path = System.IO.Path;
-using FontAwesome.WPF;
-using static RallaRex.Classes.ZoneMixer;
 using static System.Net.Mime.MediaTypeNames;
-using LogLevel = Common.Logging.LogLevel;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using VerticalAlignment = System.Windows.VerticalAlignment;
 using DrawingImage = System.Windows.Controls.Image;
 using NLog;
 using NLog.Config;
-using Zeroconf;
-using DevComponents.WPF.Controls;
 
 namespace RallaRex
 {

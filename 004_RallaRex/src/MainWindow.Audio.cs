@@ -1,18 +1,13 @@
-using DevComponents.WpfEditors.Editors.Rendering;
 using System;
 using System.Numerics;
 using System.Security.Permissions;
 using System.Security.Policy;
 using System.Windows;
-using EWSoftware.PDI;
 using OxyPlot.Axes;
-using RallaRex.EWSoftware.PDI.Data;
 using OxyPlot;
-using EWSoftware.PDI.Formats;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using RallaRex.Repository;
-using Common.Logging.Configuration;
 
 namespace RallaRex
 {

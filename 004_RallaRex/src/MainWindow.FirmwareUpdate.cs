@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows;
 using RallaRex.Helpers;
 using RallaRex.Properties;
-using RallaRex.Types;
 
 namespace RallaRex
 {

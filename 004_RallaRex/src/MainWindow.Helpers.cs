@@ -5,13 +5,8 @@ using System.Linq;
 using System.Reflection;
 
 using RallaRex.Helpers;
-using RallaRex.UserControls;
 using RallaRex.Repository;
-using RallaRex.Repository.RepoConfig;
-using RallaRex.Repository.RepoDevice;
-using static RallaRex.UserControls.UserControl_SettingsUserManager;
-using EWSoftware.PDI.Data;
-using static RallaRex.UserControls.DataPanel_LogControl;
+using static RallaRex.Repository.RepoConfig;
 using static System.Net.Mime.MediaTypeNames;
 using System.Data;
 using System.Diagnostics.Tracing;
@@ -290,7 +285,7 @@ namespace RallaRex
                         }
 
                         // Only the ZONEMIX800 contains the StereoLink Option
-                        if(ZONEMIXMODEL == VirtualDSP.ZoneMixModel.ZonemixModel_Version_800)
+                        if(ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4)
                             sw.WriteLine("active in1 stereolink " + ActiveRepo.input_in[0].stereolink.ToString().ToLower());
 
                         // Only in1, in2 and in10 have a mode line. Index 9 must exist in input_in
@@ -375,7 +370,7 @@ namespace RallaRex
                             sw.WriteLine("active out" + (i + 1) + " compressor release " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.output_out[i].compressor.release, (MainWindow.Helper_GetStringFormatFromArrayObject_ElementSelect_Enum)ActiveRepo.mapper.output_out[i]));
 
                             // Only the ZONEMIX800 contains the delay option
-                            if (ZONEMIXMODEL == VirtualDSP.ZoneMixModel.ZonemixModel_Version_800)
+                            if (ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4)
                             {
                                 sw.WriteLine("active out" + (i + 1) + " delay enable " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.output_out[i].delay.enable, (MainWindow.Helper_GetStringFormatFromArrayObject_ElementSelect_Enum)ActiveRepo.mapper.output_out[i]));
                                 sw.WriteLine("active out" + (i + 1) + " delay time " + Helper_GetStringFormatFromArrayObject_ElementSelect(ActiveRepo.output_out[i].delay.time, (MainWindow.Helper_GetStringFormatFromArrayObject_ElementSelect_Enum)ActiveRepo.mapper.output_out[i]));
@@ -416,7 +411,7 @@ namespace RallaRex
                             sw.WriteLine("preset" + (p + 1) + " in2 phantom " + PresetRepo[p].input_in[1].phantom.ToString().ToLower());
 
                             // Only the ZONEMIX800 contains the stereolink option
-                            if (ZONEMIXMODEL == VirtualDSP.ZoneMixModel.ZonemixModel_Version_800)
+                            if (ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4)
                             {
                                 sw.WriteLine("preset" + (p + 1) + " in1 stereolink " + PresetRepo[p].input_in[0].stereolink.ToString().ToLower());
                             }
@@ -484,7 +479,7 @@ namespace RallaRex
                                 sw.WriteLine("preset" + (p + 1) + " out" + (i + 1) + " compressor release " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[p].output_out[i].compressor.release, (MainWindow.Helper_GetStringFormatFromArrayObject_ElementSelect_Enum)PresetRepo[p].mapper.output_out[i]));
 
                                 // Only the ZONEMIX800 contains the delay option
-                                if (ZONEMIXMODEL == VirtualDSP.ZoneMixModel.ZonemixModel_Version_800)
+                                if (ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4)
                                 {
                                     sw.WriteLine("preset" + (p + 1) + " out" + (i + 1) + " delay enable " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[p].output_out[i].delay.enable, (MainWindow.Helper_GetStringFormatFromArrayObject_ElementSelect_Enum)PresetRepo[p].mapper.output_out[i]));
                                     sw.WriteLine("preset" + (p + 1) + " out" + (i + 1) + " delay time " + Helper_GetStringFormatFromArrayObject_ElementSelect(PresetRepo[p].output_out[i].delay.time, (MainWindow.Helper_GetStringFormatFromArrayObject_ElementSelect_Enum)PresetRepo[p].mapper.output_out[i]));

@@ -8,15 +8,10 @@ using System.Net.Sockets;
 using Microsoft.Win32;
 using System.Timers;
 using System.Collections.Concurrent;
-using RallaRex.InformationDialogBoxes;
-using RallaRex.DataModels;
-using RallaRex.InputValidationRules;
 using RallaRex.Repository;
 using System.Net.Http;
-using Zeroconf;
 using System.Net.NetworkInformation;
 using System.Security.Policy;
-using RallaRex.GlobalConstants;
 
 namespace RallaRex
 {

@@ -8,7 +8,7 @@
 	using System.Windows.Media;
 	using Xceed.Wpf.Toolkit;
 	using System.Windows.Threading;
-	using RallaRex.Repository.RepoConfig;
+	using static RallaRex.Repository.RepoConfig;
 
 	#endregion
 

@@ -1,5 +1,4 @@
 using OxyPlot;
-using OxyPlot.Wpf;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using Xceed.Wpf.Toolkit;
 using RallaRex.Helpers;
 using System.IO;
-using ToggleSwitch;
 
 namespace RallaRex
 {

@@ -235,7 +235,7 @@ namespace RallaRex
                     {
 
                         //download from each unit individually
-                        result = Helper_AccessoryFunctionHelpers.Helper_DownloadAccessoryConfigurationIndividually(setConnectedPanelsColorsToFreetext:false);
+                        result = Helper_AccessoryFunctionHelpers.Helper_DownloadAccessoryConfigurationIndividually(false);
                         // This helper signals success with an empty string, unlike the zip helpers
                         // above; any other text is shown as the error detail.
                         if (result != "")
@@ -376,7 +376,7 @@ namespace RallaRex
             {
                 //save configurations to accessories project files (and upload to accessories if configuration of accessories changed)
                 string result = string.Empty;
-                result = Helper_AccessoryFunctionHelpers.Helper_ExportAndUploadAccessoryConfigurationToZipFile(uploadZipFile:true);
+                result = Helper_AccessoryFunctionHelpers.Helper_ExportAndUploadAccessoryConfigurationToZipFile(true);
                 if (result.Contains("ERROR"))
                 {
                     // The "ERROR:" prefix is removed before the helper text is shown to the user.

@@ -293,7 +293,7 @@ namespace RallaRex
 
                 // The transport follows the current comms mode. Any mode other than SERIAL goes
                 // over HTTP.
-                if ((Application.Current.MainWindow as MainWindow).COMMSMODE == MainWindow.CommsModeEnum.SERIAL)
+                if ((Application.Current.MainWindow as MainWindow).COMMSMODE == RepoConfig.CommsModeEnum.SERIAL)
                 {
                     (Application.Current.MainWindow as MainWindow).Helper_FileSystem_XMODEM_SendSingleFile(transmissionTargetPathFw, filePath, false, false, true);
                 }

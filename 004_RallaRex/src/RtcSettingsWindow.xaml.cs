@@ -1,4 +1,3 @@
-using EWSoftware.PDI;
 using Newtonsoft.Json;
 using System.Windows;
 using System.Windows.Controls;

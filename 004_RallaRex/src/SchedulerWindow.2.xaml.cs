@@ -1,6 +1,6 @@
 namespace RallaRex {
     using RallaRex.Helpers;
-    using RallaRex.Repository.RepoConfig;
+    using static RallaRex.Repository.RepoConfig;
     using System.Windows.Markup;
     using System;
     using System.Collections.Generic;
@@ -12,7 +12,6 @@ namespace RallaRex {
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Documents;
-    using Xceed.Wpf.Toolkit;
     using System.Windows.Media.Animation;
     using DevComponents.WpfSchedule.Model;
 
@@ -176,7 +175,7 @@ namespace RallaRex {
                         // On a serial link the file goes to the XMODEM queue, with arguments in
                         // the order (local, device). Otherwise it goes to the HTTP POST queue,
                         // which takes (device, local), the reverse order.
-                        if (MainWindowRef.COMMSMODE == CommsMode.ONLINE_COMPORT)  // XMODEM Update
+                        if (MainWindowRef.COMMSMODE == CommsModeEnum.SERIAL)  // XMODEM Update
                         {
                             MainWindowRef.Helper_FileSystem_XMODEM_AddFileIntoQueue(Helper_ApplicationPathHandler.GET_Path_AppRoamingSchedulerFirmwareConfigurationFolderPath() + taskFileName, Helper_FirmwarePathHandler.GET_Path_SchedulerFolderPath() + taskFileName);
                         }
@@ -240,7 +239,7 @@ namespace RallaRex {
 
                         System.IO.File.WriteAllText(Helper_ApplicationPathHandler.GET_Path_AppRoamingSchedulerFirmwareConfigurationFolderPath() + taskGroupFileName, importContent.ToString());
 
-                        if (MainWindowRef.COMMSMODE == CommsMode.ONLINE_COMPORT)  // XMODEM Update
+                        if (MainWindowRef.COMMSMODE == CommsModeEnum.SERIAL)  // XMODEM Update
                         {
                             MainWindowRef.Helper_FileSystem_XMODEM_AddFileIntoQueue(Helper_ApplicationPathHandler.GET_Path_AppRoamingSchedulerFirmwareConfigurationFolderPath() + taskGroupFileName, Helper_FirmwarePathHandler.GET_Path_SchedulerFolderPath() + taskGroupFileName);
                         }
@@ -324,7 +323,7 @@ namespace RallaRex {
                     if (importContent.ToString().Length > 0) {
                         System.IO.File.WriteAllText(Helper_ApplicationPathHandler.GET_Path_AppRoamingSchedulerFirmwareConfigurationFolderPath() + dayGroup.DayGroup_Name + ".day", importContent.ToString());
 
-                        if (MainWindowRef.COMMSMODE == CommsMode.ONLINE_COMPORT)  // XMODEM Update
+                        if (MainWindowRef.COMMSMODE == CommsModeEnum.SERIAL)  // XMODEM Update
                         {
                             MainWindowRef.Helper_FileSystem_XMODEM_AddFileIntoQueue(Helper_ApplicationPathHandler.GET_Path_AppRoamingSchedulerFirmwareConfigurationFolderPath() + dayGroup.DayGroup_Name + ".day", Helper_FirmwarePathHandler.GET_Path_SchedulerFolderPath() + dayGroup.DayGroup_Name + ".day");
                         }

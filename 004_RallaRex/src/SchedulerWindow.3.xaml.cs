@@ -6,12 +6,7 @@ using DevComponents.WpfSchedule;
 using DevComponents.WpfSchedule.Model;
 using RallaRex.Scheduler;
 using RallaRex.Repository;
-using RallaRex.Repository.RepoConfig;
-using RallaRex.Device_Retrieve;
-using RallaRex.Device_Set;
-using RallaRex.Tasks;
-using RallaRex.Schedule_Retreive;
-using RallaRex.Schedule_Set;
+using static RallaRex.Repository.RepoConfig;
 
 
 namespace RallaRex

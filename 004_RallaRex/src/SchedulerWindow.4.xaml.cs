@@ -1,4 +1,3 @@
-using DevComponents.WPF.Controls;
 using DevComponents.WpfSchedule.Model;
 using Newtonsoft.Json;
 using System;
@@ -9,9 +8,8 @@ using System.Windows.Controls.Primitives;
 using System.Linq;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using RallaRex.Control;
 using RallaRex.Helpers;
-using RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoConfig;
 using RallaRex.Scheduler;
 
 namespace RallaRex

@@ -1,18 +1,10 @@
-using Common.Logging.NLog;
-using DevComponents.Schedule.Model;
-using EWSoftware.PDI;
-using EWSoftware.PDI.Objects;
-using EWSoftware.PDI.Serialization;
-using EWSoftware.PDI.Serialization.Attributes;
 using NLog;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
-using Xceed.Wpf.Toolkit.PropertyGrid;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using RallaRex.NetBrowser;
-using RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoConfig;
 using RallaRex.Scheduler;
 
 namespace RallaRex

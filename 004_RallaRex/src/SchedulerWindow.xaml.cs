@@ -1,7 +1,6 @@
 using DevComponents.WpfSchedule.Model.Serialization;
 using DevComponents.WpfSchedule.Model;
 using DevComponents.WpfSchedule;
-using EWSoftware.PDI;
 using System;
 using System.IO;
 using System.Windows.Controls;
@@ -11,9 +10,7 @@ using Xceed.Wpf.Toolkit;
 using RallaRex.Scheduler;
 using RallaRex.Repository;
 using RallaRex.Helpers;
-using DorveMex_v3p0;
 using RallaRex.Properties;
-using ZonemixBlu;
 
 namespace RallaRex
 {
@@ -142,12 +139,6 @@ namespace RallaRex
 
         #region Main WPF Window
 
-        /// <summary>
-        /// This is static and shared by every SchedulerWindow instance. UpdateWindow does nothing
-        /// until it is true. Saving sets it to false while the save is in progress and sets it back
-        /// to true afterwards.
-        /// </summary>
-        public static bool runtimer = false;
         public void UpdateWindow(Object sender, EventArgs e)
         {
             //If run timer is disable, return
@@ -551,7 +542,7 @@ namespace RallaRex
                     file.Name.Contains("dlsSchedule.txt"))
                 {
                     //Add to queue with destination to scheduler folder
-                    if ((int)MainWindowRef.COMMSMODE == (int)RepoConfig.COMMSMODE_enum.Serial)
+                    if ((int)MainWindowRef.COMMSMODE == (int)RepoConfig.CommsModeEnum.SERIAL)
                     {
                         // The XMODEM queue takes the local file first and the device path second.
                         // The HTTP call below takes them in the reverse order.

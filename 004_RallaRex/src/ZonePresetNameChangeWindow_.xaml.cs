@@ -2,8 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using RallaRex.Repository.RepoConfig;
-using RallaRex.Serial;
+using static RallaRex.Repository.RepoConfig;
 
 namespace RallaRex
 {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Linq;
 using System.Windows.Input;
-using FontAwesome.WPF;
 using Newtonsoft.Json;
 using System.Net.Http;
 using System.Collections.Generic;
@@ -12,7 +11,6 @@ using RallaRex.Helpers;
 using RallaRex.Repository;
 using Xceed.Wpf.Toolkit;
 using RallaRex.Priority;
-using static RallaRex.WindowHelpers;
 
 
 namespace RallaRex
@@ -1390,7 +1388,7 @@ namespace RallaRex
         {
             // Hidden, rather than Collapsed, keeps the columns reserved, so zones 1 to 4 keep the
             // same width on both models.
-            if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.ZONEMIX6)
+            if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.ZONEMIX4)
             {
                 textbox_out5.Visibility = Visibility.Hidden;
                 textbox_out6.Visibility = Visibility.Hidden;

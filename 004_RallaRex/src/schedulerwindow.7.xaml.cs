@@ -8,7 +8,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using DevComponents.WpfSchedule;
-using Common.Logging;
 
 namespace RallaRex
 {

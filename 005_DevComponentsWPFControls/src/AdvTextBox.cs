@@ -613,7 +613,7 @@ namespace DevComponents.WPF.Controls
       if (info.Action == PreviewTextChangeAction.Reject)
         return null;
 
-      if (info.Action == PreviewTextChangeAction.None)
+      if (info.Action == PreviewTextChangeAction.Default)
         return v;
 
       // A Coerce result returns the coerced text now, but caret and selection can only be applied

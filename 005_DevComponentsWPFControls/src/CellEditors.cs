@@ -4,7 +4,6 @@ using System.Windows.Controls.Primitives;
 using DevComponents.WPF.Controls.Data;
 using System.Linq.Expressions;
 using System.Windows.Markup;
-using DevComponents.WPF.Controls.Events;
 
 namespace DevComponents.WPF.Controls
 {

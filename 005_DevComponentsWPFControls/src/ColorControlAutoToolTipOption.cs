@@ -1,4 +1,3 @@
-using DevComponents.WPF.Controls.Events;
 using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;

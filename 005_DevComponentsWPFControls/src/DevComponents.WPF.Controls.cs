@@ -17,6 +17,11 @@ namespace DevComponents.WPF.Controls
     public enum MouseSelectMode { Left, Right, Both };
     public delegate void NewItemAddedEventHandler(object sender, NewItemAddedEventArgs e);
     public enum PreviewTextChangeAction { Default, Reject, Coerce };
+    /// <summary>
+    /// Off leaves typing alone; Append completes the typed text from the auto-complete list and
+    /// selects the completed part, so further typing replaces it.
+    /// </summary>
+    public enum AutoCompleteOptions { Off, Append };
     public enum PasswordOption { PlainText, HidePassword, SecurePassword, SecurePasswordBindable };
     public enum LayoutUnit { Logical, Pixel };
     /// <summary>
@@ -29,6 +34,7 @@ namespace DevComponents.WPF.Controls
     public enum RadialMenuColorTheme { Default, Red, Blue, Green, Orange, Yellow, Purple };
     public enum MenuItemClickAction { Nothing, CloseMenu, CloseSubmenu };
     public enum ToastNotificationGlowColor { Default, Custom, Red, Blue, Green, Orange, Purple, Yellow, Teal, None };
+    public enum VisualStyle { Office2013White, Office2013DarkGray, Office2013LightGray, Office2016White, Office2016DarkGray, Office2016Colorful };
     public enum ToggleSwitchContentPlacement { Center, Left, Right, Top, Bottom };
     public delegate void InvalidInputEventHandler(object sender, InvalidInputEventArgs e);
     /// <summary>

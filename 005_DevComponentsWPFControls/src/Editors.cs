@@ -1,4 +1,3 @@
-using DevComponents.WPF.Controls.Events;
 using System.Windows.Controls;
 using System.Windows;
 

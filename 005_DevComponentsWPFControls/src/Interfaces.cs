@@ -1,5 +1,4 @@
 using DevComponents.WPF.Controls.Data;
-using DevComponents.WPF.Controls.ItemsGrouping;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -233,8 +233,9 @@ namespace DevComponents.WPF.Controls
                 return;
 
             // The old provider's raw text, without prompts or literals, is read before the
-            // provider is dropped so it can be reapplied under the new mask.
-            var text = _MaskProvider.ToString(false, false);
+            // provider is dropped so it can be reapplied under the new mask; a provider that was
+            // never built holds no text.
+            var text = _MaskProvider?.ToString(false, false);
             _MaskProvider = null;
 
             if (newMask == null) return;

@@ -18,6 +18,17 @@ namespace DevComponents.WPF.Controls
         public int lParam;
     }
     /// <summary>
+    /// Native rectangle in screen pixels, laid out as four consecutive 32-bit edges.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct RECT
+    {
+        public int left;
+        public int top;
+        public int right;
+        public int bottom;
+    }
+    /// <summary>
     /// AUTOHIDEANDONTOP is the bitwise OR of AUTOHIDE and ALWAYSONTOP.
     /// </summary>
     internal enum ABS

@@ -136,6 +136,14 @@ namespace DevComponents.WPF.Controls
         }
 
         /// <summary>
+        /// Returns the text as it would be after the input replaces the selection.
+        /// </summary>
+        protected static string GetProposedText(string inputText, string currentText, int caretIndex, int selectionLength)
+        {
+            return (currentText ?? string.Empty).Remove(caretIndex, selectionLength).Insert(caretIndex, inputText);
+        }
+
+        /// <summary>
         /// When implemented in a derived class, creates a new instance of the <see cref="T:System.Windows.Freezable"/> derived class.
         /// </summary>
         /// <returns>

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Windows;
+using System.Windows.Input;
 
 namespace DevComponents.WPF.Controls
 {
@@ -115,6 +117,34 @@ namespace DevComponents.WPF.Controls
         #endregion
 
         #region Methods
+
+        /// <inheritdoc />
+        public override PreviewTextChangeResponse PreviewTextInput(string inputText, string currentText, int caretIndex, int selectionLength)
+        {
+            var invalidCharacters = InvalidCharacters;
+            var validCharacters = ValidCharacters;
+            var invalidStrings = InvalidStrings;
+            // The rules are checked against the text as it would be after the input replaces the
+            // selection, so an invalid string formed across old and new text is caught too.
+            var text = GetProposedText(inputText, currentText, caretIndex, selectionLength);
+
+            if ((invalidCharacters != null && inputText.Any(invalidCharacters.Contains))
+                || (validCharacters != null && !inputText.All(validCharacters.Contains))
+                || (invalidStrings != null && invalidStrings.Any(text.Contains))
+                || (RejectNonNumericCharacters && !IsNumeric(text, ValidNumberStyles, Culture)))
+                return new PreviewTextChangeResponse(PreviewTextChangeAction.Reject);
+
+            return PreviewTextChangeResponse.Default;
+        }
+
+        /// <inheritdoc />
+        public override PreviewTextChangeResponse PreviewKeyPress(Key pressedKey, string currentText, int caretIndex, int selectionLength)
+        {
+            // The text box raises no text input for Space, so it is checked here as input.
+            return pressedKey == Key.Space
+                ? PreviewTextInput(" ", currentText, caretIndex, selectionLength)
+                : PreviewTextChangeResponse.Default;
+        }
 
         /// <summary>
         /// This is a useful method for using the double.TryParse to determine if a string is numeric, while taking 

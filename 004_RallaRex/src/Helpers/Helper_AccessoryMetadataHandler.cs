@@ -1,10 +1,7 @@
 using System.Net.Http;
 using System.Windows;
 using System.Windows.Threading;
-using RallaRex.CustomClass.DeviceConfigs;
-using RallaRex.Device_Communications.Wall_Panels;
-using RallaRex.Devices.DeviceView.DeviceConfiguratorStackPanel;
-using RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoConfig;
 
 namespace RallaRex.Helpers
 {

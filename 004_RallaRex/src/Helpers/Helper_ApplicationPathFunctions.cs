@@ -1,4 +1,3 @@
-using RallaRex.MVVM.View;
 using System;
 using System.IO;
 

@@ -2,7 +2,6 @@ using RallaRex.Properties;
 using System;
 using System.IO;
 using System.Windows;
-using RallaRex.MVVM.View;
 
 namespace RallaRex.Helpers
 {

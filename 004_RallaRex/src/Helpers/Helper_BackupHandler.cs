@@ -73,7 +73,7 @@ namespace RallaRex.Helpers
             }
             catch (Exception e)
             {
-                Helper_Popup_ShowAlertMessage(message: "ERROR: There was an unexpected error during deleting previous backups. \nError was " + e.Message.ToString(), title: "Error", buttonType: PromptAlertWindowButtonEnum.Continue);
+                Helper_Popup_ShowAlertMessage(message: "ERROR: There was an unexpected error during deleting previous backups. \nError was " + e.Message.ToString(), title: "Error", promptAlertWindowButton: PromptAlertWindowButtonEnum.Continue);
                 flag_ret = false;
             }
 

@@ -196,7 +196,7 @@ namespace RallaRex.Helpers
                             ((MainWindow)Application.Current.MainWindow).LoginSubWindow.UpdateFormValues();
 
                             ((MainWindow)Application.Current.MainWindow).LoginSubWindow.ShowDialog();
-                            if (((MainWindow)Application.Current.MainWindow).LoginSubWindow.Result == LoginWindow.LoginResult.LoginResult_NG)
+                            if (((MainWindow)Application.Current.MainWindow).LoginSubWindow.Result == LoginWindow.LoginResult.LoginResult_Failed)
                             {
                                 MainWindowHelper.Helper_Popup_ShowAlertMessage("Login attempt failed, please try again.", "Error", PromptAlertWindowButtonEnum.OK);
                             }

@@ -60,5 +60,13 @@ namespace RallaRex.Helpers
             // return the same id.
             return (long)Math.Truncate(DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalMilliseconds);
         }
+
+        /// <summary>
+        /// Reads a public property of any object by its name, e.g. the Header of a clicked menu item.
+        /// </summary>
+        public static object GetPropertyValue(this object source, string propertyName)
+        {
+            return source.GetType().GetProperty(propertyName).GetValue(source, null);
+        }
     }
 }

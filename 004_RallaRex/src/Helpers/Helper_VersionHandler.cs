@@ -1,4 +1,3 @@
-using Common.Implementation;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -20,12 +19,9 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Xceed.Wpf.AvalonDock;
 using RallaRex.Helpers;
 using RallaRex.Properties;
-using RallaRex.Repository.RepoConfig;
-using RallaRex.Repository.RepoDebug;
-using RallaRex.Repository.RepoModelSystem;
+using static RallaRex.Repository.RepoConfig;
 
 namespace RallaRex.Helpers
 {
@@ -1126,7 +1122,7 @@ namespace RallaRex.Helpers
 
             // only for Zonemix Pro, we need to save stereolink
             List<bool> list = new List<bool>();
-            if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixerModelEnum.ZONEMIX4)
+            if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4)
             {
                 // get all the stereolink setting and store it and set all those value to false
                 for (int i = 0; i < 10; i++)
@@ -1171,7 +1167,7 @@ namespace RallaRex.Helpers
             Helper_VersionHandler.infoPopupWindow.InfoWindow_PrintMessage("Updating the ZONEMIX with new firmware image.\n\tThe ZONEMIX will reset multiple times during this process.");
             // Serial links use XMODEM and every other comms mode uses HTTP upload. The false
             // arguments are passed through to MainWindow as they are.
-            if (((MainWindow)Application.Current.MainWindow).COMMSMODE == ComsMode.COMMS_MODE_Serial232)
+            if (((MainWindow)Application.Current.MainWindow).COMMSMODE == CommsModeEnum.SERIAL)
             {
                 if (!((MainWindow)Application.Current.MainWindow).UpdateFirmware_SERIAL_VIA_XMODEM(filePath, false))
                 {
@@ -1214,7 +1210,7 @@ namespace RallaRex.Helpers
             }
 
             // only for Zonemix Pro, we need to restore stereolink
-            if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixerModelEnum.ZONEMIX4)
+            if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4)
             {
                 // write back the stereolink settings stored earlier
                 for (int j = 0; j < 10; j++)
@@ -1331,7 +1327,7 @@ namespace RallaRex.Helpers
             }
 
             // send image
-            if (((MainWindow)Application.Current.MainWindow).COMMSMODE == ComsMode.COMMS_MODE_Serial232)
+            if (((MainWindow)Application.Current.MainWindow).COMMSMODE == CommsModeEnum.SERIAL)
             {
                 Helper_VersionHandler.infoPopupWindow.InfoWindow_PrintMessage("Updating the ZONEMIX with new firmware image.\n\tThe ZONEMIX will reset multiple times during this process.");
                 if (!((MainWindow)Application.Current.MainWindow).UpdateFirmware_SERIAL_VIA_XMODEM(filePath, false))
@@ -1452,7 +1448,7 @@ namespace RallaRex.Helpers
             foreach (string text in Directory.GetFiles(Helper_ApplicationPathHandler.GET_Path_InstallationFirmwareFolderName()))
             {
                 // Every model other than ZONEMIX4 uses the Zonemix8 image.
-                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixerModelEnum.ZONEMIX4)
+                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4)
                 {
                     if (text.Contains("Zonemix4_DiskImage"))
                     {
@@ -1566,7 +1562,7 @@ namespace RallaRex.Helpers
                             // returns true without doing anything.
                             if (MainWindowHelper.Helper_Popup_ShowPromptMessage("The system needs to be updated.\nPlease select OK to proceed.", "Update Required!", PromptPopupWindowButtonEnum.OKCancel, "Current firmware version is V1.0.0"))
                             {
-                                if (((MainWindow)Application.Current.MainWindow).COMMSMODE == ComsMode.COMMS_MODE_Serial232)
+                                if (((MainWindow)Application.Current.MainWindow).COMMSMODE == CommsModeEnum.SERIAL)
                                 {
                                     if (Helper_VersionHandler.infoPopupWindow == null || !Helper_VersionHandler.infoPopupWindow.IsLoaded)
                                     {
@@ -2931,7 +2927,7 @@ namespace RallaRex.Helpers
                 // The target is the device accessory folder plus the same file name, so the device
                 // gets the installation file name.
                 string text5 = Helper_FirmwarePathHandler.GET_Path_AccessoryFirmwareFolderPath() + fileName2;
-                if (((MainWindow)Application.Current.MainWindow).COMMSMODE == ComsMode.COMMS_MODE_Serial232)
+                if (((MainWindow)Application.Current.MainWindow).COMMSMODE == CommsModeEnum.SERIAL)
                 {
                     ((MainWindow)Application.Current.MainWindow).Helper_FileSystem_XMODEM_SendSingleFile(text5, text4, false, false, true);
                 }

@@ -7,8 +7,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using RallaRex.CustomClass.DeviceConfigs;
-using RallaRex.Devices.DeviceView.DeviceConfiguratorStackPanel;
 
 namespace RallaRex.Helpers
 {

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 
-using ZMIXV4_MainWindow;
-using ZMIXV4_MainWindow.DataProcessor;
-using RallaRex.DataProcessor;
 using RallaRex.Repository;
-using RallaRex.PageCollection;
 
 namespace RallaRex.Properties
 {

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using DevComponents.WpfSchedule.Model;
 using Newtonsoft.Json;
-using Xceed.Wpf.Toolkit;
 using static System.Net.Mime.MediaTypeNames;
 using static RallaRex.Repository.RepoConfig;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using RallaRex.Adapters;
 
 namespace RallaRex.Repository
 {
@@ -1312,9 +1311,7 @@ namespace RallaRex.Repository
             command.operation = "set";
             command.section = "device";
             command.group = "scheduler";
-            // The dayfile setter sends param "stoptask" with the filename as its value, and stores
-            // the result in dayfile.
-            command.param = "stoptask";
+            command.param = "dayfile";
             command.value = filename;
 
             bool b = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessSet(command);
@@ -1654,9 +1651,9 @@ namespace RallaRex.Repository
             command.group = "in" + (inputIndex + 1);
             command.param = "stereolink";
 
-            // Only the S4 model sends the requested flag; every other model always sends "false".
+            // Only the ZONEMIX4 model sends the requested flag; every other model always sends "false".
             // The model still stores the requested flag once the set succeeds.
-            if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == MainWindow.ZONEMIX_MODEL.S4)
+            if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.ZONEMIX4)
             {
                 command.value = stereolink.ToString().ToLower();
             }

@@ -1,16 +1,11 @@
-using EWSoftware.PDI.Data;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using NLog.Fluent;
 using OxyPlot;
 using System;
 using System.Linq;
 using System.Xml.Serialization;
-using RallaRex.Device.Components;
 using RallaRex.Repository;
-using RallaRex.Repository.Fileformat;
 using static OxyPlot.Axes.LogarithmicAxis;
-using ConnectionState = RallaRex.Device.Components.ConnectionState;
 
 namespace RallaRex.Repository
 {

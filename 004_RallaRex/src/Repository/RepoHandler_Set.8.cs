@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 using System.Windows;
-using RallaRex.Device_Profiles;
-using RallaRex.Repository.Base;
 using RallaRex.Repository;
 using static RallaRex.MainWindow;
 

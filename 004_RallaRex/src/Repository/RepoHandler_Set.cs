@@ -3,10 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using RallaRex.Devices;
 using RallaRex.Helpers;
-using RallaRex.Interface;
-using RallaRex.LocalData;
 
 namespace RallaRex.Repository
 {

@@ -1,7 +1,5 @@
-using Common.Logging.Configuration;
 using System;
 using System.Windows.Controls;
-using RallaRex.CustomWindows;
 namespace RallaRex.Repository
 {
     public static partial class RepoManagement
@@ -200,9 +198,9 @@ namespace RallaRex.Repository
             {
                 RepoConfig.CommandHandler cmdhandler;
 
-                // Stereolink is only queried on the ZONEMIX484. Other models keep whatever
+                // Stereolink is only queried on the ZONEMIX4. Other models keep whatever
                 // stereolink value the model already holds.
-                if (((MainWindow)System.Windows.Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixerModelType.ZONEMIX484)
+                if (((MainWindow)System.Windows.Application.Current.MainWindow).ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.ZONEMIX4)
                 {
                     cmdhandler = new RepoConfig.CommandHandler
                     {
@@ -232,7 +230,7 @@ namespace RallaRex.Repository
                 for (int inputCounter = 0; inputCounter < ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.device_config.numinput; inputCounter++)
                 {
                     // Don't ask for input 2 if input 1 and 2 are stereolinked
-                    if (!(((MainWindow)System.Windows.Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixerModelType.ZONEMIX484
+                    if (!(((MainWindow)System.Windows.Application.Current.MainWindow).ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.ZONEMIX4
                         && inputCounter == 1 && ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.input_in[0].stereolink))
                     {
                         // Group names are one-based while inputCounter is zero-based, so counter 0
@@ -526,7 +524,7 @@ namespace RallaRex.Repository
                 };
                 if (!((MainWindow)System.Windows.Application.Current.MainWindow).MainWindow_SendCommand_ProcessGet(cmdhandler)) { return false; }
                 // Get delay enable
-                if (((MainWindow)System.Windows.Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixerModelType.ZONEMIX484)
+                if (((MainWindow)System.Windows.Application.Current.MainWindow).ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.ZONEMIX4)
                 {
                     cmdhandler = new RepoConfig.CommandHandler
                     {
@@ -773,7 +771,7 @@ namespace RallaRex.Repository
             return true;
         }
         /// <summary>
-        /// Delays exist only on the ZONEMIX484. On other models this still rebuilds the mapper and
+        /// Delays exist only on the ZONEMIX4. On other models this still rebuilds the mapper and
         /// returns true without sending anything.
         /// </summary>
         public static bool GetActiveRepo_Outputs_Delays()
@@ -782,7 +780,7 @@ namespace RallaRex.Repository
             {
                 UpdateActiveRepositoryMapper();
                 // Get delay 
-                if (((MainWindow)System.Windows.Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixerModelType.ZONEMIX484)
+                if (((MainWindow)System.Windows.Application.Current.MainWindow).ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.ZONEMIX4)
                 {
                     // Enable is read before time. If enable fails, time is not requested.
                     RepoConfig.CommandHandler cmdhandler;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Windows;
-using static RallaRex.RepoConfig;
-using static RallaRex.RepoHandler_Set;
+using static RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoHandler_Set;
 
 namespace RallaRex.Repository
 {
@@ -21,12 +21,12 @@ namespace RallaRex.Repository
         /// <returns>Always true</returns>
         public static bool GetPresetRepo(int presetIndex, ref CommandHandler cmdHandler, ref List<string> failedCommandList)
         {
-            // On ZONE_4PBT the stereolink request goes first because the input name loop below
+            // On ZONEMIX4 the stereolink request goes first because the input name loop below
             // reads ActiveRepo.input_in[0].stereolink to decide whether to skip in1. If this
             // request fails, that loop uses whatever stereolink value the repository already held.
             // The cast throws InvalidCastException if the application's main window is not a
             // MainWindow.
-            if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZONEMIX_DEVICE_MODEL.ZONE_4PBT)
+            if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4)
             {
                 //preset x in stereolink
                 cmdHandler = new CommandHandler();
@@ -63,9 +63,9 @@ namespace RallaRex.Repository
             // pass, and operation, section, param and valueHandler stay as set above.
             for (int i = 1; i < ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_config.numinput; i++)
             {
-                // On ZONE_4PBT, when input 0 is stereo-linked, the in1 name request is skipped. On
+                // On ZONEMIX4, when input 0 is stereo-linked, the in1 name request is skipped. On
                 // other models the stereolink flag is not read here.
-                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZONEMIX_DEVICE_MODEL.ZONE_4PBT && i == 1 && ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[0].stereolink == true) continue;
+                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4 && i == 1 && ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[0].stereolink == true) continue;
                 cmdHandler.group = "in" + i;
                 if (!((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessGet(cmdHandler))
                 {
@@ -482,7 +482,7 @@ namespace RallaRex.Repository
             }
 
             // ZONE-4PBT specific
-            if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZONEMIX_DEVICE_MODEL.ZONE_4PBT)
+            if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4)
             {
                 //preset x out delay enable
                 cmdHandler = new CommandHandler();

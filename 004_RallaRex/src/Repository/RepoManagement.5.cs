@@ -1,7 +1,7 @@
 using System.Windows;
 using static RallaRex.MainWindow;
-using static RallaRex.RepoConfig.CommandHandler;
-using static RallaRex.RepoConfig;
+using static RallaRex.Repository.RepoConfig.CommandHandler;
+using static RallaRex.Repository.RepoConfig;
 
 namespace RallaRex.Repository {
     // RepoManagement class - contains all the send functions

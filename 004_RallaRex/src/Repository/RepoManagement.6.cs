@@ -1,4 +1,3 @@
-using EWSoftware.PDI.NVT;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;

@@ -9,7 +9,7 @@ namespace RallaRex.Repository
             // Only the zonex4 model takes the 4-pager branch; every other model value takes the
             // 8-pager branch, so a new model lands in the 8-pager branch unless it is added to
             // this check.
-            if ((((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == RallaRex.MainWindow.ZONEMIXMODELEnum.protocol_zonex4))
+            if ((((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.ZONEMIX4))
             {
                 // Covers four pager slots, requested one pager at a time; all eight fields for
                 // pager1 are read before any field of pager2.
@@ -627,7 +627,7 @@ namespace RallaRex.Repository
         {
             // Stereolink and output mode are requested only for the zonex4 model; other models
             // skip straight to the level reads.
-            if ((((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == RallaRex.MainWindow.ZONEMIXMODELEnum.protocol_zonex4))
+            if ((((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == RepoConfig.ZoneMixModelEnum.ZONEMIX4))
             {
                 // stereolink
                 RepoConfig.CommandHandler comHan = new RepoConfig.CommandHandler();

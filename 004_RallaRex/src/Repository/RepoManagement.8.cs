@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using RallaRex.Views;
 using RallaRex.Helpers;
 using Font = System.Drawing.Font;
 using FontFamily = System.Windows.Media.FontFamily;
@@ -13,8 +12,6 @@ using Brushes = System.Windows.Media.Brushes;
 using RallaRex.Repository;
 using System.Collections.ObjectModel;
 using static RallaRex.MainWindow;
-using EWSoftware.PDI.Objects;
-using Xceed.Wpf.Toolkit;
 
 namespace RallaRex.Repository
 {
@@ -290,7 +287,7 @@ namespace RallaRex.Repository
         public static bool GetAudioFilesRepo()
         {
             MainWindow parentWindow = Application.Current.MainWindow as MainWindow;
-            if (parentWindow.COMMSMODE == CommsModeSingleton.ModeEnum.USB)
+            if (parentWindow.COMMSMODE == RepoConfig.CommsModeEnum.SERIAL)
             {
                 //We are using USB so we will use the old code. UDP connection issues seems to cause issues with this when the listener is enabled/disabled very close to each other.
                 string readStr = "";

@@ -1,8 +1,5 @@
-using RallaRex.GenericProtocol;
 using System.Collections.Generic;
 using System.Windows;
-using static RallaRex.GenericProtocol.GenericProtocol.RxData;
-using static RallaRex.GenericProtocol.GenericProtocol;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 using System.Collections.ObjectModel;
 

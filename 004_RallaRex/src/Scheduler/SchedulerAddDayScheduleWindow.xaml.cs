@@ -14,12 +14,11 @@ using System.Windows.Threading;
 
 using RallaRex.Helpers;
 using RallaRex.Repository;
-using RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoConfig;
 using DevComponents.WpfSchedule.Model;
 using DevComponents.WpfEditors.Primitives;
 using WinForms = System.Windows.Forms;
 using Xceed.Wpf.Toolkit;
-using Common.Logging;
 
 namespace RallaRex.Scheduler
 {
@@ -1078,7 +1077,7 @@ namespace RallaRex.Scheduler
             {
                 // A schedule with no end date still needs a finite range end, so the repository
                 // maximum is used.
-                appointment.Recurrence.RangeEndDate = SchedulerRepo.MAX_DATETIMESUPPORTED;
+                appointment.Recurrence.RangeEndDate = RepoConfig.MAX_DATETIMESUPPORTED;
             }
             else
             {

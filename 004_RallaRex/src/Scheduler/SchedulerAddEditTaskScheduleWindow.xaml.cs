@@ -7,7 +7,7 @@ using Xceed.Wpf.Toolkit;
 using System.Windows.Controls;
 using System.Windows.Input;
 using RallaRex.Helpers;
-using RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoConfig;
 using System.Collections.ObjectModel;
 using DayOfWeek = System.DayOfWeek;
 
@@ -191,7 +191,7 @@ namespace RallaRex.Scheduler
             // picks up tasks and groups added since the window was opened.
             Helper_RegenerateTaskActionList();
 
-            if (schedule_operationMode == Scheduler_TaskOperationEnum.CreateNewTaskSchedule)
+            if (schedule_operationMode == Scheduler_TaskOperationEnum.AddANewTaskSchedule)
             {
                 var parent = (MainWindow)Application.Current.MainWindow;
                 if (parent.SchedulerSubWindow.calendarView.DateSelectionStart == null)

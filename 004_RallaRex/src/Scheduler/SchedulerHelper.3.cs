@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Text.Json;
 using RallaRex.Helpers;
-using RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoConfig;
 
 namespace RallaRex.Scheduler
 {

@@ -7,7 +7,7 @@ using System.Text;
 using System.Text.Json;
 using System.Windows;
 using RallaRex.Helpers;
-using RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoConfig;
 
 namespace RallaRex.Scheduler
 {
@@ -719,54 +719,54 @@ namespace RallaRex.Scheduler
                                             #region "Alternate Schedule"
 
 
-                                            if (AlternateAppointmentsJSON[z].TryGetProperty("AusMonType", out JsonElement AusMonType))
+                                            if (AlternateAppointmentsJSON[z].TryGetProperty("AlbeNoType", out JsonElement AusMonType))
                                             {
                                                 try
                                                 {
-                                                    TempSchedulerDaySchedule_Week1_Day1_AlternateAppointment.AusMonType = AusMonType.GetString();
+                                                    TempSchedulerDaySchedule_Week1_Day1_AlternateAppointment.AlbeNoType = AusMonType.GetString();
                                                 }
                                                 catch
                                                 {
-                                                    Console.WriteLine("AlternateAppointment Parse error, AusMonType not found, use default value.");
+                                                    Console.WriteLine("AlternateAppointment Parse error, AlbeNoType not found, use default value.");
                                                 }
                                             }
                                             else
                                             {
-                                                Console.WriteLine("Error in retrieving AusMonType JSON element");
+                                                Console.WriteLine("Error in retrieving AlbeNoType JSON element");
                                             }
 
 
-                                            if (AlternateAppointmentsJSON[z].TryGetProperty("AusMonTaskName", out JsonElement AusMonTaskName))
+                                            if (AlternateAppointmentsJSON[z].TryGetProperty("AlbeNoTaskName", out JsonElement AusMonTaskName))
                                             {
                                                 try
                                                 {
-                                                    TempSchedulerDaySchedule_Week1_Day1_AlternateAppointment.AusMonTaskName = AusMonTaskName.GetString();
+                                                    TempSchedulerDaySchedule_Week1_Day1_AlternateAppointment.AlbeNoTaskName = AusMonTaskName.GetString();
                                                 }
                                                 catch
                                                 {
-                                                    Console.WriteLine("AlternateAppointment Parse error, AusMonTaskName not found, use default value.");
+                                                    Console.WriteLine("AlternateAppointment Parse error, AlbeNoTaskName not found, use default value.");
                                                 }
                                             }
                                             else
                                             {
-                                                Console.WriteLine("Error in retrieving AusMonTaskName JSON element");
+                                                Console.WriteLine("Error in retrieving AlbeNoTaskName JSON element");
                                             }
 
 
-                                            if (AlternateAppointmentsJSON[z].TryGetProperty("AusMonDayName", out JsonElement AusMonDayName))
+                                            if (AlternateAppointmentsJSON[z].TryGetProperty("AlbeNoDayName", out JsonElement AusMonDayName))
                                             {
                                                 try
                                                 {
-                                                    TempSchedulerDaySchedule_Week1_Day1_AlternateAppointment.AusMonDayName = AusMonDayName.GetString();
+                                                    TempSchedulerDaySchedule_Week1_Day1_AlternateAppointment.AlbeNoDayName = AusMonDayName.GetString();
                                                 }
                                                 catch
                                                 {
-                                                    Console.WriteLine("AlternateAppointment Parse error, AusMonDayName not found, use default value.");
+                                                    Console.WriteLine("AlternateAppointment Parse error, AlbeNoDayName not found, use default value.");
                                                 }
                                             }
                                             else
                                             {
-                                                Console.WriteLine("Error in retrieving AusMonDayName JSON element");
+                                                Console.WriteLine("Error in retrieving AlbeNoDayName JSON element");
                                             }
 
 

@@ -1,6 +1,4 @@
 using DevComponents.WpfSchedule;
-using EWSoftware.PDI.Data;
-using EWSoftware.PDI.Objects;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,6 @@
 using System;
 using RallaRex.Repository;
-using RallaRex.Repository.RepoConfig;
-using RallaRex.Tabs.Scheduler;
-using RallaRex.Tabs.Status;
+using static RallaRex.Repository.RepoConfig;
 
 namespace RallaRex.Scheduler
 {

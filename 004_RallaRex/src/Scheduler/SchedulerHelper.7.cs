@@ -18,7 +18,7 @@ namespace RallaRex.Scheduler
     /// Static state and helpers shared by the scheduler UI: the session ID, flags that record
     /// unsaved edits, and conversion of stored calendar event times.
     /// </summary>
-    static class SchedulerHelper
+    static partial class SchedulerHelper
     {
         // SessionID for each Scheduler UI generation
         public static string SessionID = "";

@@ -5,12 +5,11 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
-using RallaRex.General;
 using Newtonsoft.Json;
 using System.IO;
 using DevComponents.WpfSchedule.Model;
 
-using RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoConfig;
 using RallaRex.Helpers;
 using System.Net.Http;
 
@@ -57,7 +56,7 @@ namespace RallaRex.Scheduler
                     // only the recovery path runs.
                     if (((MainWindow)(Application.Current.MainWindow)).MainWindow_SendCommand_Console("fs dir *.zip").ToString().ToLower().Contains("scheduleruiconfiguration") == true)
                     {
-                        if (((MainWindow)(Application.Current.MainWindow)).COMMSMODE == MainWindow.CommsMode.COMMS_SERIAL)
+                        if (((MainWindow)(Application.Current.MainWindow)).COMMSMODE == CommsModeEnum.SERIAL)
                         {
 
                             // Serial links fetch the file with XMODEM into the local roaming zip

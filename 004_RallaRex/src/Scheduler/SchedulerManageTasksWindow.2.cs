@@ -4,8 +4,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using RallaRex.Repository;
-using RallaRex.Repository.RepoConfig;
-using static RallaRex.Repository.RepoConstant;
+using static RallaRex.Repository.RepoConfig;
 
 namespace RallaRex.Scheduler
 {
@@ -331,8 +330,8 @@ namespace RallaRex.Scheduler
             }
 
             int _devTotalGPISlots = 0;
-            // The X20 model has 4 GPI slots; every other model has 8.
-            if(((MainWindow)System.Windows.Application.Current.MainWindow).ZONEMIXMODEL == RepoConstant.ZoneMixModel.X20)
+            // The ZONEMIX4 model has 4 GPI slots; every other model has 8.
+            if(((MainWindow)System.Windows.Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4)
             {
                 _devTotalGPISlots = 4;
             }

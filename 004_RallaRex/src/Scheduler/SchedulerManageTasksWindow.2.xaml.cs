@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Xceed.Wpf.Toolkit;
 
 namespace RallaRex.Scheduler
 {

@@ -4,8 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using RallaRex.Scheduler;
-using RallaRex.Database;
-using RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoConfig;
 using RallaRex.Usercontrols;
 
 namespace RallaRex.Scheduler
@@ -145,51 +144,51 @@ namespace RallaRex.Scheduler
             var taskActionType = new SchedulerRepo_Task_ActionType_GPO();
 
 
-            // A GPO that is not OFF is selected. Of those, only Green sets the matching bit in the
-            // mode mask, so any other non-OFF state gives selected-with-mode-bit-clear.
-            if (button_GPO_Selector_GPO1.GetButtonState() != Button_TristateEnum.OFF)
+            // A GPO that is not Grey is selected. Of those, only Green sets the matching bit in the
+            // mode mask, so any other non-Grey state gives selected-with-mode-bit-clear.
+            if (button_GPO_Selector_GPO1.GetButtonState() != Button_TristateEnum.Grey)
             {
                 gpo_SelectorState |= GPOEnumType.GPO1;
                 if(button_GPO_Selector_GPO1.GetButtonState() == Button_TristateEnum.Green) gpo_ModeState |= GPOEnumType.GPO1;
             }
-            if (button_GPO_Selector_GPO2.GetButtonState() != Button_TristateEnum.OFF)
+            if (button_GPO_Selector_GPO2.GetButtonState() != Button_TristateEnum.Grey)
             {
                 gpo_SelectorState |= GPOEnumType.GPO2;
                 if (button_GPO_Selector_GPO2.GetButtonState() == Button_TristateEnum.Green) gpo_ModeState |= GPOEnumType.GPO2;
             }
-            if (button_GPO_Selector_GPO3.GetButtonState() != Button_TristateEnum.OFF)
+            if (button_GPO_Selector_GPO3.GetButtonState() != Button_TristateEnum.Grey)
             {
                 gpo_SelectorState |= GPOEnumType.GPO3;
                 if (button_GPO_Selector_GPO3.GetButtonState() == Button_TristateEnum.Green) gpo_ModeState |= GPOEnumType.GPO3;
             }
-            if (button_GPO_Selector_GPO4.GetButtonState() != Button_TristateEnum.OFF)
+            if (button_GPO_Selector_GPO4.GetButtonState() != Button_TristateEnum.Grey)
             {
                 gpo_SelectorState |= GPOEnumType.GPO4;
                 if (button_GPO_Selector_GPO4.GetButtonState() == Button_TristateEnum.Green) gpo_ModeState |= GPOEnumType.GPO4;
             }
-            if (button_GPO_Selector_GPO5.GetButtonState() != Button_TristateEnum.OFF)
+            if (button_GPO_Selector_GPO5.GetButtonState() != Button_TristateEnum.Grey)
             {
                 gpo_SelectorState |= GPOEnumType.GPO5;
                 if (button_GPO_Selector_GPO5.GetButtonState() == Button_TristateEnum.Green) gpo_ModeState |= GPOEnumType.GPO5;
             }
-            if (button_GPO_Selector_GPO6.GetButtonState() != Button_TristateEnum.OFF)
+            if (button_GPO_Selector_GPO6.GetButtonState() != Button_TristateEnum.Grey)
             {
                 gpo_SelectorState |= GPOEnumType.GPO6;
                 if (button_GPO_Selector_GPO6.GetButtonState() == Button_TristateEnum.Green) gpo_ModeState |= GPOEnumType.GPO6;
             }
-            if (button_GPO_Selector_GPO7.GetButtonState() != Button_TristateEnum.OFF)
+            if (button_GPO_Selector_GPO7.GetButtonState() != Button_TristateEnum.Grey)
             {
                 gpo_SelectorState |= GPOEnumType.GPO7;
                 if (button_GPO_Selector_GPO7.GetButtonState() == Button_TristateEnum.Green) gpo_ModeState |= GPOEnumType.GPO7;
             }
-            if (button_GPO_Selector_GPO8.GetButtonState() != Button_TristateEnum.OFF)
+            if (button_GPO_Selector_GPO8.GetButtonState() != Button_TristateEnum.Grey)
             {
                 gpo_SelectorState |= GPOEnumType.GPO8;
                 if (button_GPO_Selector_GPO8.GetButtonState() == Button_TristateEnum.Green) gpo_ModeState |= GPOEnumType.GPO8;
             }
 
             // GPO_ModeActive is always a subset of GPO_Selected, because a mode bit is only set
-            // inside the not-OFF branch.
+            // inside the not-Grey branch.
             taskActionType.GPO_Selected = (int)gpo_SelectorState;
             taskActionType.GPO_ModeActive = (int)gpo_ModeState;
             taskActionType.CommandList = TaskList_TaskDetails_ReadView_GPO_GenerateAlmaCommands();
@@ -221,9 +220,9 @@ namespace RallaRex.Scheduler
 
             if (checkBox_AdjustVolume_Override_Out.IsChecked.Value == true)
             {
-                // The ZxR88 takes a bracketed pair of equal values, e.g. "set active out2 vol
+                // The ZONEMIX4 takes a bracketed pair of equal values, e.g. "set active out2 vol
                 // [-10,-10]"; other models take a single value, e.g. "set active out2 vol -10".
-                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZONEMIXMODEL_ENUM.ZxR88) commandList.Add(string.Format("set active out{0} vol [{1},{2}]", index + 1, (float)upDown_AdjustVolume_OutVol.Value.Value, (float)upDown_AdjustVolume_OutVol.Value.Value));
+                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format("set active out{0} vol [{1},{2}]", index + 1, (float)upDown_AdjustVolume_OutVol.Value.Value, (float)upDown_AdjustVolume_OutVol.Value.Value));
                 else commandList.Add(string.Format("set active out{0} vol {1}", index + 1, (float)upDown_AdjustVolume_OutVol.Value.Value));
             }
 
@@ -260,7 +259,7 @@ namespace RallaRex.Scheduler
                     // 10 plus the output number, so Local on output 3 becomes "mixout3in13".
                     if (i == checkBox_MixOutXIn.Length - 2) //GUI returns a Local selection as value 7, so translate this to 10 plus the output number.
                     {
-                        if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZONEMIXMODEL_ENUM.ZxR88) commandList.Add(string.Format("set active mixout{0}in{1} vol [{2},{3}]", index + 1, 10 + (index + 1), (float)upDown_MixOutXIn[i].Value.Value, (float)upDown_MixOutXIn[i].Value.Value));
+                        if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format("set active mixout{0}in{1} vol [{2},{3}]", index + 1, 10 + (index + 1), (float)upDown_MixOutXIn[i].Value.Value, (float)upDown_MixOutXIn[i].Value.Value));
                         else commandList.Add(string.Format("set active mixout{0}in{1} vol {2}", index + 1, 10 + (index + 1), (float)upDown_MixOutXIn[i].Value.Value));
                     }
                     else if (i == checkBox_MixOutXIn.Length - 1) //GUI returns a Message selection with value 8, so translate this to 9. 
@@ -269,7 +268,7 @@ namespace RallaRex.Scheduler
                     }
                     else
                     {
-                        if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZONEMIXMODEL_ENUM.ZxR88) commandList.Add(string.Format("set active mixout{0}in{1} vol [{2},{3}]", index + 1, i + 1, (float)upDown_MixOutXIn[i].Value.Value, (float)upDown_MixOutXIn[i].Value.Value));
+                        if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format("set active mixout{0}in{1} vol [{2},{3}]", index + 1, i + 1, (float)upDown_MixOutXIn[i].Value.Value, (float)upDown_MixOutXIn[i].Value.Value));
                         else commandList.Add(string.Format("set active mixout{0}in{1} vol {2}", index + 1, i + 1, (float)upDown_MixOutXIn[i].Value.Value));
                     }
 
@@ -331,9 +330,9 @@ namespace RallaRex.Scheduler
                     if (checkBox_MuteUnmute_Override_Out.IsChecked.Value == true)
                     {
                         // IsChecked.ToString().ToLower() turns the toggle state into "true" or
-                        // "false", which is what the command carries. On the ZxR88 it is sent
+                        // "false", which is what the command carries. On the ZONEMIX4 it is sent
                         // twice in brackets.
-                        if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZONEMIXMODEL_ENUM.ZxR88) commandList.Add(string.Format("set active out{0} mute [{1},{2}]", i + 1, toggle_MuteUnmute_Out.IsChecked.ToString().ToLower(), toggle_MuteUnmute_Out.IsChecked.ToString().ToLower()));
+                        if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format("set active out{0} mute [{1},{2}]", i + 1, toggle_MuteUnmute_Out.IsChecked.ToString().ToLower(), toggle_MuteUnmute_Out.IsChecked.ToString().ToLower()));
                         else commandList.Add(string.Format("set active out{0} mute {1}", i + 1, toggle_MuteUnmute_Out.IsChecked.ToString().ToLower()));
                     }
 
@@ -346,7 +345,7 @@ namespace RallaRex.Scheduler
                             // number: Local on output 4 gives "mixout4in14".
                             if (j == checkBox_MixOutXIn.Length - 2) //GUI returns a Local selection as value 7, so translate this to 10 plus the output number.
                             {
-                                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZONEMIXMODEL_ENUM.ZxR88) commandList.Add(string.Format("set active mixout{0}in{1} mute [{2},{3}]", i + 1, 10 + (i + 1), toggle_MixOutXIn[j].IsChecked.ToString().ToLower(), toggle_MixOutXIn[j].IsChecked.ToString().ToLower()));
+                                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format("set active mixout{0}in{1} mute [{2},{3}]", i + 1, 10 + (i + 1), toggle_MixOutXIn[j].IsChecked.ToString().ToLower(), toggle_MixOutXIn[j].IsChecked.ToString().ToLower()));
                                 else commandList.Add(string.Format("set active mixout{0}in{1} mute {2}", i + 1, 10 +(i + 1), toggle_MixOutXIn[j].IsChecked.ToString().ToLower()));
                             }
                             else if (j == checkBox_MixOutXIn.Length - 1) //GUI returns a Message selection with value 8, so translate this to 9. 
@@ -355,7 +354,7 @@ namespace RallaRex.Scheduler
                             }
                             else
                             {
-                                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZONEMIXMODEL_ENUM.ZxR88) commandList.Add(string.Format("set active mixout{0}in{1} mute [{2},{3}]", i + 1, j + 1, toggle_MixOutXIn[j].IsChecked.ToString().ToLower(), toggle_MixOutXIn[j].IsChecked.ToString().ToLower()));
+                                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format("set active mixout{0}in{1} mute [{2},{3}]", i + 1, j + 1, toggle_MixOutXIn[j].IsChecked.ToString().ToLower(), toggle_MixOutXIn[j].IsChecked.ToString().ToLower()));
                                 else commandList.Add(string.Format("set active mixout{0}in{1} mute {2}", i + 1, j + 1, toggle_MixOutXIn[j].IsChecked.ToString().ToLower()));
                             }
                         }

@@ -1,6 +1,4 @@
 using DevComponents.WpfSchedule;
-using EWSoftware.PDI.Data;
-using EWSoftware.PDI.Objects;
 using Microsoft.Win32;
 using NLog;
 using System;
@@ -14,14 +12,10 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Xceed.Wpf.Toolkit;
 using RallaRex.Helpers;
-using RallaRex.Models;
 using RallaRex.Repository;
-using RallaRex.Repository.RepoConfig;
-using RallaRex.Scheduler.Tasks;
+using static RallaRex.Repository.RepoConfig;
 using static System.Windows.Forms.LinkLabel;
-using static RallaRex.Helpers.Helper_TaskFileDuration;
 using static RallaRex.Repository.RepoConfig.SchedulerRepo_Task;
 
 namespace RallaRex.Scheduler

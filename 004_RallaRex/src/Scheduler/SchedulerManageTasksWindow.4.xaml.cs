@@ -2,12 +2,10 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using WPF_ModalPopup;
 using Style = System.Windows.Style;
 using Usercontrols = RallaRex.Usercontrols;
 using RallaRex.Usercontrols;
-using RallaRex.Repository.RepoConfig;
-using RallaRex.Settings;
+using static RallaRex.Repository.RepoConfig;
 using RallaRex.Helpers;
 
 namespace RallaRex.Scheduler

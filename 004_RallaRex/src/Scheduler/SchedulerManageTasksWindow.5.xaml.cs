@@ -13,9 +13,7 @@ using System.IO;
 using RallaRex.Repository;
 using static RallaRex.Repository.RepoConfig;
 using RallaRex.Usercontrols;
-using TimeSchedule;
 using DevComponents.WpfSchedule;
-using RallaRex.MyLogger;
 
 namespace RallaRex.Scheduler
 {
@@ -211,7 +209,7 @@ namespace RallaRex.Scheduler
 
         /// <summary>
         /// All GPO changes are joined into a single command string separated by ";". Buttons in the
-        /// Inactive state are left out entirely. If every button is inactive, the list still holds
+        /// Grey state are left out entirely. If every button is inactive, the list still holds
         /// one empty string rather than being empty.
         /// </summary>
         private List<string> TaskList_TaskDetails_ReadView_GPO_GenerateAlmaCommands()
@@ -219,7 +217,7 @@ namespace RallaRex.Scheduler
             List<string> cmds = new List<string>();
             string cmd = string.Empty;
 
-            if(button_GPO_Selector_GPO1.GetButtonState() != Button_TristateEnum.Inactive)
+            if(button_GPO_Selector_GPO1.GetButtonState() != Button_TristateEnum.Grey)
             {
                 // Only add a separator once something is already in the string, so the result
                 // never starts with ";".
@@ -233,7 +231,7 @@ namespace RallaRex.Scheduler
                     cmd += "set device gpo state1 active false";
             }
 
-            if(button_GPO_Selector_GPO2.GetButtonState() != Button_TristateEnum.Inactive)
+            if(button_GPO_Selector_GPO2.GetButtonState() != Button_TristateEnum.Grey)
             {
                 if(cmd != String.Empty)
                     cmd += ";";
@@ -244,7 +242,7 @@ namespace RallaRex.Scheduler
                     cmd += "set device gpo state2 active false";
             }
 
-            if(button_GPO_Selector_GPO3.GetButtonState() != Button_TristateEnum.Inactive)
+            if(button_GPO_Selector_GPO3.GetButtonState() != Button_TristateEnum.Grey)
             {
                 if(cmd != String.Empty)
                     cmd += ";";
@@ -255,7 +253,7 @@ namespace RallaRex.Scheduler
                     cmd += "set device gpo state3 active false";
             }
 
-            if(button_GPO_Selector_GPO4.GetButtonState() != Button_TristateEnum.Inactive)
+            if(button_GPO_Selector_GPO4.GetButtonState() != Button_TristateEnum.Grey)
             {
                 if(cmd != String.Empty)
                     cmd += ";";
@@ -271,7 +269,7 @@ namespace RallaRex.Scheduler
             {
                 // GPO 5 to 8 are only emitted for the ZONEMIX8 model. For other models those
                 // buttons are ignored, whatever their state.
-                if(button_GPO_Selector_GPO5.GetButtonState() != Button_TristateEnum.Inactive)
+                if(button_GPO_Selector_GPO5.GetButtonState() != Button_TristateEnum.Grey)
                 {
                     if(cmd != String.Empty)
                         cmd += ";";
@@ -282,7 +280,7 @@ namespace RallaRex.Scheduler
                         cmd += "set device gpo state5 active false";
                 }
 
-                if(button_GPO_Selector_GPO6.GetButtonState() != Button_TristateEnum.Inactive)
+                if(button_GPO_Selector_GPO6.GetButtonState() != Button_TristateEnum.Grey)
                 {
                     if(cmd != String.Empty)
                         cmd += ";";
@@ -293,7 +291,7 @@ namespace RallaRex.Scheduler
                         cmd += "set device gpo state6 active false";
                 }
 
-                if(button_GPO_Selector_GPO7.GetButtonState() != Button_TristateEnum.Inactive)
+                if(button_GPO_Selector_GPO7.GetButtonState() != Button_TristateEnum.Grey)
                 {
                     if(cmd != String.Empty)
                         cmd += ";";
@@ -304,7 +302,7 @@ namespace RallaRex.Scheduler
                         cmd += "set device gpo state7 active false";
                 }
 
-                if(button_GPO_Selector_GPO8.GetButtonState() != Button_TristateEnum.Inactive)
+                if(button_GPO_Selector_GPO8.GetButtonState() != Button_TristateEnum.Grey)
                 {
                     if(cmd != String.Empty)
                         cmd += ";";

@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
-using Xceed.Wpf.Toolkit.PropertyGrid.Attributes;
 using RallaRex.Repository;
-using RallaRex.Windows;
 
 namespace RallaRex.Scheduler
 {

@@ -3,8 +3,6 @@ using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Effects;
-using Xceed.Wpf.Toolkit;
-using RallaRex.MVVMComponents;
 using RallaRex.Scheduler;
 using ListView = System.Windows.Controls.ListView;
 using ListViewItem = System.Windows.Controls.ListViewItem;

@@ -1,6 +1,4 @@
-using Common.Logging;
 using DevComponents.WpfSchedule;
-using EWSoftware.PDI.Data;
 using NLog;
 using NLog.Config;
 using System;
@@ -18,10 +16,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using Xceed.Wpf.Toolkit;
-using RallaRex.localhost;
 using RallaRex.Scheduler;
-using RallaRex.ServerPagesHelpers;
 
 namespace RallaRex.Scheduler
 {
@@ -372,7 +367,7 @@ namespace RallaRex.Scheduler
                 UpdateTabItem_DayGroup();
 
                 // Update UI based on ZONEMIX Model
-                if ((int)(Application.Current.MainWindow as MainWindow).ZONEMIXMODEL == (int)ZoneMixModelEnum.ZM4)
+                if ((int)(Application.Current.MainWindow as MainWindow).ZONEMIXMODEL == (int)Repository.RepoConfig.ZoneMixModelEnum.ZONEMIX4)
                     Helper_SetUIToZoneMix4Mode();
                 else
                     Helper_SetUIToZoneMix8Mode();

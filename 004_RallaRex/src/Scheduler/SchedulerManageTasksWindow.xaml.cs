@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using EWSoftware.PDI;
-using EWSoftware.PDI.Objects;
 using RallaRex.Properties;
 
 namespace RallaRex.Scheduler

@@ -9,23 +9,13 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
-using RallaRex.Abstracts;
-using RallaRex.Commands;
-using RallaRex.Entities;
-using RallaRex.Entities.ConfigModel;
-using RallaRex.Entities.DeviceModel;
-using RallaRex.Enums;
-using RallaRex.Globals;
 using RallaRex.Helpers;
 using RallaRex.Repository;
-using RallaRex.Repository.InternalRepo;
-using RallaRex.Repository.ModelScheme;
-using RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoConfig;
 using RallaRex.Usercontrols;
 using DevComponents.WpfSchedule;
 using DevComponents.WpfSchedule.Model;
 using Newtonsoft.Json;
-using Xceed.Wpf.Toolkit;
 
 namespace RallaRex.Scheduler
 {
@@ -131,9 +121,9 @@ namespace RallaRex.Scheduler
             int index = 0;
             foreach (Button item in output_button)
             {
-                // On the ZMX4AUDIO model only the first four output buttons are counted, so
+                // On the ZONEMIX4 model only the first four output buttons are counted, so
                 // outputs 5 to 8 never affect the total, whatever their style.
-                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZONEMIXMODEL.ZMX4AUDIO)
+                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4)
                 {
                     if (index == 4) break;
                 }
@@ -339,8 +329,8 @@ namespace RallaRex.Scheduler
                         appointmentCollection[i].Tag as SchedulerRepo_Schedule_TagData;
                     switch (entity.TaskActionType)
                     {
-                        case SchedulerRepo_TaskTypes.Messages:
-                        case SchedulerRepo_TaskTypes.RecallPreset:
+                        case SchedulerRepo_TaskTypes.Task:
+                        case SchedulerRepo_TaskTypes.TaskGroup:
                             // do nothing
                             break;
                         case SchedulerRepo_TaskTypes.DayGroup:
@@ -379,9 +369,9 @@ namespace RallaRex.Scheduler
                 #endregion
 
                 #region GPI
-                // The GPI count follows the model: 4 inputs on ZMX4AUDIO, otherwise 8.
+                // The GPI count follows the model: 4 inputs on ZONEMIX4, otherwise 8.
                 int noOfGPI = 0;
-                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZONEMIXMODEL.ZMX4AUDIO)
+                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4)
                 {
                     noOfGPI = 4;
                 }

@@ -1,6 +1,5 @@
 #region [ Using ]
 
-using EWSoftware.PDI;
 
 using System;
 using System.IO;

@@ -8,13 +8,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using System.Text.Json;
-using RallaRex.Controller_Code;
-using RallaRex.src.RallaRex.Speaker_Chime_Settings;
 using RallaRex.Helpers;
-using static RallaRex.ZonemixSoundSelectCommand;
-using static RallaRex.Globals.Globals;
-using static RallaRex.Globals.GlobalsCommon;
-using static RallaRex.Repository.RepoGlobals;
 using static RallaRex.Repository.RepoConfig;
 using RallaRex.Repository;
 
@@ -38,34 +32,15 @@ namespace RallaRex.Usercontrols
         /// </summary>
         public bool checkFirmwareUpdateFlag = false;
 
-        public enum PagerControlEnumType
-        {
-            NONE    = 0,
-            ZMPS    = 1,
-            ZMWPS   = 2
-        };
 
         /// <summary>
-        /// NONE means no pager is assigned to this tab; UpdateFormValues then shows the setup
+        /// None means no pager is assigned to this tab; UpdateFormValues then shows the setup
         /// wizard's first step.
         /// </summary>
-        public PagerControlEnumType ActivePagerControlType = PagerControlEnumType.NONE;
+        public PagerControlEnumType ActivePagerControlType = PagerControlEnumType.None;
 
-        public enum OutputSelectorEnumType
-        {
-            OUTPUT_SELECTOR_STATE_NONE = 0,
-            OUTPUT_SELECTOR_STATE_OUTPUT_1 = 1,
-            OUTPUT_SELECTOR_STATE_OUTPUT_2,
-            OUTPUT_SELECTOR_STATE_OUTPUT_3,
-            OUTPUT_SELECTOR_STATE_OUTPUT_4,
-            OUTPUT_SELECTOR_STATE_OUTPUT_5,
-            OUTPUT_SELECTOR_STATE_OUTPUT_6,
-            OUTPUT_SELECTOR_STATE_OUTPUT_7,
-            OUTPUT_SELECTOR_STATE_OUTPUT_8,
-            NUMBER_OF_OUTPUT_SELECTOR_STATE_ENTRIES
-        }
         /// <summary>
-        /// Both selectors start at 0, which is OUTPUT_SELECTOR_STATE_NONE.
+        /// Both selectors start at 0, which is None.
         /// </summary>
         public OutputSelectorEnumType SelectedOutputs = 0;
         public OutputSelectorEnumType SelectedOutputsChime = 0;
@@ -172,7 +147,7 @@ namespace RallaRex.Usercontrols
                 save_warning.Visibility = Visibility.Hidden;
             }
 
-            if (ActivePagerControlType == PagerControlEnumType.NONE)
+            if (ActivePagerControlType == PagerControlEnumType.None)
             {
                 Handle_setupWizardSteps(0);
                 label_nodeviceNotice.Content = "No device configured yet for Pager " + (tabItem_index + 1);

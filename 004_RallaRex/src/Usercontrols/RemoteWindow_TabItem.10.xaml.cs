@@ -12,7 +12,6 @@ using System.Windows;
 using System.Windows.Controls;
 using RallaRex.Helpers;
 using RallaRex.Repository;
-using ToggleSwitch;
 using System.IO.Compression;
 using Control = System.Windows.Controls.Control;
 using Binding = System.Windows.Data.Binding;
@@ -50,7 +49,7 @@ namespace RallaRex.Usercontrols
             switch (ActiveRemoteControlType)
             {
                 // No accessory on this tab: nothing to save, reported as success without logging.
-                case RemoteControlEnumType.X_NONE: return true;
+                case RemoteControlEnumType.None: return true;
                 case RemoteControlEnumType.WPBT:
                     // WPBT and WPBT_EU fields must validate before anything is generated or sent;
                     // the bypass flag is passed through to that validation.

@@ -3,11 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Diagnostics;
-using Common.Logging;
-using FontAwesome.WPF;
 using RallaRex.Repository;
-using RallaRex.Models;
-using RallaRex.Misc;
 
 namespace RallaRex.Usercontrols
 {

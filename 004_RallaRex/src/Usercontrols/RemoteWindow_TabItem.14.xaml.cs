@@ -1,20 +1,11 @@
 using System.Windows;
 using System.Windows.Controls;
-using Zeroconf;
-using ToggleSwitch;
-using RallaRex.Framework;
-using RallaRex.Framework.Helpers;
 
 using System.Net.Http;
 using RallaRex;
 using System.Net.NetworkInformation;
-using RallaRex.DataHandlingAndProcessing;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json;
-using ZonePlayer_Control;
-using static RallaRex.SourceIndices_Util;
-using static RallaRex.RemoteWindow;
-using RallaRex.Defines;
 
 namespace RallaRex.Usercontrols
 {

@@ -2,12 +2,8 @@ using System.Net.NetworkInformation;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
-using Common.Logging;
-using EWSoftware.PDI;
 using OxyPlot;
 using RallaRex;
-using static RallaRex.Constants;
-using static RallaRex.ToolkitExtensions;
 
 namespace RallaRex.Usercontrols
 {

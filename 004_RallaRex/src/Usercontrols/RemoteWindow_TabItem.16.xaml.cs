@@ -3,13 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using System.Xml.Serialization;
-using EWSoftware.PDI;
-using EWSoftware.PDI.Objects;
-using Xceed.Wpf.Toolkit;
-using RallaRex.Classes;
 using System.Text.Json;
-using RallaRex.Models;
-using FontAwesome.WPF;
 using System.ComponentModel.Design;
 
 namespace RallaRex.Usercontrols

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using RallaRex.Classes;
 
 namespace RallaRex.Usercontrols {
     public partial class RemoteWindow_TabItem : UserControl {

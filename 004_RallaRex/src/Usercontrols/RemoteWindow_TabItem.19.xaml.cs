@@ -1,23 +1,9 @@
-using EWSoftware.PDI;
-using EWSoftware.PDI.Data;
-using FontAwesome.WPF;
 using System;
 using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using RallaRex.Classes;
-using RallaRex.Classes.Layout;
-using RallaRex.Classes.Remote;
-using RallaRex.Classes.Remote.GlobalFunction;
 using RallaRex.Repository;
-using RallaRex.Usercontrols.UserNotification;
-using RallaRex.Usercontrols.Window;
-using RallaRex.Usercontrols.Window.VolumeEditor;
-using static RallaRex.Classes.Layout.LayoutObject_v1_0;
-using static RallaRex.MyEnum;
-using static RallaRex.UserControls.DeviceLayoutWindow_tabItem;
-using static RallaRex.Usercontrols.RemoteWindow_TabItem_Layout;
 
 namespace RallaRex.Usercontrols
 {

@@ -4,7 +4,7 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using RallaRex.Helpers;
-using RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoConfig;
 
 namespace RallaRex.Usercontrols
 {

@@ -6,8 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using NLog;
 using RallaRex.Helpers;
-using RallaRex.Interfaces;
-using RallaRex.Models;
 
 namespace RallaRex.Usercontrols
 {

@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 using NLog;
 using RallaRex.Repository;
 using System.Diagnostics;
-using RallaRex.Services;
 using System.Timers;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
@@ -14,9 +13,7 @@ using System.Windows.Threading;
 using System.Security.Policy;
 using System.Windows.Media.TextFormatting;
 using OxyPlot.Legends;
-using EWSoftware.PDI.Data;
 using System.ComponentModel.Design;
-using RallaRex.CLASSES;
 
 namespace RallaRex.Usercontrols
 {

@@ -8,8 +8,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using RallaRex.Helpers;
 using RallaRex.Repository;
-using RallaRex.SerialPortHelper;
-using RallaRex.ViewModels;
 using NLog;
 using System.Xml;
 using System.CodeDom.Compiler;

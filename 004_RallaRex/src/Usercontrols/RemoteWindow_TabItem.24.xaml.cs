@@ -6,16 +6,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Media;
 
-using VelreTro.ZoneMixer.Interface;
-using VelreTro.ZoneMixer.Messaging;
-using RallaRex.Managers;
-using RallaRex.Pages;
 using RallaRex.Repository;
 using Newtonsoft.Json;
-using ZeroConf;
 using System.Net.Http;
-using VelreTro.ZoneMixer.Dynamics;
-using VelreTro.ZoneMixer.Status;
 using Config_Button = RallaRex.Repository.RepoConfig.Config_Button;
 using Config_ButtonX = RallaRex.Repository.RepoConfig.Config_ButtonX;
 

@@ -4,10 +4,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using ToggleSwitch;
 using OxyPlot;
 using System.Text.Json;
-using EWSoftware.PDI;
 using System.Security.Claims;
 using System.Text.Json.Nodes;
 
@@ -18,10 +16,6 @@ namespace RallaRex.Usercontrols
     /// </summary>
     public partial class RemoteWindow_TabItem : UserControl
     {
-    public RemoteWindow_TabItem()
-        {
-            InitializeComponent();
-        }
         /// <summary>
         /// Fills the WPBT_EU controls from the device's line-based KEY=VALUE text. Returns false
         /// only on an exception, and shows an alert in that case.

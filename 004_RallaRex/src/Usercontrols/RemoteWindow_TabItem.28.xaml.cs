@@ -10,7 +10,6 @@ namespace RallaRex.Usercontrols
     public partial class RemoteWindow_TabItem : UserControl
     {
         //Create a DependencyProperty to allow binding.
-        public int state { get; set; }
         /// <summary>
         /// Registered without a change callback, so a new value on this property runs no code in
         /// this class.

@@ -8,12 +8,11 @@ using System.Text.RegularExpressions;
 using System.Management;
 
 using RallaRex.Repository;
-using RallaRex.Repository.RepoConfig;
+using static RallaRex.Repository.RepoConfig;
 using RallaRex.Helpers;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Windows.Threading;
-using System.Runtime.Remoting.Messaging;
 
 
 namespace RallaRex.Usercontrols

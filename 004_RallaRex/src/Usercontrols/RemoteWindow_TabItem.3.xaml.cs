@@ -1,16 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using ZONEMIX;
-using ZONEMIX.IORemote;
-using ZONEMIX.IORemote.Control.CustomCommand;
-using ZONEMIX.IORemote.Control.Functions.Menu;
-using ZONEMIX.IORemote.Control.IOF;
-using ZONEMIX.IORemote.Control.IOF.PriorityTone;
-using ZONEMIX.IORemote.Control.IOF.Task;
-using ZONEMIX.IORemote.Control.Remote;
-using RallaRex.Subwindows;
-using ZONEMIX.IORemote.Control.Functions.WebAPI;
 using System.Text.Json;
 
 namespace RallaRex.Usercontrols

@@ -2,10 +2,6 @@ using System.Windows.Controls;
 using System.Windows;
 using RallaRex.Helpers;
 using RallaRex.Repository;
-using Zeroconf;
-using EWSoftware.PDI.Objects;
-using EWSoftware.PDI;
-using ToggleSwitch;
 using NLog;
 
 namespace RallaRex.Usercontrols

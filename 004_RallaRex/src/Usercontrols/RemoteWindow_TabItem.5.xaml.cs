@@ -3,13 +3,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
-using ToggleSwitch;
 using Microsoft.Win32;
 using RallaRex.Scheduler;
-using RallaRex.Scheduler.Classes;
-using RallaRex.Global_Classes;
-using RallaRex.Repository.RepoConfig;
-using RallaRex.Repository.RepoData;
+using static RallaRex.Repository.RepoConfig;
 using RallaRex.Helpers;
 
 namespace RallaRex.Usercontrols
@@ -19,8 +15,6 @@ namespace RallaRex.Usercontrols
     /// </summary>
     public partial class RemoteWindow_TabItem : UserControl
     {
-        public Helper_AccessoryCommandBuilder helper_AccCmdBldr;
-        private SchedulerRepository schedulerRepository;
 
         #region Helper Functions
 

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
-using Common.Logging;
 using Newtonsoft.Json;
 using OxyPlot;
 using OxyPlot.Axes;
@@ -28,7 +27,7 @@ namespace RallaRex.Usercontrols
             bool bReceivedMessageOK = false;
             // With no remote type selected there are no button combo boxes to inspect, so nothing
             // can block the save.
-            if (ActiveRemoteControlType == RemoteControlEnumType.NONE)
+            if (ActiveRemoteControlType == RemoteControlEnumType.None)
             {
                 return ret;
             }

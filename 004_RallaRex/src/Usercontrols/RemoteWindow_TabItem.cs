@@ -1,5 +1,4 @@
 using DevComponents.WpfSchedule;
-using FontAwesome.WPF;
 using Newtonsoft.Json;
 using NLog;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.IO.Packaging;
 using System.IO.Ports;
 using System.Linq;
 using System.Net.Mime;
-using System.Runtime.Remoting.Lifetime;
 using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
@@ -18,18 +17,12 @@ using MessageBox = System.Windows.MessageBox;
 using Panel = System.Windows.Controls.Panel;
 using Size = System.Windows.Size;
 using SystemColors = System.Drawing.SystemColors;
-using RallaRex.Model;
 using RallaRex.Repository;
-using RallaRex.Model.Control_Source;
-using RallaRex.NodeRedModels.Control_Source_Mix;
-using RallaRex.NodeRedModels.Control_Source_Zone;
-using Common.Logging;
 using System.Security.Policy;
 using RallaRex.Scheduler;
 using DevComponents.WpfSchedule;
 using static RallaRex.Usercontrols.RemoteWindow_TabItem;
 using System.Windows.Media.Media3D;
-using RallaRex.NodeRedModels.Control_List_Source_Zone;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.ToolBar;
 
 namespace RallaRex.Usercontrols
