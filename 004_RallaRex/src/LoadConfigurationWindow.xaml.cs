@@ -852,8 +852,8 @@ namespace RallaRex
                                 if (digitsOnlyRegExMatch.Success)
                                 {
                                     in1 = Int32.Parse(digitsOnlyRegExMatch.Value);
-                                    // Inputs run 1 to 18 and are stored 0-based. Only input 18
-                                    // (index 17) accepts a freq line, and only when neither mode
+                                    // Inputs run 1 to 18 and are stored 0-based. Only input 10
+                                    // (index 9) accepts a freq line, and only when neither mode
                                     // nor name matched.
                                     if ((in1 > 0) && (in1 <= 18))
                                     {
@@ -866,7 +866,7 @@ namespace RallaRex
                                         {
                                             RepoHandler_Set.RepoSet_active_inX_name(0, in1, 0, 0, line.Substring(index1));
                                         }
-                                        else if (in1 == 17)
+                                        else if (in1 == 9)
                                         {
                                             if ((index1 = GetEndIndexOf(line, " freq ")) > 0)
                                             {
@@ -963,7 +963,7 @@ namespace RallaRex
                                         {
                                             RepoHandler_Set.RepoSet_active_outX_compressor_ratio(0, mixer, 0, 0, line.Substring(index1));
                                         }
-                                        else if ((index1 = GetEndIndexOf(line, " compressor knee  ")) > 0)
+                                        else if ((index1 = GetEndIndexOf(line, " compressor knee ")) > 0)
                                         {
                                             RepoHandler_Set.RepoSet_active_outX_compressor_knee(0, mixer, 0, 0, line.Substring(index1));
                                         }
@@ -1021,7 +1021,7 @@ namespace RallaRex
                                                 {
                                                     RepoHandler_Set.RepoSet_presetX_inX_name(preset, in1, 0, 0, line.Substring(index1));
                                                 }
-                                                else if (in1 == 17)
+                                                else if (in1 == 9)
                                                 {
                                                     if ((index1 = GetEndIndexOf(line, " freq ")) > 0)
                                                     {
@@ -1123,7 +1123,7 @@ namespace RallaRex
                                                 {
                                                     RepoHandler_Set.RepoSet_presetX_outX_compressor_ratio(preset, mixer, 0, 0, line.Substring(index1));
                                                 }
-                                                else if ((index1 = GetEndIndexOf(line, " compressor knee  ")) > 0)
+                                                else if ((index1 = GetEndIndexOf(line, " compressor knee ")) > 0)
                                                 {
                                                     RepoHandler_Set.RepoSet_presetX_outX_compressor_knee(preset, mixer, 0, 0, line.Substring(index1));
                                                 }

@@ -78,7 +78,7 @@ namespace RallaRex
                     {
 
                         // Write the config header
-                        newTask.WriteLine("# This is a configuration file for a Northwind Audio product"); ;
+                        newTask.WriteLine("# This is a configuration file for an GardaTra product"); ;
                         newTask.WriteLine("# Device: " + GetModelName());
                         newTask.WriteLine("# Date: " + DateTime.Now.ToLongDateString());
                         newTask.WriteLine("# Time: " + DateTime.Now.ToLongTimeString());

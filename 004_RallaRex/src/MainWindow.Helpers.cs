@@ -92,7 +92,7 @@ namespace RallaRex
                     // block flushes the file before it is copied into the temp folder.
                     using (StreamWriter sw = new(configFile))
                     {
-                        sw.WriteLine("# This is a configuration file for a Brightwave Audio product");
+                        sw.WriteLine("# This is a configuration file for an GardaTra product");
                         sw.WriteLine("# Device: " + GetModelName());
                         sw.WriteLine("# Date: " + DateTime.Now.ToLongDateString());
                         sw.WriteLine("# Time: " + DateTime.Now.ToLongTimeString());
