@@ -174,6 +174,7 @@ namespace RallaRex
         private void InitializeComponent()
         {
             Closing += MainWindow_Closing;
+            Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new System.Uri("/RallaRex;component/src/MainWindowStyles.xaml", System.UriKind.Relative) });
 
             MainGrid = NewGrid(5, 1);
             Content = MainGrid;

@@ -104,7 +104,7 @@ namespace RallaRex.Scheduler
 
             listView_DayGroup_GroupList.ItemsSource = ((MainWindow)Application.Current.MainWindow).SchedulerRepo.DayGroup;
             listView_DayGroup_GroupList.SelectedIndex = (listView_DayGroup_GroupList.Items.Count > 0) ? 0 : -1;
-            listView_DayGroup_GroupList.DisplayMemberPath = "DayGroupName";
+            listView_DayGroup_GroupList.DisplayMemberPath = "DayGroup_Name";
 
             // Same guard as for task groups: the day group index is -1 when the repository has no
             // day groups.
