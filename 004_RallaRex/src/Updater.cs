@@ -82,9 +82,7 @@ namespace RallaRex
                 }
                 catch { }
             }
-
-            // Runs on the updater thread itself, so it aborts the calling thread as it exits.
-            UpdaterThread.Abort();
+            // The thread ends when this method returns (Thread.Abort is not supported on .NET).
         }
 
     }
