@@ -149,7 +149,7 @@ namespace RallaRex
 
         private void Hyperlink_RequestNavigate(object sender, RequestNavigateEventArgs e)
         {
-            Process.Start(new ProcessStartInfo(e.Uri.AbsoluteUri));
+            Process.Start(new ProcessStartInfo(e.Uri.AbsoluteUri) { UseShellExecute = true });
             e.Handled = true;
         }
 
@@ -160,7 +160,7 @@ namespace RallaRex
             if (tassieCounter > 2)
             { 
                 tassieCounter = 0;
-                Process.Start("https://goo.gl/maps/HFAGKPbwhBUevknKA");
+                Process.Start(new ProcessStartInfo("https://goo.gl/maps/HFAGKPbwhBUevknKA") { UseShellExecute = true });
                 return;
             }
             

@@ -44,7 +44,7 @@ namespace RallaRex
         private void Button_DeviceManager_Click(object sender, RoutedEventArgs e)
         {
             // Open Device Manager in Windows
-            Process.Start("devmgmt.msc");
+            Process.Start(new ProcessStartInfo("devmgmt.msc") { UseShellExecute = true });
         }
     }
 }

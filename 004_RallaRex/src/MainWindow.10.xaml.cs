@@ -144,13 +144,13 @@ namespace RallaRex
 
         private void Button_Manual_Click(object sender, RoutedEventArgs e)
         {
-            Process.Start("https://docs.gardatra.example/website/Zoning/ZONEMIX-Manual.pdf");
+            Process.Start(new ProcessStartInfo("https://docs.gardatra.example/website/Zoning/ZONEMIX-Manual.pdf") { UseShellExecute = true });
 
         }
 
         private void Button_Website_Click(object sender, RoutedEventArgs e)
         {
-            Process.Start("https://www.gardatra.example/collections/zonemix-system");
+            Process.Start(new ProcessStartInfo("https://www.gardatra.example/collections/zonemix-system") { UseShellExecute = true });
         }
 
         public void Button_About_Click(object sender, RoutedEventArgs e)

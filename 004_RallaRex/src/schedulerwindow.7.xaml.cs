@@ -330,7 +330,7 @@ namespace RallaRex
         private void Button_ScheduleManual_Clicked(object sender, RoutedEventArgs e)
         {
             // This opens the manual's web address with the shell's default handler for links.
-            System.Diagnostics.Process.Start("https://docs.vendor.example/website/Zoning/ZONEMIX-Scheduler-Manual.pdf");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://docs.vendor.example/website/Zoning/ZONEMIX-Scheduler-Manual.pdf") { UseShellExecute = true });
         }
 
 
