@@ -250,7 +250,7 @@ namespace RallaRex {
 
             // The scheduler timer is stopped and the busy flag cleared before the transfer. Every
             // return path sets runBusyStatus back to true. The timer is not restarted here.
-            SchedulerSubWindow.SetRunTimer(false);
+            SchedulerSubWindow?.SetRunTimer(false);
             RallaRex.Scheduler.SchedulerManageTasksWindow.runBusyStatus = false;
 
             FileInfo fileInfo = new FileInfo(fileFullPath);
