@@ -761,7 +761,11 @@ namespace RallaRex.Repository
                     sub = "slope",
                     valueHandler = RepoHandler_Set.RepoSet_active_out_filterX_slope
                 };
-                if (!((MainWindow)System.Windows.Application.Current.MainWindow).MainWindow_SendCommand_ProcessGet(cmdhandler)) { return false; }
+                for (int filterCounter = 1; filterCounter < ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.device_config.numfilterout + 1; filterCounter++)
+                {
+                    cmdhandler.param = "filter" + filterCounter.ToString();
+                    if (!((MainWindow)System.Windows.Application.Current.MainWindow).MainWindow_SendCommand_ProcessGet(cmdhandler)) { return false; }
+                }
             }
             catch
             {

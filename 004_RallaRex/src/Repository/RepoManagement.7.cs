@@ -89,7 +89,7 @@ namespace RallaRex.Repository
                     comHan.operation = "get";
                     comHan.section = "external";
                     comHan.group = "pager" + (i + 1);
-                    comHan.param = "control";
+                    comHan.param = "controlfilename";
                     comHan.valueHandler = new RepoConfig.CommandHandler.ValueHandler(RepoHandler_Set.RepoSet_external_pagerX_controlfilename);
                     if (((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessGet(comHan) == false) return false;
 
@@ -184,7 +184,7 @@ namespace RallaRex.Repository
                     comHan.operation = "get";
                     comHan.section = "external";
                     comHan.group = "pager" + (i + 1);
-                    comHan.param = "control";
+                    comHan.param = "controlfilename";
                     comHan.valueHandler = new RepoConfig.CommandHandler.ValueHandler(RepoHandler_Set.RepoSet_external_pagerX_controlfilename);
                     if (((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessGet(comHan) == false) return false;
 
