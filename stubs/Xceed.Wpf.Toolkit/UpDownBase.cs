@@ -59,7 +59,7 @@ namespace Xceed.Wpf.Toolkit
         public T Maximum { get { return (T)GetValue(MaximumProperty); } set { SetValue(MaximumProperty, value); } }
         public T Increment { get { return (T)GetValue(IncrementProperty); } set { SetValue(IncrementProperty, value); } }
         public string FormatString { get { return (string)GetValue(FormatStringProperty); } set { SetValue(FormatStringProperty, value); } }
-        /// <summary>The value taken when the text is emptied, and the start of a spin from no value.</summary>
+        /// <summary>The value taken when the text is emptied, and by a spin from no value.</summary>
         public T? DefaultValue { get { return (T?)GetValue(DefaultValueProperty); } set { SetValue(DefaultValueProperty, value); } }
 
         public event RoutedPropertyChangedEventHandler<object> ValueChanged
@@ -100,8 +100,11 @@ namespace Xceed.Wpf.Toolkit
         {
             CommitText();
             RaiseEvent(new SpinEventArgs(SpinnedEvent));
-            T start = Value ?? DefaultValue ?? T.Zero;
-            Value = Clamp(up ? start + Increment : start - Increment);
+            // A spin from no value takes DefaultValue (or zero) itself, as the first step.
+            if (Value.HasValue)
+                Value = Clamp(up ? Value.Value + Increment : Value.Value - Increment);
+            else
+                Value = Clamp(DefaultValue ?? T.Zero);
         }
 
         private T Clamp(T value)

@@ -142,7 +142,7 @@ namespace DevComponents.WpfEditors.Primitives
             var item = e.OriginalSource as EditorElement;
             if (item == null || Items.IndexOf(item) < 0 || !ValidateInput(item))
                 return;
-            if (!FocusInput(Items.IndexOf(item), 1))
+            if (!FocusNextInput(Items.IndexOf(item)))
                 OnGroupInputComplete();
         }
 
@@ -180,11 +180,11 @@ namespace DevComponents.WpfEditors.Primitives
         }
 
         /// <summary>
-        /// Focuses the next input from the item at index, forward (1) or back (-1). Returns false when there is none.
+        /// Focuses the next input after the item at index. Returns false when there is none.
         /// </summary>
-        private bool FocusInput(int index, int direction)
+        private bool FocusNextInput(int index)
         {
-            for (int i = index + direction; i >= 0 && i < Items.Count; i += direction)
+            for (int i = index + 1; i < Items.Count; i++)
             {
                 var input = Items[i] as EditorInputBase;
                 if (input != null && input.IsVisible)
@@ -209,21 +209,6 @@ namespace DevComponents.WpfEditors.Primitives
                 SetFocusedItem(null);
             InvalidateVisual();
             base.OnIsKeyboardFocusWithinChanged(e);
-        }
-
-        protected override void OnKeyDown(KeyEventArgs e)
-        {
-            if ((e.Key == Key.Left || e.Key == Key.Right) && _FocusedItem != null)
-                e.Handled = FocusInput(Items.IndexOf(_FocusedItem), e.Key == Key.Right ? 1 : -1);
-            base.OnKeyDown(e);
-        }
-
-        protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
-        {
-            // A click beside the inputs focuses the first one.
-            if (!IsKeyboardFocusWithin)
-                e.Handled = FocusInput(-1, 1);
-            base.OnMouseLeftButtonDown(e);
         }
 
         /// <summary>

@@ -1,11 +1,9 @@
 using System.Windows;
-using System.Windows.Input;
 
 namespace DevComponents.WpfEditors.Primitives
 {
     /// <summary>
-    /// Shows whether the hour of its hour input is before or after noon. Up, Down or the first
-    /// letter of the other designator moves the hour by twelve.
+    /// Shows whether the hour of its hour input is before or after noon.
     /// </summary>
     public class HourPeriodInput : EditorInputBase
     {
@@ -50,35 +48,6 @@ namespace DevComponents.WpfEditors.Primitives
             if (IsEmpty)
                 return new string('-', format.AMDesignator.Length);
             return IsPM ? format.PMDesignator : format.AMDesignator;
-        }
-
-        protected override void OnKeyDown(KeyEventArgs e)
-        {
-            if (e.Key == Key.Up || e.Key == Key.Down)
-            {
-                SwitchPeriod();
-                e.Handled = true;
-            }
-            base.OnKeyDown(e);
-        }
-
-        protected override void OnTextInput(TextCompositionEventArgs e)
-        {
-            var format = EditorsSettings.GetActiveCulture().DateTimeFormat;
-            string other = IsPM ? format.AMDesignator : format.PMDesignator;
-            if (!IsEmpty && e.Text.Length > 0 && other.StartsWith(e.Text, System.StringComparison.CurrentCultureIgnoreCase))
-            {
-                SwitchPeriod();
-                e.Handled = true;
-                OnInputComplete();
-            }
-            base.OnTextInput(e);
-        }
-
-        private void SwitchPeriod()
-        {
-            if (!IsEmpty)
-                _HourInput.Value = (_HourInput.Value.Value + 12) % 24;
         }
     }
 }

@@ -4,8 +4,7 @@ using System.Windows.Input;
 namespace DevComponents.WpfEditors.Primitives
 {
     /// <summary>
-    /// Edits one part of a date and time as a number: digits are typed in, Up and Down step the
-    /// value round its range.
+    /// Edits one part of a date and time as a number: digits are typed in.
     /// </summary>
     public class NumericPartInput : EditorInputBase, IDateTimePartInput
     {
@@ -127,24 +126,6 @@ namespace DevComponents.WpfEditors.Primitives
                 _Typed = "";
                 OnInputComplete();
             }
-        }
-
-        protected override void OnKeyDown(KeyEventArgs e)
-        {
-            if (e.Key == Key.Up || e.Key == Key.Down)
-            {
-                _Typed = "";
-                _UndoValue = _Value;
-                int step = e.Key == Key.Up ? 1 : -1;
-                int value = _Value.HasValue ? _Value.Value + step : (step > 0 ? MinValue : MaxValue);
-                if (value > MaxValue)
-                    value = MinValue;
-                else if (value < MinValue)
-                    value = MaxValue;
-                Value = value;
-                e.Handled = true;
-            }
-            base.OnKeyDown(e);
         }
 
         protected override void OnIsKeyboardFocusedChanged(DependencyPropertyChangedEventArgs e)
