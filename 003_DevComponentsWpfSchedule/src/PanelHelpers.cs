@@ -15,16 +15,7 @@ namespace DevComponents.WpfSchedule
         /// <param name="p">Point relative to the panel.</param>
         public static UIElement GetElementAt(Panel panel, Point p)
         {
-            for (int i = panel.Children.Count - 1; i >= 0; i--)
-            {
-                UIElement element = panel.Children[i];
-                if (element == null || element.Visibility != Visibility.Visible)
-                    continue;
-                Point local = panel.TranslatePoint(p, element);
-                if (new Rect(element.RenderSize).Contains(local))
-                    return element;
-            }
-            return null;
+            return GetElementAt<UIElement>(panel, p);
         }
 
         /// <summary>
@@ -32,13 +23,18 @@ namespace DevComponents.WpfSchedule
         /// </summary>
         public static AppointmentView GetAppointmentViewAt(Panel panel, Point p)
         {
+            return GetElementAt<AppointmentView>(panel, p);
+        }
+
+        private static T GetElementAt<T>(Panel panel, Point p) where T : UIElement
+        {
             for (int i = panel.Children.Count - 1; i >= 0; i--)
             {
-                AppointmentView view = panel.Children[i] as AppointmentView;
-                if (view == null || view.Visibility != Visibility.Visible)
+                T element = panel.Children[i] as T;
+                if (element == null || element.Visibility != Visibility.Visible)
                     continue;
-                if (new Rect(view.RenderSize).Contains(panel.TranslatePoint(p, view)))
-                    return view;
+                if (new Rect(element.RenderSize).Contains(panel.TranslatePoint(p, element)))
+                    return element;
             }
             return null;
         }

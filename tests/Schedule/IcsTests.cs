@@ -103,6 +103,23 @@ namespace Tests.Schedule
         }
 
         [Fact]
+        public void ImportedAlarmRemindsOfItsOwnEvent()
+        {
+            // The first event has no start and is passed over; the alarm belongs to the second.
+            string due = DateTime.UtcNow.AddSeconds(1).ToString("yyyyMMdd'T'HHmmss'Z'");
+            File.WriteAllText(_Path, "BEGIN:VCALENDAR\r\nVERSION:2.0\r\nPRODID:-//Test//EN\r\nBEGIN:VEVENT\r\nUID:1\r\nSUMMARY:No start\r\nEND:VEVENT\r\n"
+                + "BEGIN:VEVENT\r\nUID:2\r\nDTSTART:20300101T080000\r\nSUMMARY:Bell\r\nBEGIN:VALARM\r\nACTION:DISPLAY\r\nTRIGGER;VALUE=DATE-TIME:" + due
+                + "\r\nEND:VALARM\r\nEND:VEVENT\r\nEND:VCALENDAR\r\n");
+            CalendarModel model = new CalendarModel();
+            System.Threading.Tasks.TaskCompletionSource<Reminder> fired = new System.Threading.Tasks.TaskCompletionSource<Reminder>();
+            model.ReminderNotification += (s, e) => fired.TrySetResult(e.Reminder);
+            new IcsImporter(model) { IncludeComponent = IcsImporter.IcsComponent.Event | IcsImporter.IcsComponent.Alarm }.Import(_Path);
+
+            Assert.True(fired.Task.Wait(TimeSpan.FromSeconds(10)));
+            Assert.Same(Assert.Single(model.Appointments), fired.Task.Result.Appointment);
+        }
+
+        [Fact]
         public void MalformedFileThrowsAndAddsNothing()
         {
             File.WriteAllText(_Path, "BEGIN:VCALENDAR\r\nBEGIN:VEVENT\r\nthis is not a property line\r\n");

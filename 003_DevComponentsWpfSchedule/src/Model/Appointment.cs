@@ -6,8 +6,7 @@ namespace DevComponents.WpfSchedule.Model
     /// <summary>
     /// One calendar entry. A recurring entry carries a Recurrence and is the root of the instances
     /// the model generates from it; an instance has no Recurrence and points back to its root.
-    /// StartTime and EndTime are in the model's time zone; LocalStartTime and LocalEndTime are the
-    /// same times in the calendar's DisplayTimeZone.
+    /// LocalStartTime and LocalEndTime are StartTime and EndTime as the views show and edit them.
     /// </summary>
     public class Appointment : INotifyPropertyChanged
     {
@@ -72,32 +71,18 @@ namespace DevComponents.WpfSchedule.Model
             }
         }
 
-        /// <summary>Gets or sets the start time in the calendar's display time zone.</summary>
+        /// <summary>Gets or sets the start time as the views show it.</summary>
         public DateTime LocalStartTime
         {
-            get { return ToDisplayTime(_StartTime); }
-            set { StartTime = FromDisplayTime(value); }
+            get { return StartTime; }
+            set { StartTime = value; }
         }
 
-        /// <summary>Gets or sets the end time in the calendar's display time zone.</summary>
+        /// <summary>Gets or sets the end time as the views show it.</summary>
         public DateTime LocalEndTime
         {
-            get { return ToDisplayTime(_EndTime); }
-            set { EndTime = FromDisplayTime(value); }
-        }
-
-        private DateTime ToDisplayTime(DateTime time)
-        {
-            if (_Calendar == null || _Calendar.DisplayTimeZone == null)
-                return time;
-            return System.TimeZoneInfo.ConvertTime(DateTime.SpecifyKind(time, DateTimeKind.Unspecified), System.TimeZoneInfo.Local, _Calendar.DisplayTimeZone);
-        }
-
-        private DateTime FromDisplayTime(DateTime time)
-        {
-            if (_Calendar == null || _Calendar.DisplayTimeZone == null)
-                return time;
-            return System.TimeZoneInfo.ConvertTime(DateTime.SpecifyKind(time, DateTimeKind.Unspecified), _Calendar.DisplayTimeZone, System.TimeZoneInfo.Local);
+            get { return EndTime; }
+            set { EndTime = value; }
         }
 
         /// <summary>

@@ -5,7 +5,7 @@ using System.Collections.ObjectModel;
 namespace DevComponents.WpfSchedule.Model
 {
     /// <summary>
-    /// The appointments of a calendar that overlap a time range (in display time), with the instances
+    /// The appointments of a calendar that overlap a time range, with the instances
     /// their recurrences generate in that range, ordered by start time and then by AutoId.
     /// </summary>
     public class AppointmentSubsetCollection : Collection<Appointment>

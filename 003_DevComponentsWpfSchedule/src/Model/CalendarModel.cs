@@ -18,7 +18,7 @@ namespace DevComponents.WpfSchedule.Model
         public const string WorkDaysPropertyName = "WorkDays";
         /// <summary>Name of the CalendarWorkDays property, used in change notifications.</summary>
         public const string CalendarWorkDaysPropertyName = "CalendarWorkDays";
-        /// <summary>Name of the DisplayTimeZone property, used in change notifications.</summary>
+        /// <summary>Name the week view watches for a display time zone change; this model shows times as stored.</summary>
         public const string DisplayTimeZonePropertyName = "DisplayTimeZone";
 
         private readonly AppointmentCollection _Appointments;
@@ -26,7 +26,6 @@ namespace DevComponents.WpfSchedule.Model
         private readonly WorkDayCollection _WorkDays = new WorkDayCollection();
         private readonly CalendarWorkDayCollection _CalendarWorkDays = new CalendarWorkDayCollection();
         private readonly Dictionary<Appointment, Dictionary<DateTime, Appointment>> _Instances = new Dictionary<Appointment, Dictionary<DateTime, Appointment>>();
-        private System.TimeZoneInfo _DisplayTimeZone;
         private long _NextAutoId;
         private int _UpdateCount;
         private bool _AppointmentsChangedPending;
@@ -109,21 +108,6 @@ namespace DevComponents.WpfSchedule.Model
         public CalendarWorkDayCollection CalendarWorkDays
         {
             get { return _CalendarWorkDays; }
-        }
-
-        /// <summary>
-        /// Gets or sets the time zone appointments are shown in (LocalStartTime, LocalEndTime); null
-        /// shows them as stored.
-        /// </summary>
-        public System.TimeZoneInfo DisplayTimeZone
-        {
-            get { return _DisplayTimeZone; }
-            set
-            {
-                if (_DisplayTimeZone == value) return;
-                _DisplayTimeZone = value;
-                OnPropertyChanged(DisplayTimeZonePropertyName);
-            }
         }
 
         /// <summary>

@@ -23,9 +23,6 @@ namespace DevComponents.WpfSchedule.Model
         /// <summary>Gets the appointment the reminder is for.</summary>
         public Appointment Appointment { get; private set; }
 
-        /// <summary>Gets when the reminder comes due next.</summary>
-        public DateTime ReminderTime { get; private set; }
-
         /// <summary>
         /// Gets or sets whether the reminder still comes due. Setting false dismisses it.
         /// </summary>
@@ -51,7 +48,6 @@ namespace DevComponents.WpfSchedule.Model
             if (_Request != null)
                 NotificationServer.Unregister(_Request);
             _IsActive = true;
-            ReminderTime = reminderTime;
             _Request = new NotificationRequest(reminderTime, OnReminderDue);
             NotificationServer.Register(_Request);
         }

@@ -74,11 +74,15 @@ namespace DevComponents.WpfSchedule.Model.Serialization
             if ((_IncludeComponent & IcsComponent.Event) == 0)
                 return;
 
+            List<CalendarEvent> events = new List<CalendarEvent>();
             List<Appointment> appointments = new List<Appointment>();
             foreach (CalendarEvent evt in calendar.Events)
             {
                 if (evt.DtStart != null)
+                {
+                    events.Add(evt);
                     appointments.Add(CreateAppointment(evt));
+                }
             }
 
             _Model.BeginUpdate();
@@ -88,7 +92,7 @@ namespace DevComponents.WpfSchedule.Model.Serialization
                 {
                     _Model.Appointments.Add(appointments[i]);
                     if ((_IncludeComponent & IcsComponent.Alarm) != 0)
-                        AddReminders(calendar.Events[i], appointments[i]);
+                        AddReminders(events[i], appointments[i]);
                 }
             }
             finally
