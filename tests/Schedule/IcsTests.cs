@@ -106,7 +106,7 @@ namespace Tests.Schedule
         public void ImportedAlarmRemindsOfItsOwnEvent()
         {
             // The first event has no start and is passed over; the alarm belongs to the second.
-            string due = DateTime.UtcNow.AddSeconds(1).ToString("yyyyMMdd'T'HHmmss'Z'");
+            string due = DateTime.UtcNow.AddSeconds(3).ToString("yyyyMMdd'T'HHmmss'Z'");
             File.WriteAllText(_Path, "BEGIN:VCALENDAR\r\nVERSION:2.0\r\nPRODID:-//Test//EN\r\nBEGIN:VEVENT\r\nUID:1\r\nSUMMARY:No start\r\nEND:VEVENT\r\n"
                 + "BEGIN:VEVENT\r\nUID:2\r\nDTSTART:20300101T080000\r\nSUMMARY:Bell\r\nBEGIN:VALARM\r\nACTION:DISPLAY\r\nTRIGGER;VALUE=DATE-TIME:" + due
                 + "\r\nEND:VALARM\r\nEND:VEVENT\r\nEND:VCALENDAR\r\n");
