@@ -174,35 +174,35 @@ namespace RallaRex
             // The last two arguments of AddToGrid are grid row and column. Changing the row number
             // without changing the row definitions above moves the input into another channel's
             // slot.
-            AddToGrid(inputs, BuildGpiRow(grid_gpi1, label_gpi1, button_gpi1, textBlock_gpi1,
+            AddToGrid(inputs, BuildGpiRow(0, grid_gpi1, label_gpi1, button_gpi1, textBlock_gpi1,
                 label_gpi1_active, grid_comboBox_gpi1_active, comboBox_gpi1_active, menu_gpi1_active, textBox_gpi1_active,
                 label_gpi1_inactive, grid_comboBox_gpi1_inactive, comboBox_gpi1_inactive, menu_gpi1_inactive, textBox_gpi1_inactive,
                 toggle_gpi1_state, checkbox_gpi1, label_gpi1_latched, status_gpi1, status_gpi1_text), 1, 0);
-            AddToGrid(inputs, BuildGpiRow(grid_gpi2, label_gpi2, button_gpi2, textBlock_gpi2,
+            AddToGrid(inputs, BuildGpiRow(1, grid_gpi2, label_gpi2, button_gpi2, textBlock_gpi2,
                 label_gpi2_active, grid_comboBox_gpi2_active, comboBox_gpi2_active, menu_gpi2_active, textBox_gpi2_active,
                 label_gpi2_inactive, grid_comboBox_gpi2_inactive, comboBox_gpi2_inactive, menu_gpi2_inactive, textBox_gpi2_inactive,
                 toggle_gpi2_state, checkbox_gpi2, label_gpi2_latched, status_gpi2, status_gpi2_text), 2, 0);
-            AddToGrid(inputs, BuildGpiRow(grid_gpi3, label_gpi3, button_gpi3, textBlock_gpi3,
+            AddToGrid(inputs, BuildGpiRow(2, grid_gpi3, label_gpi3, button_gpi3, textBlock_gpi3,
                 label_gpi3_active, grid_comboBox_gpi3_active, comboBox_gpi3_active, menu_gpi3_active, textBox_gpi3_active,
                 label_gpi3_inactive, grid_comboBox_gpi3_inactive, comboBox_gpi3_inactive, menu_gpi3_inactive, textBox_gpi3_inactive,
                 toggle_gpi3_state, checkbox_gpi3, label_gpi3_latched, status_gpi3, status_gpi3_text), 3, 0);
-            AddToGrid(inputs, BuildGpiRow(grid_gpi4, label_gpi4, button_gpi4, textBlock_gpi4,
+            AddToGrid(inputs, BuildGpiRow(3, grid_gpi4, label_gpi4, button_gpi4, textBlock_gpi4,
                 label_gpi4_active, grid_comboBox_gpi4_active, comboBox_gpi4_active, menu_gpi4_active, textBox_gpi4_active,
                 label_gpi4_inactive, grid_comboBox_gpi4_inactive, comboBox_gpi4_inactive, menu_gpi4_inactive, textBox_gpi4_inactive,
                 toggle_gpi4_state, checkbox_gpi4, label_gpi4_latched, status_gpi4, status_gpi4_text), 4, 0);
-            AddToGrid(inputs, BuildGpiRow(grid_gpi5, label_gpi5, button_gpi5, textBlock_gpi5,
+            AddToGrid(inputs, BuildGpiRow(4, grid_gpi5, label_gpi5, button_gpi5, textBlock_gpi5,
                 label_gpi5_active, grid_comboBox_gpi5_active, comboBox_gpi5_active, menu_gpi5_active, textBox_gpi5_active,
                 label_gpi5_inactive, grid_comboBox_gpi5_inactive, comboBox_gpi5_inactive, menu_gpi5_inactive, textBox_gpi5_inactive,
                 toggle_gpi5_state, checkbox_gpi5, label_gpi5_latched, status_gpi5, status_gpi5_text), 5, 0);
-            AddToGrid(inputs, BuildGpiRow(grid_gpi6, label_gpi6, button_gpi6, textBlock_gpi6,
+            AddToGrid(inputs, BuildGpiRow(5, grid_gpi6, label_gpi6, button_gpi6, textBlock_gpi6,
                 label_gpi6_active, grid_comboBox_gpi6_active, comboBox_gpi6_active, menu_gpi6_active, textBox_gpi6_active,
                 label_gpi6_inactive, grid_comboBox_gpi6_inactive, comboBox_gpi6_inactive, menu_gpi6_inactive, textBox_gpi6_inactive,
                 toggle_gpi6_state, checkbox_gpi6, label_gpi6_latched, status_gpi6, status_gpi6_text), 6, 0);
-            AddToGrid(inputs, BuildGpiRow(grid_gpi7, label_gpi7, button_gpi7, textBlock_gpi7,
+            AddToGrid(inputs, BuildGpiRow(6, grid_gpi7, label_gpi7, button_gpi7, textBlock_gpi7,
                 label_gpi7_active, grid_comboBox_gpi7_active, comboBox_gpi7_active, menu_gpi7_active, textBox_gpi7_active,
                 label_gpi7_inactive, grid_comboBox_gpi7_inactive, comboBox_gpi7_inactive, menu_gpi7_inactive, textBox_gpi7_inactive,
                 toggle_gpi7_state, checkbox_gpi7, label_gpi7_latched, status_gpi7, status_gpi7_text), 7, 0);
-            AddToGrid(inputs, BuildGpiRow(grid_gpi8, label_gpi8, button_gpi8, textBlock_gpi8,
+            AddToGrid(inputs, BuildGpiRow(7, grid_gpi8, label_gpi8, button_gpi8, textBlock_gpi8,
                 label_gpi8_active, grid_comboBox_gpi8_active, comboBox_gpi8_active, menu_gpi8_active, textBox_gpi8_active,
                 label_gpi8_inactive, grid_comboBox_gpi8_inactive, comboBox_gpi8_inactive, menu_gpi8_inactive, textBox_gpi8_inactive,
                 toggle_gpi8_state, checkbox_gpi8, label_gpi8_latched, status_gpi8, status_gpi8_text), 8, 0);
@@ -238,21 +238,21 @@ namespace RallaRex
             AddToGrid(header, label_gpo_ms, 0, 5);
             AddToGrid(outputs, header, 0, 0);
 
-            AddToGrid(outputs, BuildGpoRow(grid_gpo1, label_gpo1, button_gpo1, textBlock_gpo1, grid_comboBox_gpo1, comboBox_gpo1, menu_gpo1, textBox_gpo1,
+            AddToGrid(outputs, BuildGpoRow(0, grid_gpo1, label_gpo1, button_gpo1, textBlock_gpo1, grid_comboBox_gpo1, comboBox_gpo1, menu_gpo1, textBox_gpo1,
                 toggle_gpo1_state, stepper_gpo1_pulse, status_gpo1, status_gpo1_text), 1, 0);
-            AddToGrid(outputs, BuildGpoRow(grid_gpo2, label_gpo2, button_gpo2, textBlock_gpo2, grid_comboBox_gpo2, comboBox_gpo2, menu_gpo2, textBox_gpo2,
+            AddToGrid(outputs, BuildGpoRow(1, grid_gpo2, label_gpo2, button_gpo2, textBlock_gpo2, grid_comboBox_gpo2, comboBox_gpo2, menu_gpo2, textBox_gpo2,
                 toggle_gpo2_state, stepper_gpo2_pulse, status_gpo2, status_gpo2_text), 2, 0);
-            AddToGrid(outputs, BuildGpoRow(grid_gpo3, label_gpo3, button_gpo3, textBlock_gpo3, grid_comboBox_gpo3, comboBox_gpo3, menu_gpo3, textBox_gpo3,
+            AddToGrid(outputs, BuildGpoRow(2, grid_gpo3, label_gpo3, button_gpo3, textBlock_gpo3, grid_comboBox_gpo3, comboBox_gpo3, menu_gpo3, textBox_gpo3,
                 toggle_gpo3_state, stepper_gpo3_pulse, status_gpo3, status_gpo3_text), 3, 0);
-            AddToGrid(outputs, BuildGpoRow(grid_gpo4, label_gpo4, button_gpo4, textBlock_gpo4, grid_comboBox_gpo4, comboBox_gpo4, menu_gpo4, textBox_gpo4,
+            AddToGrid(outputs, BuildGpoRow(3, grid_gpo4, label_gpo4, button_gpo4, textBlock_gpo4, grid_comboBox_gpo4, comboBox_gpo4, menu_gpo4, textBox_gpo4,
                 toggle_gpo4_state, stepper_gpo4_pulse, status_gpo4, status_gpo4_text), 4, 0);
-            AddToGrid(outputs, BuildGpoRow(grid_gpo5, label_gpo5, button_gpo5, textBlock_gpo5, grid_comboBox_gpo5, comboBox_gpo5, menu_gpo5, textBox_gpo5,
+            AddToGrid(outputs, BuildGpoRow(4, grid_gpo5, label_gpo5, button_gpo5, textBlock_gpo5, grid_comboBox_gpo5, comboBox_gpo5, menu_gpo5, textBox_gpo5,
                 toggle_gpo5_state, stepper_gpo5_pulse, status_gpo5, status_gpo5_text), 5, 0);
-            AddToGrid(outputs, BuildGpoRow(grid_gpo6, label_gpo6, button_gpo6, textBlock_gpo6, grid_comboBox_gpo6, comboBox_gpo6, menu_gpo6, textBox_gpo6,
+            AddToGrid(outputs, BuildGpoRow(5, grid_gpo6, label_gpo6, button_gpo6, textBlock_gpo6, grid_comboBox_gpo6, comboBox_gpo6, menu_gpo6, textBox_gpo6,
                 toggle_gpo6_state, stepper_gpo6_pulse, status_gpo6, status_gpo6_text), 6, 0);
-            AddToGrid(outputs, BuildGpoRow(grid_gpo7, label_gpo7, button_gpo7, textBlock_gpo7, grid_comboBox_gpo7, comboBox_gpo7, menu_gpo7, textBox_gpo7,
+            AddToGrid(outputs, BuildGpoRow(6, grid_gpo7, label_gpo7, button_gpo7, textBlock_gpo7, grid_comboBox_gpo7, comboBox_gpo7, menu_gpo7, textBox_gpo7,
                 toggle_gpo7_state, stepper_gpo7_pulse, status_gpo7, status_gpo7_text), 7, 0);
-            AddToGrid(outputs, BuildGpoRow(grid_gpo8, label_gpo8, button_gpo8, textBlock_gpo8, grid_comboBox_gpo8, comboBox_gpo8, menu_gpo8, textBox_gpo8,
+            AddToGrid(outputs, BuildGpoRow(7, grid_gpo8, label_gpo8, button_gpo8, textBlock_gpo8, grid_comboBox_gpo8, comboBox_gpo8, menu_gpo8, textBox_gpo8,
                 toggle_gpo8_state, stepper_gpo8_pulse, status_gpo8, status_gpo8_text), 8, 0);
 
             return outputs;
@@ -263,12 +263,19 @@ namespace RallaRex
         /// button, active label and selector, inactive label and selector, toggle, check box,
         /// latched label, status.
         /// </summary>
-        private static Grid BuildGpiRow(Grid row, Label name, Button button, TextBlock buttonText,
+        private static Grid BuildGpiRow(int index, Grid row, Label name, Button button, TextBlock buttonText,
             Label activeLabel, Grid activeGrid, ComboBox activeComboBox, Menu activeMenu, TextBox activeTextBox,
             Label inactiveLabel, Grid inactiveGrid, ComboBox inactiveComboBox, Menu inactiveMenu, TextBox inactiveTextBox,
             ToggleSwitch.HorizontalToggleSwitch toggle, CheckBox checkBox, Label latchedLabel, Border status, Label statusText)
         {
             AddColumns(row, 10);
+            // The handlers read the pin from these Tags and the check box Name.
+            button.Tag = index;
+            activeComboBox.Tag = "ia" + index;
+            inactiveComboBox.Tag = "in" + index;
+            toggle.Tag = "i" + index;
+            checkBox.Tag = index;
+            checkBox.Name = "checkbox_gpi" + (index + 1);
             AddToGrid(row, name, 0, 0);
             // The TextBlock becomes the button's content, so the button text can be changed later
             // through the textBlock field.
@@ -292,12 +299,15 @@ namespace RallaRex
         /// Unlike the other builders, this is not static because it subscribes the instance handler
         /// DoubleUpDown_Spinned to each stepper.
         /// </summary>
-        private Grid BuildGpoRow(Grid row, Label name, Button button, TextBlock buttonText,
+        private Grid BuildGpoRow(int index, Grid row, Label name, Button button, TextBlock buttonText,
             Grid comboGrid, ComboBox comboBox, Menu menu, TextBox textBox,
             ToggleSwitch.HorizontalToggleSwitch toggle, Xceed.Wpf.Toolkit.DoubleUpDown stepper, Border status, Label statusText)
         {
             // The six columns must stay equal to the header's six in BuildOutputsGrid.
             AddColumns(row, 6);
+            button.Tag = index + 8;
+            comboBox.Tag = "oa" + index;
+            toggle.Tag = stepper.Tag = "o" + index;
             AddToGrid(row, name, 0, 0);
             button.Content = buttonText;
             AddToGrid(row, button, 0, 1);
@@ -312,11 +322,11 @@ namespace RallaRex
             return row;
         }
 
-        // the combo box, its menu and its text box share one cell
+        // the combo box (holding its menu, so a menu item finds the combo box Tag) and its text box share one cell
         private static Grid BuildComboBoxGrid(Grid grid, ComboBox comboBox, Menu menu, TextBox textBox)
         {
             grid.Children.Add(comboBox);
-            grid.Children.Add(menu);
+            comboBox.Items.Add(menu);
             grid.Children.Add(textBox);
             return grid;
         }

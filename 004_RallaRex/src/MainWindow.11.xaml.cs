@@ -439,8 +439,8 @@ namespace RallaRex {
 
             // The output minimum must stay at least 5 below the output maximum. For example,
             // volmax[0] = 6 caps it at 1.
-            if (voltageMin.Value > ActiveRepo.output_out[MainWindow_activeOutput].volmax[0] - 5) {
-                voltageMin.Value = ActiveRepo.output_out[MainWindow_activeOutput].volmax[0] - 5;
+            if (voltageMin.Value > ActiveRepo.output_out[channelNumber].volmax[0] - 5) {
+                voltageMin.Value = ActiveRepo.output_out[channelNumber].volmax[0] - 5;
                 this.UpdateOutputs();
                 return;
             }
@@ -474,8 +474,8 @@ namespace RallaRex {
 
             // The output maximum must stay at least 5 above the output minimum. For example,
             // volmin[0] = -20 lifts it to at least -15.
-            if (voltageMax.Value < ActiveRepo.output_out[MainWindow_activeOutput].volmin[0] + 5) {
-                voltageMax.Value = ActiveRepo.output_out[MainWindow_activeOutput].volmin[0]
+            if (voltageMax.Value < ActiveRepo.output_out[channelNumber].volmin[0] + 5) {
+                voltageMax.Value = ActiveRepo.output_out[channelNumber].volmin[0]
                                    + 5;
                 return;
             }

@@ -137,14 +137,17 @@ namespace RallaRex {
                     writer.WriteLine("SYS_EVAC_EN_PAGE=" + ActiveRepo.device_priority.evacuate.enable_paging.ToString().ToUpper());
                     writer.WriteLine("SYS_EVAC_EN_WP=" + ActiveRepo.device_priority.evacuate.enable_wallpanels.ToString().ToUpper());
                     writer.WriteLine("SYS_EVAC_LEVEL=" + ActiveRepo.device_priority.evacuate.properties.level.ToString().ToUpper());
+                    writer.WriteLine("SYS_EVAC_ATCK=" + ActiveRepo.device_priority.evacuate.properties.attack.ToString().ToUpper());
                     writer.WriteLine("SYS_EVAC_REL=" + ActiveRepo.device_priority.evacuate.properties.release.ToString().ToUpper());
                     writer.WriteLine("SYS_ALERT_EN_PAGE=" + ActiveRepo.device_priority.alert.enable_paging.ToString().ToUpper());
                     writer.WriteLine("SYS_ALERT_EN_WP=" + ActiveRepo.device_priority.alert.enable_wallpanels.ToString().ToUpper());
                     writer.WriteLine("SYS_ALERT_LEVEL=" + ActiveRepo.device_priority.alert.properties.level.ToString().ToUpper());
+                    writer.WriteLine("SYS_ALERT_ATCK=" + ActiveRepo.device_priority.alert.properties.attack.ToString().ToUpper());
                     writer.WriteLine("SYS_ALERT_REL=" + ActiveRepo.device_priority.alert.properties.release.ToString().ToUpper());
                     writer.WriteLine("SYS_INT_EN_PAGE=" + ActiveRepo.device_priority.intruder.enable_paging.ToString().ToUpper());
                     writer.WriteLine("SYS_INT_EN_WP=" + ActiveRepo.device_priority.intruder.enable_wallpanels.ToString().ToUpper());
                     writer.WriteLine("SYS_INT_LEVEL=" + ActiveRepo.device_priority.intruder.properties.level.ToString().ToUpper());
+                    writer.WriteLine("SYS_INT_ATCK=" + ActiveRepo.device_priority.intruder.properties.attack.ToString().ToUpper());
                     writer.WriteLine("SYS_INT_REL=" + ActiveRepo.device_priority.intruder.properties.release.ToString().ToUpper());
                     
                     writer.WriteLine("# Master Override Trigger (GPI or INPUT) ");

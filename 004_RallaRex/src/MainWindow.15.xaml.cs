@@ -193,10 +193,8 @@ namespace RallaRex
                     }
                     else if (ascii_line.Contains("SYS_EVAC_LEVEL="))
                     {
-                        // Event level is parsed as an int, unlike the master override levels,
-                        // which are floats.
-                        ActiveRepo.device_priority.evacuate.properties.level = Helper_Priority_GetIntValueFromKeyPairString(ascii_line);
-                        TempSavedPriorityRepo.device_priority.evacuate.properties.level = Helper_Priority_GetIntValueFromKeyPairString(ascii_line);
+                        ActiveRepo.device_priority.evacuate.properties.level = Helper_Priority_GetFloatValueFromKeyPairString(ascii_line);
+                        TempSavedPriorityRepo.device_priority.evacuate.properties.level = Helper_Priority_GetFloatValueFromKeyPairString(ascii_line);
                     }
                     else if (ascii_line.Contains("SYS_EVAC_ATCK="))
                     {
@@ -221,8 +219,8 @@ namespace RallaRex
                     }
                     else if (ascii_line.Contains("SYS_ALERT_LEVEL="))
                     {
-                        ActiveRepo.device_priority.alert.properties.level = Helper_Priority_GetIntValueFromKeyPairString(ascii_line);
-                        TempSavedPriorityRepo.device_priority.alert.properties.level = Helper_Priority_GetIntValueFromKeyPairString(ascii_line);
+                        ActiveRepo.device_priority.alert.properties.level = Helper_Priority_GetFloatValueFromKeyPairString(ascii_line);
+                        TempSavedPriorityRepo.device_priority.alert.properties.level = Helper_Priority_GetFloatValueFromKeyPairString(ascii_line);
                     }
                     else if (ascii_line.Contains("SYS_ALERT_ATCK="))
                     {
@@ -247,8 +245,8 @@ namespace RallaRex
                     }
                     else if (ascii_line.Contains("SYS_INT_LEVEL="))
                     {
-                        ActiveRepo.device_priority.intruder.properties.level = Helper_Priority_GetIntValueFromKeyPairString(ascii_line);
-                        TempSavedPriorityRepo.device_priority.intruder.properties.level = Helper_Priority_GetIntValueFromKeyPairString(ascii_line);
+                        ActiveRepo.device_priority.intruder.properties.level = Helper_Priority_GetFloatValueFromKeyPairString(ascii_line);
+                        TempSavedPriorityRepo.device_priority.intruder.properties.level = Helper_Priority_GetFloatValueFromKeyPairString(ascii_line);
                     }
                     else if (ascii_line.Contains("SYS_INT_ATCK="))
                     {

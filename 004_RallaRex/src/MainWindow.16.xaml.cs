@@ -284,26 +284,26 @@ namespace RallaRex
                 AddColumn(grid_MainInputs);
             }
 
-            BuildStrip(grid_MainInputs, 0, out grid_Input1, out button_in1, out textbox_in1, out slider_vol_mixoutXin1,
+            BuildStrip(grid_MainInputs, 0, 0, out grid_Input1, out button_in1, out textbox_in1, out slider_vol_mixoutXin1,
                 out UpDown_vol_mixoutXin1, out button_mute_mixoutXin1, out grid_Input1_advanceMode,
                 out UpDown_volmax_mixoutXin1, out UpDown_volmin_mixoutXin1);
             // Inputs 1, 2 and 11 to 18 place a single meter straight into row 2, column 0 of the
             // strip. They use no wrapper grid, so these strips have no stereo or mono variant.
             progressBar_leveli_in1 = Place(grid_Input1, NewMeterBar(), 2, 0);
 
-            BuildStrip(grid_MainInputs, 1, out grid_Input2, out button_in2, out textbox_in2, out slider_vol_mixoutXin2,
+            BuildStrip(grid_MainInputs, 1, 1, out grid_Input2, out button_in2, out textbox_in2, out slider_vol_mixoutXin2,
                 out UpDown_vol_mixoutXin2, out button_mute_mixoutXin2, out grid_Input2_advanceMode,
                 out UpDown_volmax_mixoutXin2, out UpDown_volmin_mixoutXin2);
             progressBar_leveli_in2 = Place(grid_Input2, NewMeterBar(), 2, 0);
 
-            BuildStrip(grid_MainInputs, 2, out grid_Input1_2, out button_in1_2, out textbox_in1_2, out slider_vol_mixoutXin1_2,
+            BuildStrip(grid_MainInputs, 2, 0, out grid_Input1_2, out button_in1_2, out textbox_in1_2, out slider_vol_mixoutXin1_2,
                 out UpDown_vol_mixoutXin1_2, out button_mute_mixoutXin1_2, out grid_Input1_2_advanceMode,
                 out UpDown_volmax_mixoutXin1_2, out UpDown_volmin_mixoutXin1_2);
             // Input 1_2 gets only the stereo pair. Its returned grid is not kept, so there is no
             // mono counterpart to switch to.
             NewStereoMeters(grid_Input1_2, 0, out progressBar_leveli_in1_2_left, out progressBar_leveli_in1_2_right);
 
-            BuildStrip(grid_MainInputs, 3, out grid_Input3, out button_in3, out textbox_in3, out slider_vol_mixoutXin3,
+            BuildStrip(grid_MainInputs, 3, 2, out grid_Input3, out button_in3, out textbox_in3, out slider_vol_mixoutXin3,
                 out UpDown_vol_mixoutXin3, out button_mute_mixoutXin3, out grid_Input3_advanceMode,
                 out UpDown_volmax_mixoutXin3, out UpDown_volmin_mixoutXin3);
             // The stereo pair and the mono meter both sit in row 2, column 0 of the strip. They
@@ -312,19 +312,19 @@ namespace RallaRex
             grid_input3_stereo = NewStereoMeters(grid_Input3, 0, out progressBar_leveli_in3_left, out progressBar_leveli_in3_right);
             grid_input3_mono = NewMonoMeter(grid_Input3, 0, out progressBar_leveli_in3);
 
-            BuildStrip(grid_MainInputs, 4, out grid_Input4, out button_in4, out textbox_in4, out slider_vol_mixoutXin4,
+            BuildStrip(grid_MainInputs, 4, 3, out grid_Input4, out button_in4, out textbox_in4, out slider_vol_mixoutXin4,
                 out UpDown_vol_mixoutXin4, out button_mute_mixoutXin4, out grid_Input4_advanceMode,
                 out UpDown_volmax_mixoutXin4, out UpDown_volmin_mixoutXin4);
             grid_input4_stereo = NewStereoMeters(grid_Input4, 0, out progressBar_leveli_in4_left, out progressBar_leveli_in4_right);
             grid_input4_mono = NewMonoMeter(grid_Input4, 0, out progressBar_leveli_in4);
 
-            BuildStrip(grid_MainInputs, 5, out grid_Input5, out button_in5, out textbox_in5, out slider_vol_mixoutXin5,
+            BuildStrip(grid_MainInputs, 5, 4, out grid_Input5, out button_in5, out textbox_in5, out slider_vol_mixoutXin5,
                 out UpDown_vol_mixoutXin5, out button_mute_mixoutXin5, out grid_Input5_advanceMode,
                 out UpDown_volmax_mixoutXin5, out UpDown_volmin_mixoutXin5);
             grid_input5_stereo = NewStereoMeters(grid_Input5, 0, out progressBar_leveli_in5_left, out progressBar_leveli_in5_right);
             grid_input5_mono = NewMonoMeter(grid_Input5, 0, out progressBar_leveli_in5);
 
-            BuildStrip(grid_MainInputs, 6, out grid_Input6, out button_in6, out textbox_in6, out slider_vol_mixoutXin6,
+            BuildStrip(grid_MainInputs, 6, 5, out grid_Input6, out button_in6, out textbox_in6, out slider_vol_mixoutXin6,
                 out UpDown_vol_mixoutXin6, out button_mute_mixoutXin6, out grid_Input6_advanceMode,
                 out UpDown_volmax_mixoutXin6, out UpDown_volmin_mixoutXin6);
             grid_input6_stereo = NewStereoMeters(grid_Input6, 0, out progressBar_leveli_in6_left, out progressBar_leveli_in6_right);
@@ -332,42 +332,42 @@ namespace RallaRex
 
             // From here on the column index and the input number differ. Column 7 holds input 11,
             // and so on up to column 14, which holds input 18.
-            BuildStrip(grid_MainInputs, 7, out grid_Input11, out button_in11, out textbox_in11, out slider_vol_mixoutXin11,
+            BuildStrip(grid_MainInputs, 7, 10, out grid_Input11, out button_in11, out textbox_in11, out slider_vol_mixoutXin11,
                 out UpDown_vol_mixoutXin11, out button_mute_mixoutXin11, out grid_Input11_advanceMode,
                 out UpDown_volmax_mixoutXin11, out UpDown_volmin_mixoutXin11);
             progressBar_leveli_in11 = Place(grid_Input11, NewMeterBar(), 2, 0);
 
-            BuildStrip(grid_MainInputs, 8, out grid_Input12, out button_in12, out textbox_in12, out slider_vol_mixoutXin12,
+            BuildStrip(grid_MainInputs, 8, 11, out grid_Input12, out button_in12, out textbox_in12, out slider_vol_mixoutXin12,
                 out UpDown_vol_mixoutXin12, out button_mute_mixoutXin12, out grid_Input12_advanceMode,
                 out UpDown_volmax_mixoutXin12, out UpDown_volmin_mixoutXin12);
             progressBar_leveli_in12 = Place(grid_Input12, NewMeterBar(), 2, 0);
 
-            BuildStrip(grid_MainInputs, 9, out grid_Input13, out button_in13, out textbox_in13, out slider_vol_mixoutXin13,
+            BuildStrip(grid_MainInputs, 9, 12, out grid_Input13, out button_in13, out textbox_in13, out slider_vol_mixoutXin13,
                 out UpDown_vol_mixoutXin13, out button_mute_mixoutXin13, out grid_Input13_advanceMode,
                 out UpDown_volmax_mixoutXin13, out UpDown_volmin_mixoutXin13);
             progressBar_leveli_in13 = Place(grid_Input13, NewMeterBar(), 2, 0);
 
-            BuildStrip(grid_MainInputs, 10, out grid_Input14, out button_in14, out textbox_in14, out slider_vol_mixoutXin14,
+            BuildStrip(grid_MainInputs, 10, 13, out grid_Input14, out button_in14, out textbox_in14, out slider_vol_mixoutXin14,
                 out UpDown_vol_mixoutXin14, out button_mute_mixoutXin14, out grid_Input14_advanceMode,
                 out UpDown_volmax_mixoutXin14, out UpDown_volmin_mixoutXin14);
             progressBar_leveli_in14 = Place(grid_Input14, NewMeterBar(), 2, 0);
 
-            BuildStrip(grid_MainInputs, 11, out grid_Input15, out button_in15, out textbox_in15, out slider_vol_mixoutXin15,
+            BuildStrip(grid_MainInputs, 11, 14, out grid_Input15, out button_in15, out textbox_in15, out slider_vol_mixoutXin15,
                 out UpDown_vol_mixoutXin15, out button_mute_mixoutXin15, out grid_Input15_advanceMode,
                 out UpDown_volmax_mixoutXin15, out UpDown_volmin_mixoutXin15);
             progressBar_leveli_in15 = Place(grid_Input15, NewMeterBar(), 2, 0);
 
-            BuildStrip(grid_MainInputs, 12, out grid_Input16, out button_in16, out textbox_in16, out slider_vol_mixoutXin16,
+            BuildStrip(grid_MainInputs, 12, 15, out grid_Input16, out button_in16, out textbox_in16, out slider_vol_mixoutXin16,
                 out UpDown_vol_mixoutXin16, out button_mute_mixoutXin16, out grid_Input16_advanceMode,
                 out UpDown_volmax_mixoutXin16, out UpDown_volmin_mixoutXin16);
             progressBar_leveli_in16 = Place(grid_Input16, NewMeterBar(), 2, 0);
 
-            BuildStrip(grid_MainInputs, 13, out grid_Input17, out button_in17, out textbox_in17, out slider_vol_mixoutXin17,
+            BuildStrip(grid_MainInputs, 13, 16, out grid_Input17, out button_in17, out textbox_in17, out slider_vol_mixoutXin17,
                 out UpDown_vol_mixoutXin17, out button_mute_mixoutXin17, out grid_Input17_advanceMode,
                 out UpDown_volmax_mixoutXin17, out UpDown_volmin_mixoutXin17);
             progressBar_leveli_in17 = Place(grid_Input17, NewMeterBar(), 2, 0);
 
-            BuildStrip(grid_MainInputs, 14, out grid_Input18, out button_in18, out textbox_in18, out slider_vol_mixoutXin18,
+            BuildStrip(grid_MainInputs, 14, 17, out grid_Input18, out button_in18, out textbox_in18, out slider_vol_mixoutXin18,
                 out UpDown_vol_mixoutXin18, out button_mute_mixoutXin18, out grid_Input18_advanceMode,
                 out UpDown_volmax_mixoutXin18, out UpDown_volmin_mixoutXin18);
             progressBar_leveli_in18 = Place(grid_Input18, NewMeterBar(), 2, 0);
@@ -384,17 +384,17 @@ namespace RallaRex
             grid_Input_inMessage_width = AddColumn(grid_Outputs);
             grid_Input_inNoiseGen_width = AddColumn(grid_Outputs);
 
-            BuildStrip(grid_Outputs, 0, out grid_InputPaging, out button_inPaging, out textbox_inPaging, out slider_vol_mixoutXinPaging,
+            BuildStrip(grid_Outputs, 0, 6, out grid_InputPaging, out button_inPaging, out textbox_inPaging, out slider_vol_mixoutXinPaging,
                 out UpDown_vol_mixoutXinPaging, out button_mute_mixoutXinPaging, out grid_InputPaging_advanceMode,
                 out UpDown_volmax_mixoutXinPaging, out UpDown_volmin_mixoutXinPaging);
             progressBar_leveli_inPaging = Place(grid_InputPaging, NewMeterBar(), 2, 0);
 
-            BuildStrip(grid_Outputs, 1, out grid_InputTone, out button_inTone, out textbox_inTone, out slider_vol_mixoutXinTone,
+            BuildStrip(grid_Outputs, 1, 7, out grid_InputTone, out button_inTone, out textbox_inTone, out slider_vol_mixoutXinTone,
                 out UpDown_vol_mixoutXinTone, out button_mute_mixoutXinTone, out grid_InputTone_advanceMode,
                 out UpDown_volmax_mixoutXinTone, out UpDown_volmin_mixoutXinTone);
             progressBar_leveli_inTone = Place(grid_InputTone, NewMeterBar(), 2, 0);
 
-            BuildStrip(grid_Outputs, 2, out grid_InputMessage, out button_inMessage, out textbox_inMessage, out slider_vol_mixoutXinMessage,
+            BuildStrip(grid_Outputs, 2, 8, out grid_InputMessage, out button_inMessage, out textbox_inMessage, out slider_vol_mixoutXinMessage,
                 out UpDown_vol_mixoutXinMessage, out button_mute_mixoutXinMessage, out grid_InputMessage_advanceMode,
                 out UpDown_volmax_mixoutXinMessage, out UpDown_volmin_mixoutXinMessage);
             progressBar_leveli_inMessage = Place(grid_InputMessage, NewMeterBar(), 2, 0);
@@ -417,49 +417,49 @@ namespace RallaRex
             grid_Output = NewGrid(1, 8);
             groupBox_Output.Content = grid_Output;
 
-            BuildStrip(grid_Output, 0, out grid_Output1, out button_out1, out textbox_out1, out slider_vol_out1, out UpDown_vol_out1,
+            BuildStrip(grid_Output, 0, 0, out grid_Output1, out button_out1, out textbox_out1, out slider_vol_out1, out UpDown_vol_out1,
                 out button_mute_out1, out grid_Output1_advanceMode, out UpDown_volmax_out1, out UpDown_volmin_out1);
             BuildOutputMeters(grid_Output1, out grid_Output1_in_stereo, out progressBar_levelo_mix1_left, out progressBar_levelo_mix1_right,
                 out grid_Output1_in_mono, out progressBar_levelo_mix1, out grid_Output1_stereo, out progressBar_levelo_out1_left,
                 out progressBar_levelo_out1_right, out grid_Output1_mono, out progressBar_levelo_out1, out button_invert_out1);
 
-            BuildStrip(grid_Output, 1, out grid_Output2, out button_out2, out textbox_out2, out slider_vol_out2, out UpDown_vol_out2,
+            BuildStrip(grid_Output, 1, 1, out grid_Output2, out button_out2, out textbox_out2, out slider_vol_out2, out UpDown_vol_out2,
                 out button_mute_out2, out grid_Output2_advanceMode, out UpDown_volmax_out2, out UpDown_volmin_out2);
             BuildOutputMeters(grid_Output2, out grid_Output2_in_stereo, out progressBar_levelo_mix2_left, out progressBar_levelo_mix2_right,
                 out grid_Output2_in_mono, out progressBar_levelo_mix2, out grid_Output2_stereo, out progressBar_levelo_out2_left,
                 out progressBar_levelo_out2_right, out grid_Output2_mono, out progressBar_levelo_out2, out button_invert_out2);
 
-            BuildStrip(grid_Output, 2, out grid_Output3, out button_out3, out textbox_out3, out slider_vol_out3, out UpDown_vol_out3,
+            BuildStrip(grid_Output, 2, 2, out grid_Output3, out button_out3, out textbox_out3, out slider_vol_out3, out UpDown_vol_out3,
                 out button_mute_out3, out grid_Output3_advanceMode, out UpDown_volmax_out3, out UpDown_volmin_out3);
             BuildOutputMeters(grid_Output3, out grid_Output3_in_stereo, out progressBar_levelo_mix3_left, out progressBar_levelo_mix3_right,
                 out grid_Output3_in_mono, out progressBar_levelo_mix3, out grid_Output3_stereo, out progressBar_levelo_out3_left,
                 out progressBar_levelo_out3_right, out grid_Output3_mono, out progressBar_levelo_out3, out button_invert_out3);
 
-            BuildStrip(grid_Output, 3, out grid_Output4, out button_out4, out textbox_out4, out slider_vol_out4, out UpDown_vol_out4,
+            BuildStrip(grid_Output, 3, 3, out grid_Output4, out button_out4, out textbox_out4, out slider_vol_out4, out UpDown_vol_out4,
                 out button_mute_out4, out grid_Output4_advanceMode, out UpDown_volmax_out4, out UpDown_volmin_out4);
             BuildOutputMeters(grid_Output4, out grid_Output4_in_stereo, out progressBar_levelo_mix4_left, out progressBar_levelo_mix4_right,
                 out grid_Output4_in_mono, out progressBar_levelo_mix4, out grid_Output4_stereo, out progressBar_levelo_out4_left,
                 out progressBar_levelo_out4_right, out grid_Output4_mono, out progressBar_levelo_out4, out button_invert_out4);
 
-            BuildStrip(grid_Output, 4, out grid_Output5, out button_out5, out textbox_out5, out slider_vol_out5, out UpDown_vol_out5,
+            BuildStrip(grid_Output, 4, 4, out grid_Output5, out button_out5, out textbox_out5, out slider_vol_out5, out UpDown_vol_out5,
                 out button_mute_out5, out grid_Output5_advanceMode, out UpDown_volmax_out5, out UpDown_volmin_out5);
             BuildOutputMeters(grid_Output5, out grid_Output5_in_stereo, out progressBar_levelo_mix5_left, out progressBar_levelo_mix5_right,
                 out grid_Output5_in_mono, out progressBar_levelo_mix5, out grid_Output5_stereo, out progressBar_levelo_out5_left,
                 out progressBar_levelo_out5_right, out grid_Output5_mono, out progressBar_levelo_out5, out button_invert_out5);
 
-            BuildStrip(grid_Output, 5, out grid_Output6, out button_out6, out textbox_out6, out slider_vol_out6, out UpDown_vol_out6,
+            BuildStrip(grid_Output, 5, 5, out grid_Output6, out button_out6, out textbox_out6, out slider_vol_out6, out UpDown_vol_out6,
                 out button_mute_out6, out grid_Output6_advanceMode, out UpDown_volmax_out6, out UpDown_volmin_out6);
             BuildOutputMeters(grid_Output6, out grid_Output6_in_stereo, out progressBar_levelo_mix6_left, out progressBar_levelo_mix6_right,
                 out grid_Output6_in_mono, out progressBar_levelo_mix6, out grid_Output6_stereo, out progressBar_levelo_out6_left,
                 out progressBar_levelo_out6_right, out grid_Output6_mono, out progressBar_levelo_out6, out button_invert_out6);
 
-            BuildStrip(grid_Output, 6, out grid_Output7, out button_out7, out textbox_out7, out slider_vol_out7, out UpDown_vol_out7,
+            BuildStrip(grid_Output, 6, 6, out grid_Output7, out button_out7, out textbox_out7, out slider_vol_out7, out UpDown_vol_out7,
                 out button_mute_out7, out grid_Output7_advanceMode, out UpDown_volmax_out7, out UpDown_volmin_out7);
             BuildOutputMeters(grid_Output7, out grid_Output7_in_stereo, out progressBar_levelo_mix7_left, out progressBar_levelo_mix7_right,
                 out grid_Output7_in_mono, out progressBar_levelo_mix7, out grid_Output7_stereo, out progressBar_levelo_out7_left,
                 out progressBar_levelo_out7_right, out grid_Output7_mono, out progressBar_levelo_out7, out button_invert_out7);
 
-            BuildStrip(grid_Output, 7, out grid_Output8, out button_out8, out textbox_out8, out slider_vol_out8, out UpDown_vol_out8,
+            BuildStrip(grid_Output, 7, 7, out grid_Output8, out button_out8, out textbox_out8, out slider_vol_out8, out UpDown_vol_out8,
                 out button_mute_out8, out grid_Output8_advanceMode, out UpDown_volmax_out8, out UpDown_volmin_out8);
             BuildOutputMeters(grid_Output8, out grid_Output8_in_stereo, out progressBar_levelo_mix8_left, out progressBar_levelo_mix8_right,
                 out grid_Output8_in_mono, out progressBar_levelo_mix8, out grid_Output8_stereo, out progressBar_levelo_out8_left,
@@ -487,10 +487,10 @@ namespace RallaRex
             textBlock_pad = Place(inputControls, new TextBlock(), 2, 2, 2);
             // The pad buttons are created without a click handler, so nothing here reacts to them
             // being clicked.
-            button_pad_in3 = NewButton(inputControls, 3, 2);
-            button_pad_in4 = NewButton(inputControls, 3, 3);
-            button_pad_in5 = NewButton(inputControls, 4, 2);
-            button_pad_in6 = NewButton(inputControls, 4, 3);
+            (button_pad_in3 = NewButton(inputControls, 3, 2)).Tag = 2;
+            (button_pad_in4 = NewButton(inputControls, 3, 3)).Tag = 3;
+            (button_pad_in5 = NewButton(inputControls, 4, 2)).Tag = 4;
+            (button_pad_in6 = NewButton(inputControls, 4, 3)).Tag = 5;
             // The stereo-link area spans columns 0 and 1 of the last row, under the two input mode
             // and phantom columns.
             grid_inputStereolink = Place(inputControls, new Grid(), 4, 0, 2);
@@ -552,7 +552,7 @@ namespace RallaRex
         /// <summary>
         /// Builds one channel strip: name button, label, meter area, volume slider and spinner, mute and the advanced limits.
         /// </summary>
-        private void BuildStrip(Grid parent, int column, out Grid strip, out Button name, out TextBox label,
+        private void BuildStrip(Grid parent, int column, int channel, out Grid strip, out Button name, out TextBox label,
             out Slider slider, out DoubleUpDown volume, out ToggleButton mute,
             out Grid advanced, out DoubleUpDown volumeMax, out DoubleUpDown volumeMin)
         {
@@ -572,6 +572,7 @@ namespace RallaRex
             advanced = Place(strip, NewGrid(2, 1), 5, 0, 3);
             volumeMax = NewUpDown(advanced, 0, 0);
             volumeMin = NewUpDown(advanced, 1, 0);
+            volumeMax.Tag = volumeMin.Tag = channel;
         }
 
         private static void BuildOutputMeters(Grid strip,

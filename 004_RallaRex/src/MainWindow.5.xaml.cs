@@ -611,6 +611,10 @@ namespace RallaRex
             RedrawButton_in12_name();
             RedrawButton_in13_name();
             RedrawButton_in14_name();
+            RedrawButton_in15_name();
+            RedrawButton_in16_name();
+            RedrawButton_in17_name();
+            RedrawButton_in18_name();
 
 
             // The pad styles are inverted: an enabled pad gets the inactive style and a disabled

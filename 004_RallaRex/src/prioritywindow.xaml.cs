@@ -1007,9 +1007,7 @@ namespace RallaRex
                 return;
             }
 
-            // Because || short-circuits, when the download succeeds the read into the repository
-            // is not run at this point. It is reached only if the download returns false.
-            if (((MainWindow)Application.Current.MainWindow).Helper_Priority_DownloadConfigFromDevice() || ((MainWindow)Application.Current.MainWindow).Helper_Priority_ReadDownloadedPriorityConfigAndWriteToRepository())
+            if (((MainWindow)Application.Current.MainWindow).Helper_Priority_DownloadConfigFromDevice() && ((MainWindow)Application.Current.MainWindow).Helper_Priority_ReadDownloadedPriorityConfigAndWriteToRepository())
             {
                 UpdateFormValues();
                 MainWindowHelper.Helper_Popup_ShowAlertMessage("Priority scheme has been sucessfully defaulted.", "Success", PromptAlertWindowButtonEnum.OK);

@@ -250,14 +250,7 @@ namespace RallaRex.Repository
                     sub = "enable",
                     valueHandler = RepoHandler_Set.RepoSet_active_in_pad_enable
                 };
-                // Pads are requested only for inputs 2 through numinput - 4, named "pad" plus the
-                // one-based number. For example, with numinput 10 the loop runs 1..5 and asks for
-                // pad2 to pad6. With numinput 5 or fewer, no pad is requested.
-                for (int inputCounter = 1; inputCounter < ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.device_config.numinput - 4; inputCounter++)
-                {
-                    cmdhandler.param = "pad" + (inputCounter + 1).ToString();
-                    if (!((MainWindow)System.Windows.Application.Current.MainWindow).MainWindow_SendCommand_ProcessGet(cmdhandler)) { return false; }
-                }
+                if (!((MainWindow)System.Windows.Application.Current.MainWindow).MainWindow_SendCommand_ProcessGet(cmdhandler)) { return false; }
 
                 // Get inputs analog switch
                 cmdhandler = new RepoConfig.CommandHandler

@@ -61,12 +61,12 @@ namespace RallaRex.Repository
             cmdHandler.valueHandler = RepoSet_presetX_inX_name;
             // One handler is reused for every pass of the loop. Only group is rewritten on each
             // pass, and operation, section, param and valueHandler stay as set above.
-            for (int i = 1; i < ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_config.numinput; i++)
+            for (int i = 0; i < ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_config.numinput; i++)
             {
-                // On ZONEMIX4, when input 0 is stereo-linked, the in1 name request is skipped. On
+                // On ZONEMIX4, when input 0 is stereo-linked, the in2 name request is skipped. On
                 // other models the stereolink flag is not read here.
                 if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4 && i == 1 && ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[0].stereolink == true) continue;
-                cmdHandler.group = "in" + i;
+                cmdHandler.group = "in" + (i + 1);
                 if (!((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessGet(cmdHandler))
                 {
                     failedCommandList.Add(Helper_ConstructCommandFromCommandHandler(ref cmdHandler));
