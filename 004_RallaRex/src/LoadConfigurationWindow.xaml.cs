@@ -798,7 +798,7 @@ namespace RallaRex
                                 {
                                     RepoHandler_Set.RepoSet_device_log_udp_enable(0, 0, 0, 0, line.Substring(index1));
                                 }
-                                else if ((index1 = GetEndIndexOf(line, "device log udp dest ")) > 0)
+                                else if ((index1 = GetEndIndexOf(line, "device log udp destination ")) > 0)
                                 {
                                     RepoHandler_Set.RepoSet_device_log_udp_destination(0, 0, 0, 0, line.Substring(index1));
                                 }

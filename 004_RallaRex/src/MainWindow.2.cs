@@ -598,13 +598,13 @@ namespace RallaRex
                     else
                     {
                         MainWindowHelper.Helper_Popup_ShowAlertMessage("Invalid file", "Error", PromptAlertWindowButtonEnum.OK);
-                        responseValue = true;
+                        responseValue = false;
                     }
                 }
                 else
                 {
                     MainWindowHelper.Helper_Popup_ShowAlertMessage("Could not open file", "Error", PromptAlertWindowButtonEnum.OK);
-                    responseValue = true;
+                    responseValue = false;
                 }
             }
             catch (Exception exception)

@@ -58,7 +58,7 @@ namespace RallaRex
             {
                 // Offline there is no device, so only the local repository and status are
                 // defaulted, and nothing is sent.
-                RepoManagement.DefaultRepo('e');
+                RepoManagement.DefaultRepo('c');
                 RepoManagement.DefaultStatusRepo();
             }
             /*Devices connected*/

@@ -67,7 +67,20 @@ namespace RallaRex.Usercontrols
             }
             MainWindowRef.ProgressStop();
 
-            if (MainWindowRef.MainWindow_SendCommand_Console("slave update " + tabItem_serialNumberShort) == string.Empty)
+            // Up to 10 seconds for the pager to be back in its application before it is updated.
+            bool verifyUp = false;
+            for (int i = 0; i < 100 && !verifyUp; i++)
+            {
+                verifyUp = MainWindowRef.MainWindow_SendCommand_Console("slave isinapp " + tabItem_serialNumberShort) != string.Empty;
+                if (!verifyUp)
+                    MainWindowHelper.Helper_WaitForXMilliSeconds(100, true, "Processing...");
+            }
+            if (!verifyUp)
+            {
+                Helper_Popup_ShowErrorDialog("Pager timed out when coming online after sending configuration files");
+                returnValue = false;
+            }
+            else if (MainWindowRef.MainWindow_SendCommand_Console("slave update " + tabItem_serialNumberShort) == string.Empty)
             {
                 Helper_Popup_ShowErrorDialog("Failed to update the pager with the new configuration");
                 returnValue = false;
@@ -135,7 +148,11 @@ namespace RallaRex.Usercontrols
                 }
                 string versionFile = Path.Combine(configFolder, "version.json");
                 if (File.Exists(versionFile))
-                    configVersionNumber = Helper_AccessoryFunctionHelpers.Helper_Version_ConvertJSONStringToObject(File.ReadAllText(versionFile).Trim()).ConfigVersionNumber;
+                {
+                    Config_Version config_version = Helper_AccessoryFunctionHelpers.Helper_Version_ConvertJSONStringToObject(File.ReadAllText(versionFile).Trim());
+                    configVersionNumber = config_version.ConfigVersionNumber;
+                    Handle_UpdateDeviceNameButton(tabItem_index, config_version.DeviceName);
+                }
             }
             catch (Exception ex)
             {
@@ -169,7 +186,7 @@ namespace RallaRex.Usercontrols
             if (menuItemData.Tag == "mgzzzz")
             {
                 menuItemData.Command.btn_filename = button.Btn.Filename;
-                textBoxes[buttonIndex].Text = "Play: " + Path.GetFileName(button.Btn.Filename);
+                textBoxes[buttonIndex].Text = "Play: " + Path.GetFileNameWithoutExtension(button.Btn.Filename);
             }
             comboBoxes[buttonIndex].Tag = menuItemData;
 
