@@ -39,17 +39,15 @@ namespace RallaRex.Usercontrols
                 // 5 second remote.
                 if (Helper_VersionHandler.Helper_IsVersionAHigherThanVersionB(VersionNumber_Zonemix, "3.11.0") >= 0)
                 {
-                    // The pack URI names the assembly "ZONEMIX Control Software", so the picture
-                    // loads only from an assembly of that name.
                     label_HoldPairWP4RWPVOL_Xseconds.Content = "5 SECONDS";
                     //image
-                    image_RemotesPairing.Source = new BitmapImage(new Uri("pack://application:,,,/" + "ZONEMIX Control Software" + ";component/" + @"Resources/Remotes_Pairing_5s.png"));
+                    image_RemotesPairing.Source = new BitmapImage(new Uri("pack://application:,,,/" + "RallaRex" + ";component/" + @"Resources/Remotes_Pairing_5s.png"));
                 }
                 else
                 {
                     label_HoldPairWP4RWPVOL_Xseconds.Content = "10 SECONDS";
                     //image
-                    image_RemotesPairing.Source = new BitmapImage(new Uri("pack://application:,,,/" + "ZONEMIX Control Software" + ";component/" + @"Resources/Remotes_Pairing.png"));
+                    image_RemotesPairing.Source = new BitmapImage(new Uri("pack://application:,,,/" + "RallaRex" + ";component/" + @"Resources/Remotes_Pairing.png"));
                 }
 
                 // Both blocks set the same picture, and this one runs last, so the WP10 version
@@ -58,13 +56,13 @@ namespace RallaRex.Usercontrols
                 {
                     label_HoldPairWP10WPBT_Xseconds.Content = "5 SECONDS";
                     //image
-                    image_RemotesPairing.Source = new BitmapImage(new Uri("pack://application:,,,/" + "ZONEMIX Control Software" + ";component/" + @"Resources/Remotes_Pairing_5s.png"));
+                    image_RemotesPairing.Source = new BitmapImage(new Uri("pack://application:,,,/" + "RallaRex" + ";component/" + @"Resources/Remotes_Pairing_5s.png"));
                 }
                 else
                 {
                     label_HoldPairWP10WPBT_Xseconds.Content = "10 SECONDS";
                     //image
-                    image_RemotesPairing.Source = new BitmapImage(new Uri("pack://application:,,,/" + "ZONEMIX Control Software" + ";component/" + @"Resources/Remotes_Pairing.png"));
+                    image_RemotesPairing.Source = new BitmapImage(new Uri("pack://application:,,,/" + "RallaRex" + ";component/" + @"Resources/Remotes_Pairing.png"));
                 }
             }
         }
