@@ -238,6 +238,7 @@ namespace RallaRex.Usercontrols
             for (int i = 0; i < PagerButtonCount; i++)
                 Helper_Button_WriteConfigurationToUI(i, new Config_Button());
             label_nodeviceNotice.Content = "No device configured yet for Pager " + (tabItem_index + 1);
+            Handle_UpdateDeviceNameButton(tabItem_index, "Unused");
             Handle_setupWizardSteps(0);
         }
 
