@@ -168,7 +168,7 @@ namespace RallaRex
 
         private void BuildVersion_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            // First throws if the assembly has no "BuildDate" metadata attribute.
+            // The build writes the "BuildDate" metadata (RallaRex.csproj).
             var buildDate = Assembly.GetExecutingAssembly().GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "BuildDate").Value;
             MainWindowHelper.Helper_Popup_ShowAlertMessage("Build Date: " + buildDate + "\r\n" + "Build Version: " + Assembly.GetExecutingAssembly().GetName().Version.ToString(), "Build Version", PromptAlertWindowButtonEnum.Continue);
         }

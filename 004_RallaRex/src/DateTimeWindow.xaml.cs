@@ -74,7 +74,8 @@ namespace RallaRex
             if (comboBox_UtcOffset.SelectedItem is UTCOffsets offset)
             {
                 success &= RepoHandler_Save.RepoSave_device_rtc_tz_offset(offset.Value);
-                success &= RepoHandler_Save.RepoSave_device_rtc_tz_region(offset.DisplayText);
+                if (RepoManagement.IsTZRegionSupported())
+                    success &= RepoHandler_Save.RepoSave_device_rtc_tz_region(offset.DisplayText);
             }
 
             if (mode == rtcModeValues[(int)RtcModeEnum.RtcModeManual])
@@ -94,8 +95,12 @@ namespace RallaRex
                 Helper_DateTimeHandler.Helper_SynchroniseDateTimeRepository();
             }
 
-            success &= RepoHandler_Save.RepoSave_device_rtc_dls_on(checkBox_DlsOn.IsChecked == true);
-            success &= RepoHandler_Save.RepoSave_device_rtc_dls_update_enable(checkBox_DlsUpdateEnable.IsChecked == true);
+            // Older firmware has no time zone region or daylight saving settings; the reader asks for them on the same checks.
+            if (RepoManagement.IsDLSSupported())
+            {
+                success &= RepoHandler_Save.RepoSave_device_rtc_dls_on(checkBox_DlsOn.IsChecked == true);
+                success &= RepoHandler_Save.RepoSave_device_rtc_dls_update_enable(checkBox_DlsUpdateEnable.IsChecked == true);
+            }
 
             // Number the dates in order and name each action as MainWindow reads them back.
             List<RepoConfig.Device_Rtc_DaylightSaving> daylightSavingsList = MainWindowRef.ActiveRepo.device_rtc.daylightSavingsList.ToList();

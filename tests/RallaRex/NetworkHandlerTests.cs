@@ -1,8 +1,12 @@
+using System;
 using System.IO;
+using System.Reflection;
+using System.Text.Json;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using RallaRex.Helpers;
 using RallaRex.Repository;
 using Xunit;
 
@@ -23,7 +27,10 @@ namespace Tests.RallaRex
             return port;
         }
 
-        private static async Task<string> Exchange(RepoConfig.CommandHandler command, string deviceReply)
+        /// <summary>
+        /// Answers one request to json.cgi with deviceReply; gives what the device received and what send returned.
+        /// </summary>
+        private static async Task<(string request, T result)> Exchange<T>(string deviceReply, Func<string, T> send)
         {
             int port = FreePort();
             HttpListener listener = new HttpListener();
@@ -40,17 +47,25 @@ namespace Tests.RallaRex
                     context.Response.Close();
                     return context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath + " " + request;
                 });
-                Helper_NetworkHandler handler = new Helper_NetworkHandler { URL_JSON = "http://127.0.0.1:" + port + "/json.cgi" };
-
-                string reply = handler.JSON_parseToPlainText_GETCommand(handler.HttpSend_SendCommand(handler.JSON_convertCommandGETHandlerToJSONString(command)));
-
-                Assert.Equal("POST /json.cgi {\"get\":{\"section\":\"device\", \"group\":\"network\", \"param\": \"tcpserver\", \"sub\": \"port\"}}", await device);
-                return reply;
+                T result = send("http://127.0.0.1:" + port + "/json.cgi");
+                return (await device, result);
             }
             finally
             {
                 listener.Close();
             }
+        }
+
+        private static async Task<string> Exchange(RepoConfig.CommandHandler command, string deviceReply)
+        {
+            var (request, reply) = await Exchange(deviceReply, url =>
+            {
+                Helper_NetworkHandler handler = new Helper_NetworkHandler { URL_JSON = url };
+                return handler.JSON_parseToPlainText_GETCommand(handler.HttpSend_SendCommand(handler.JSON_convertCommandGETHandlerToJSONString(command)));
+            });
+
+            Assert.Equal("POST /json.cgi {\"get\":{\"section\":\"device\", \"group\":\"network\", \"param\": \"tcpserver\", \"sub\": \"port\"}}", request);
+            return reply;
         }
 
         private static RepoConfig.CommandHandler TcpServerPort()
@@ -82,6 +97,22 @@ namespace Tests.RallaRex
             Helper_NetworkHandler handler = new Helper_NetworkHandler { URL_JSON = "http://127.0.0.1:" + FreePort() + "/json.cgi" };
 
             Assert.Equal("", handler.HttpSend_SendCommand("{\"get\":{\"section\":\"device\", \"group\":\"network\", \"param\": \"tcpserver\", \"sub\": \"enable\"}}"));
+        }
+
+        [Fact]
+        public async Task NetworkLoginSendsTheNamesAsAJsonListBeforeAnyVersionIsRead()
+        {
+            var (request, loggedIn) = await Exchange("{\"reply\":{\"section\":\"device\",\"group\":\"security\",\"param\":\"login\",\"error\":null}}", url =>
+            {
+                // The network connect sets this address before it shows the login window.
+                typeof(Helper_NetworkCommsHandler).GetField("URL_JSON", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, url);
+                return Helper_NetworkCommsHandler.Helper_SecurityJsonLogin("admin", "secret");
+            });
+
+            JsonElement login = JsonDocument.Parse(request.Substring("POST /json.cgi ".Length)).RootElement.GetProperty("set");
+            Assert.Equal("login", login.GetProperty("param").GetString());
+            Assert.Equal("[\"admin\",\"secret\"]", login.GetProperty("value").GetRawText());
+            Assert.True(loggedIn);
         }
     }
 }

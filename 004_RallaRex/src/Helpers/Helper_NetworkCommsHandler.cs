@@ -755,14 +755,9 @@ namespace RallaRex.Helpers
             cmd.section = "device";
             cmd.group = "security";
             cmd.param = "login";
-            if (RepoManagement.ShallUseOldAlma())
-            {
-                cmd.value = username + "," + password;
-            }
-            else
-            {
-                cmd.value = "[" + Helper_FormatOutgoingNameString(username.ToString()) + "," + Helper_FormatOutgoingNameString(password.ToString()) + "]";
-            }
+            // No version has been read before this login; the network path only takes firmware from 5.15 on,
+            // which reads the bracketed, quoted form.
+            cmd.value = "[" + Helper_FormatOutgoingNameString(username.ToString()) + "," + Helper_FormatOutgoingNameString(password.ToString()) + "]";
             gLoginCommandHandler = cmd;
             string json = helperNetworkHandler.JSON_convertCommandSETHandlerToJSONString(cmd);
             if ( helperNetworkHandler.HttpSend_SendCommand(json).Contains("null"))      // Note: 'null' on a successful login!
