@@ -161,9 +161,9 @@ namespace RallaRex
                             ActiveRepo.output_out[outputIndex].delay.time[1] = PresetRepo[presetIndex].output_out[outputIndex].delay.time[1];
 
                         }
-                        // Offline recall changes only local data, so the windows are refreshed
-                        // here, with no success prompt.
-                        UpdateAllOpenWindows();
+                        // Offline recall changes only local data, so the main window is redrawn
+                        // from it here by the offline path, with no success prompt.
+                        UpdateMainWindow();
                     }
                 }
             }

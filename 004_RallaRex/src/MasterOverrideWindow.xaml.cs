@@ -192,6 +192,11 @@
 				}
 
 				this.DataContext = userDataContext;
+				// The radio buttons show the stored choice; their handlers are still detached here.
+				this.radioButton_Trigger_GPI.IsChecked = userDataContext.triggerType.triggerTypeEnum == TriggerTypeEnum.TriggerTypeGPI;
+				this.radioButton_Trigger_InputSignal.IsChecked = userDataContext.triggerType.triggerTypeEnum == TriggerTypeEnum.TriggerTypeInputSignal;
+				this.radioButton_Action_mute.IsChecked = userDataContext.actionType.actionTypeEnum == ActionTypeEnum.ActionTypeMuteAll;
+				this.radioButton_Action_inputSignal.IsChecked = userDataContext.actionType.actionTypeEnum == ActionTypeEnum.ActionTypeOverrideSource;
 				//------------------------------------------------------------
 
 				this.comboBox_Trigger_inputSource.ItemsSource = MainWindowHelper.RepoGet_inputNames_fromRange(0, 6);
@@ -335,6 +340,8 @@
 				// generated from it, and the file must exist before it is sent.
 				Helper_WriteAllUIValuesToRepository();
 				((MainWindow)Application.Current.MainWindow).Helper_Priority_GenerateConfigFile(RallaRex.Helpers.Helper_ApplicationPathHandler.GET_Path_AppRoamingPriorityFileName());
+				// In offline mode only the file is written, as in the priority window.
+				if (((MainWindow)Application.Current.MainWindow).OfflineModeFlag) { this.Close(); return; }
 				if ((((MainWindow)Application.Current.MainWindow).Helper_Priority_SendConfigToDevice()))
 				{
 					string returnvalue = string.Empty;

@@ -43,9 +43,10 @@ namespace RallaRex
         private void Button_Exit_Click(object sender, RoutedEventArgs e)
         {
             // Close does not end this handler, so the lines below still run. Dismissing with X
-            // always opens a fresh ConnectionWindow owned by the main window.
+            // shows again the main window's own ConnectionWindow, which hid itself on opening
+            // this selector.
             Close();
-            this.ConnectionSubWindow = new ConnectionWindow();
+            this.ConnectionSubWindow = ((MainWindow)Application.Current.MainWindow).GetConnectionWindow();
 
             // attatch sub window to the same parents as the message box window
             this.ConnectionSubWindow.Owner = Application.Current.MainWindow;

@@ -405,6 +405,8 @@ namespace RallaRex
             textbox_out4.Text = RepoHandler_Get.RepoGet_active_outX_name(3).ToString();
             textbox_out5.Text = RepoHandler_Get.RepoGet_active_outX_name(4).ToString();
             textbox_out6.Text = RepoHandler_Get.RepoGet_active_outX_name(5).ToString();
+            textbox_out7.Text = RepoHandler_Get.RepoGet_active_outX_name(6).ToString();
+            textbox_out8.Text = RepoHandler_Get.RepoGet_active_outX_name(7).ToString();
 
             //Reduce fontsize as number of linebreaks increases due to long names
             textbox_in1.FontSize = 12;
