@@ -341,7 +341,11 @@
 				Helper_WriteAllUIValuesToRepository();
 				((MainWindow)Application.Current.MainWindow).Helper_Priority_GenerateConfigFile(RallaRex.Helpers.Helper_ApplicationPathHandler.GET_Path_AppRoamingPriorityFileName());
 				// In offline mode only the file is written, as in the priority window.
-				if (((MainWindow)Application.Current.MainWindow).OfflineModeFlag) { this.Close(); return; }
+				if (((MainWindow)Application.Current.MainWindow).OfflineModeFlag)
+				{
+					this.Close();
+					return;
+				}
 				if ((((MainWindow)Application.Current.MainWindow).Helper_Priority_SendConfigToDevice()))
 				{
 					string returnvalue = string.Empty;
