@@ -167,16 +167,16 @@ namespace RallaRex
             button_SaveConfig, button_LoadConfig, button_Admin, button_RestoreDefaults;
 
         /// <summary>
-        /// Closing is hooked before any content is built. MainGrid has five rows: top banner,
-        /// preset and zone selection, channel strips, control groups, and bottom banner. Each Build
-        /// method below fills one of them.
+        /// Closing is hooked before any content is built. MainGrid has six rows, as
+        /// MainWindowRedraw sizes them: top banner, an empty spacer, preset and zone selection,
+        /// channel strips, control groups, and bottom banner. Each Build method fills one of them.
         /// </summary>
         private void InitializeComponent()
         {
             Closing += MainWindow_Closing;
             Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new System.Uri("/RallaRex;component/src/MainWindowStyles.xaml", System.UriKind.Relative) });
 
-            MainGrid = NewGrid(5, 1);
+            MainGrid = NewGrid(6, 1);
             Content = MainGrid;
 
             BuildTopBanner();
@@ -212,7 +212,7 @@ namespace RallaRex
 
         private void BuildZoneSelect()
         {
-            var presetRow = Place(MainGrid, NewGrid(1, 4), 1, 0);
+            var presetRow = Place(MainGrid, NewGrid(1, 4), 2, 0);
             // No click handler is attached here, and none to the zone buttons below.
             button_global_preset = NewButton(presetRow, 0, 0);
             textbox_global_preset = Place(presetRow, new TextBox(), 0, 1);
@@ -246,7 +246,7 @@ namespace RallaRex
             var row2 = new Grid();
             grid_row_2_row1_width = AddRow(row2);
             grid_row_2_row2_width = AddRow(row2);
-            Place(MainGrid, row2, 2, 0);
+            Place(MainGrid, row2, 3, 0);
 
             groupBox_Row_2 = Place(row2, new GroupBox(), 0, 0);
             var row2Content = new Grid();
@@ -468,7 +468,7 @@ namespace RallaRex
 
         private void BuildRow3()
         {
-            grid_Row_3 = Place(MainGrid, NewGrid(1, 3), 3, 0);
+            grid_Row_3 = Place(MainGrid, NewGrid(1, 3), 4, 0);
 
             groupBox_Control_col_1 = Place(grid_Row_3, new GroupBox(), 0, 0);
             var inputControls = NewGrid(5, 4);
@@ -537,7 +537,7 @@ namespace RallaRex
 
         private void BuildBottomBanner()
         {
-            grid_BottomBanner = Place(MainGrid, NewGrid(1, 9), 4, 0);
+            grid_BottomBanner = Place(MainGrid, NewGrid(1, 9), 5, 0);
             button_Manual = NewButton(grid_BottomBanner, 0, 0, Button_Manual_Click);
             button_Website = NewButton(grid_BottomBanner, 0, 1, Button_Website_Click);
             button_About = NewButton(grid_BottomBanner, 0, 2, Button_About_Click);
