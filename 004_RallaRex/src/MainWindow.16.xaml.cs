@@ -216,7 +216,7 @@ namespace RallaRex
             // No click handler is attached here, and none to the zone buttons below.
             button_global_preset = NewButton(presetRow, 0, 0);
             textbox_global_preset = Place(presetRow, new TextBox(), 0, 1);
-            comboBox_preset_action_global = Place(presetRow, new ComboBox(), 0, 2);
+            comboBox_preset_action_global = Place(presetRow, new ComboBox { DisplayMemberPath = "Name", ItemContainerStyle = (Style)Resources["ComboBoxItemActionStyle"] }, 0, 2);
 
             // BuildZoneButton places into the ZoneSelectGrid field, not a parameter. The field
             // must therefore be assigned here before the calls below. Otherwise they would place
@@ -403,7 +403,7 @@ namespace RallaRex
             // slider, spinner, mute) and no name button, label, meter or min/max limits. That is
             // why the volmax, volmin and advanced-mode fields have no NoiseGen entry.
             grid_InputNoiseGen = Place(grid_Outputs, NewGrid(4, 1), 0, 3);
-            comboBox_inNoiseGen_selection = Place(grid_InputNoiseGen, new ComboBox(), 0, 0);
+            comboBox_inNoiseGen_selection = Place(grid_InputNoiseGen, new ComboBox { ItemsSource = new[] { "Noise", "Tone 500 Hz", "Tone 1000 Hz", "Tone 5000 Hz", "Tone 10000 Hz" } }, 0, 0);
             slider_vol_mixoutXinNoiseGen = Place(grid_InputNoiseGen, new Slider { Orientation = Orientation.Vertical }, 1, 0);
             // The spinner goes through NewUpDown like every strip spinner, so it also feeds the
             // shared DoubleUpDown_Spinned handler.
@@ -530,7 +530,7 @@ namespace RallaRex
             // the same grid.
             textBlock_delay = Place(grid_OutputX_config_crossover, new TextBlock(), 1, 3);
             grid_outputX_mode = Place(groupBox_Control_col_3, new Grid(), 1, 0);
-            comboBox_outputX_mode = Place(grid_outputX_mode, new ComboBox(), 0, 0);
+            comboBox_outputX_mode = Place(grid_outputX_mode, new ComboBox { DisplayMemberPath = "Name", ItemContainerStyle = (Style)Resources["ComboBoxItemActionStyle"] }, 0, 0);
             button_compressor = Place(groupBox_Control_col_3, new ToggleButton(), 2, 0);
             textBox_status_outX = Place(groupBox_Control_col_3, new TextBox(), 3, 0);
         }
