@@ -612,7 +612,7 @@ namespace RallaRex
 
         private static ProgressBar NewMeterBar()
         {
-            return new ProgressBar { Orientation = Orientation.Vertical };
+            return new ProgressBar { Orientation = Orientation.Vertical, Minimum = -70, Maximum = 12 };
         }
 
         /// <summary>
