@@ -24,12 +24,12 @@ namespace RallaRex
                                gridrow_gpo7 = new RowDefinition(), gridrow_gpo8 = new RowDefinition();
 
         internal Grid grid_TopBanner = new Grid(), grid_BottomBanner = new Grid();
-        internal Label label_Title = new Label(), label_inputs = new Label(), label_outputs = new Label(),
-                       label_gpo_mode = new Label(), label_gpo_duration = new Label(), label_gpo_ms = new Label();
+        internal Label label_Title = new Label { Content = "Logic Inputs/Outputs" }, label_inputs = new Label { Content = "Inputs" }, label_outputs = new Label { Content = "Outputs" },
+                       label_gpo_mode = new Label { Content = "Mode" }, label_gpo_duration = new Label { Content = "Pulse length" }, label_gpo_ms = new Label { Content = "ms" };
         /// <summary>
         /// Two distinct exit buttons, one in each banner, both wired to Button_Exit_Click.
         /// </summary>
-        internal Button button_Exit = new Button(), button_exit = new Button();
+        internal Button button_Exit = new Button { Content = "X" }, button_exit = new Button { Content = "Close" };
 
         // logic input rows
         internal Grid grid_gpi1 = new Grid(), grid_gpi2 = new Grid(), grid_gpi3 = new Grid(), grid_gpi4 = new Grid(),
@@ -138,7 +138,7 @@ namespace RallaRex
 
             // bottom banner with help and exit buttons
             AddColumns(grid_BottomBanner, 2);
-            Button helpButton = new Button();
+            Button helpButton = new Button { Content = "Help" };
             helpButton.Click += Button_GPIOHelp_Clicked;
             AddToGrid(grid_BottomBanner, helpButton, 0, 0);
             button_exit.Click += Button_Exit_Click;
@@ -281,8 +281,10 @@ namespace RallaRex
             // through the textBlock field.
             button.Content = buttonText;
             AddToGrid(row, button, 0, 1);
+            activeLabel.Content = "Active";
             AddToGrid(row, activeLabel, 0, 2);
             AddToGrid(row, BuildComboBoxGrid(activeGrid, activeComboBox, activeMenu, activeTextBox), 0, 3);
+            inactiveLabel.Content = "Inactive";
             AddToGrid(row, inactiveLabel, 0, 4);
             AddToGrid(row, BuildComboBoxGrid(inactiveGrid, inactiveComboBox, inactiveMenu, inactiveTextBox), 0, 5);
             AddToGrid(row, toggle, 0, 6);

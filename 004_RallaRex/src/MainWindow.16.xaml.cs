@@ -204,9 +204,9 @@ namespace RallaRex
             textBox_DeviceName = Place(grid_TopBanner, new TextBox(), 0, 0);
             label_comport_status = Place(grid_TopBanner, new TextBlock(), 0, 2);
             button_connect = NewButton(grid_TopBanner, 0, 3, Button_Connect_Click);
-            button_Minimize = NewButton(grid_TopBanner, 0, 5, Button_Minimize_Click);
-            button_Restore = NewButton(grid_TopBanner, 0, 6, Button_Restore_Click);
-            button_Exit = NewButton(grid_TopBanner, 0, 7, Button_Exit_Click);
+            (button_Minimize = NewButton(grid_TopBanner, 0, 5, Button_Minimize_Click)).Content = "Minimise";
+            (button_Restore = NewButton(grid_TopBanner, 0, 6, Button_Restore_Click)).Content = "Restore";
+            (button_Exit = NewButton(grid_TopBanner, 0, 7, Button_Exit_Click)).Content = "Exit";
             swish_png = Place(grid_TopBanner, new Image(), 0, 4);
         }
 
@@ -214,7 +214,7 @@ namespace RallaRex
         {
             var presetRow = Place(MainGrid, NewGrid(1, 4), 2, 0);
             // No click handler is attached here, and none to the zone buttons below.
-            button_global_preset = NewButton(presetRow, 0, 0);
+            (button_global_preset = NewButton(presetRow, 0, 0)).Content = "Global preset";
             textbox_global_preset = Place(presetRow, new TextBox(), 0, 1);
             comboBox_preset_action_global = Place(presetRow, new ComboBox { DisplayMemberPath = "Name", ItemContainerStyle = (Style)Resources["ComboBoxItemActionStyle"] }, 0, 2);
 
@@ -237,7 +237,7 @@ namespace RallaRex
             // Each zone uses one column of ZoneSelectGrid: its button in row 0 and its name box in
             // row 1. The column index is the zone number minus one, so zone 1 is column 0 and zone
             // 8 is column 7.
-            button = NewButton(ZoneSelectGrid, 0, column);
+            (button = NewButton(ZoneSelectGrid, 0, column)).Content = "Zone " + (column + 1);
             label = Place(ZoneSelectGrid, new TextBox(), 1, column);
         }
 
@@ -408,12 +408,12 @@ namespace RallaRex
             // The spinner goes through NewUpDown like every strip spinner, so it also feeds the
             // shared DoubleUpDown_Spinned handler.
             UpDown_vol_mixoutXinNoiseGen = NewUpDown(grid_InputNoiseGen, 2, 0);
-            button_mute_mixoutXinNoiseGen = Place(grid_InputNoiseGen, new ToggleButton(), 3, 0);
+            button_mute_mixoutXinNoiseGen = Place(grid_InputNoiseGen, new ToggleButton { Content = "Mute" }, 3, 0);
         }
 
         private void BuildOutputs(Grid parent)
         {
-            groupBox_Output = Place(parent, new GroupBox(), 1, 0);
+            groupBox_Output = Place(parent, new GroupBox { Header = "Outputs" }, 1, 0);
             grid_Output = NewGrid(1, 8);
             groupBox_Output.Content = grid_Output;
 
@@ -470,21 +470,21 @@ namespace RallaRex
         {
             grid_Row_3 = Place(MainGrid, NewGrid(1, 3), 4, 0);
 
-            groupBox_Control_col_1 = Place(grid_Row_3, new GroupBox(), 0, 0);
+            groupBox_Control_col_1 = Place(grid_Row_3, new GroupBox { Header = "Input settings" }, 0, 0);
             var inputControls = NewGrid(5, 4);
             groupBox_Control_col_1.Content = inputControls;
-            button_filter_in1 = Place(inputControls, new ToggleButton(), 0, 0);
-            button_filter_in2 = Place(inputControls, new ToggleButton(), 0, 1);
-            toggle_in1_mode = Place(inputControls, new HorizontalToggleSwitch(), 1, 0);
-            toggle_in2_mode = Place(inputControls, new HorizontalToggleSwitch(), 1, 1);
+            button_filter_in1 = Place(inputControls, new ToggleButton { Content = "In1 Filter" }, 0, 0);
+            button_filter_in2 = Place(inputControls, new ToggleButton { Content = "In2 Filter" }, 0, 1);
+            toggle_in1_mode = Place(inputControls, new HorizontalToggleSwitch { CheckedContent = "In1 Mic", UncheckedContent = "In1 Line" }, 1, 0);
+            toggle_in2_mode = Place(inputControls, new HorizontalToggleSwitch { CheckedContent = "In2 Mic", UncheckedContent = "In2 Line" }, 1, 1);
             // The phantom caption spans columns 0 and 1, over both phantom switches in row 3. The
             // pad caption below spans columns 2 and 3, over the four pad buttons in rows 3 and 4.
-            textBlock_phantom = Place(inputControls, new TextBlock(), 2, 0, 2);
+            textBlock_phantom = Place(inputControls, new TextBlock { Text = "Phantom power" }, 2, 0, 2);
             // The input 2 switch is added before input 1, but they are in different cells (3,1 and
             // 3,0), so the order affects neither layout nor stacking.
             toggle_in2_phantom = Place(inputControls, new HorizontalToggleSwitch(), 3, 1);
             toggle_in1_phantom = Place(inputControls, new HorizontalToggleSwitch(), 3, 0);
-            textBlock_pad = Place(inputControls, new TextBlock(), 2, 2, 2);
+            textBlock_pad = Place(inputControls, new TextBlock { Text = "Input pad" }, 2, 2, 2);
             // The pad buttons are created without a click handler, so nothing here reacts to them
             // being clicked.
             (button_pad_in3 = NewButton(inputControls, 3, 2)).Tag = 2;
@@ -494,59 +494,59 @@ namespace RallaRex
             // The stereo-link area spans columns 0 and 1 of the last row, under the two input mode
             // and phantom columns.
             grid_inputStereolink = Place(inputControls, new Grid(), 4, 0, 2);
-            button_stereolink = Place(grid_inputStereolink, new ToggleButton(), 0, 0);
+            button_stereolink = Place(grid_inputStereolink, new ToggleButton { Content = "Stereo link" }, 0, 0);
 
-            groupBox_Control_col_2 = Place(grid_Row_3, new GroupBox(), 0, 1);
+            groupBox_Control_col_2 = Place(grid_Row_3, new GroupBox { Header = "System" }, 0, 1);
             // The scheduler double-click handler is attached to the whole group box. A double
             // click anywhere inside it, including on any of its nine buttons, raises this event,
             // not only a double click on the scheduler button.
             groupBox_Control_col_2.MouseDoubleClick += Button_Scheduler_DoubleClicked;
             var systemControls = NewGrid(3, 3);
             groupBox_Control_col_2.Content = systemControls;
-            button_priorityMode = NewButton(systemControls, 0, 0, button_Priority_Clicked);
+            (button_priorityMode = NewButton(systemControls, 0, 0, button_Priority_Clicked)).Content = "Priority";
             button_scheduler = NewButton(systemControls, 0, 1, Button_Scheduler_Clicked);
             // The scheduler button's content is this Path, not text. Whatever the Path draws is
             // what the button shows.
             button_scheduler_state = new Path();
             button_scheduler.Content = button_scheduler_state;
-            button_masterOverride = NewButton(systemControls, 0, 2, Button_MasterOverride_Clicked);
-            button_network = NewButton(systemControls, 1, 0, Button_Network_Clicked);
-            button_dateTime = NewButton(systemControls, 1, 1, Button_DateTime_Clicked);
-            button_logicInputs = NewButton(systemControls, 1, 2, Button_LogicInputsOutputs_Clicked);
-            button_pagers = NewButton(systemControls, 2, 0, Button_Pagers_Clicked);
-            button_remotes = NewButton(systemControls, 2, 1, Button_Remotes_Clicked);
-            button_frontPanel = NewButton(systemControls, 2, 2, Button_FrontPanel_Clicked);
+            (button_masterOverride = NewButton(systemControls, 0, 2, Button_MasterOverride_Clicked)).Content = "Master override";
+            (button_network = NewButton(systemControls, 1, 0, Button_Network_Clicked)).Content = "Network";
+            (button_dateTime = NewButton(systemControls, 1, 1, Button_DateTime_Clicked)).Content = "Date / time";
+            (button_logicInputs = NewButton(systemControls, 1, 2, Button_LogicInputsOutputs_Clicked)).Content = "Logic I/O";
+            (button_pagers = NewButton(systemControls, 2, 0, Button_Pagers_Clicked)).Content = "Pagers";
+            (button_remotes = NewButton(systemControls, 2, 1, Button_Remotes_Clicked)).Content = "Wall panels";
+            (button_frontPanel = NewButton(systemControls, 2, 2, Button_FrontPanel_Clicked)).Content = "Front panel";
 
             // Despite its name, column 3 is a plain Grid with four rows: the
             // crossover/filter/tone/delay block, the output mode selector, the compressor toggle
             // and the status box.
             groupBox_Control_col_3 = Place(grid_Row_3, NewGrid(4, 1), 0, 2);
             grid_OutputX_config_crossover = Place(groupBox_Control_col_3, NewGrid(2, 4), 0, 0);
-            button_crossover = Place(grid_OutputX_config_crossover, new ToggleButton(), 0, 0);
-            button_filter = Place(grid_OutputX_config_crossover, new ToggleButton(), 0, 1);
-            button_tonecontrol = Place(grid_OutputX_config_crossover, new ToggleButton(), 0, 2);
-            button_delay = Place(grid_OutputX_config_crossover, new ToggleButton(), 0, 3);
+            button_crossover = Place(grid_OutputX_config_crossover, new ToggleButton { Content = "Crossover" }, 0, 0);
+            button_filter = Place(grid_OutputX_config_crossover, new ToggleButton { Content = "Filter" }, 0, 1);
+            button_tonecontrol = Place(grid_OutputX_config_crossover, new ToggleButton { Content = "Tone" }, 0, 2);
+            button_delay = Place(grid_OutputX_config_crossover, new ToggleButton { Content = "Delay" }, 0, 3);
             // The delay text sits in row 1 under the delay toggle, which is in row 0, column 3 of
             // the same grid.
             textBlock_delay = Place(grid_OutputX_config_crossover, new TextBlock(), 1, 3);
             grid_outputX_mode = Place(groupBox_Control_col_3, new Grid(), 1, 0);
             comboBox_outputX_mode = Place(grid_outputX_mode, new ComboBox { DisplayMemberPath = "Name", ItemContainerStyle = (Style)Resources["ComboBoxItemActionStyle"] }, 0, 0);
-            button_compressor = Place(groupBox_Control_col_3, new ToggleButton(), 2, 0);
+            button_compressor = Place(groupBox_Control_col_3, new ToggleButton { Content = "Compressor" }, 2, 0);
             textBox_status_outX = Place(groupBox_Control_col_3, new TextBox(), 3, 0);
         }
 
         private void BuildBottomBanner()
         {
             grid_BottomBanner = Place(MainGrid, NewGrid(1, 9), 5, 0);
-            button_Manual = NewButton(grid_BottomBanner, 0, 0, Button_Manual_Click);
-            button_Website = NewButton(grid_BottomBanner, 0, 1, Button_Website_Click);
-            button_About = NewButton(grid_BottomBanner, 0, 2, Button_About_Click);
-            button_Developer = NewButton(grid_BottomBanner, 0, 3, Button_Developer_Click);
-            button_UpdateFirmware = NewButton(grid_BottomBanner, 0, 4, Button_FirmwareUpdate_Click);
-            button_SaveConfig = NewButton(grid_BottomBanner, 0, 5, Button_SaveConfig_Click);
-            button_LoadConfig = NewButton(grid_BottomBanner, 0, 6, Button_LoadConfig_Click);
-            button_Admin = NewButton(grid_BottomBanner, 0, 7, Button_Admin_Click);
-            button_RestoreDefaults = NewButton(grid_BottomBanner, 0, 8, Button_RestoreDefaults_Click);
+            (button_Manual = NewButton(grid_BottomBanner, 0, 0, Button_Manual_Click)).Content = "Manual";
+            (button_Website = NewButton(grid_BottomBanner, 0, 1, Button_Website_Click)).Content = "Website";
+            (button_About = NewButton(grid_BottomBanner, 0, 2, Button_About_Click)).Content = "About";
+            (button_Developer = NewButton(grid_BottomBanner, 0, 3, Button_Developer_Click)).Content = "Developer";
+            (button_UpdateFirmware = NewButton(grid_BottomBanner, 0, 4, Button_FirmwareUpdate_Click)).Content = "Update firmware";
+            (button_SaveConfig = NewButton(grid_BottomBanner, 0, 5, Button_SaveConfig_Click)).Content = "Save config";
+            (button_LoadConfig = NewButton(grid_BottomBanner, 0, 6, Button_LoadConfig_Click)).Content = "Load config";
+            (button_Admin = NewButton(grid_BottomBanner, 0, 7, Button_Admin_Click)).Content = "Admin";
+            (button_RestoreDefaults = NewButton(grid_BottomBanner, 0, 8, Button_RestoreDefaults_Click)).Content = "Restore defaults";
         }
 
         /// <summary>
@@ -566,7 +566,7 @@ namespace RallaRex
             label = Place(strip, new TextBox(), 1, 0, 3);
             slider = Place(strip, new Slider { Orientation = Orientation.Vertical }, 2, 1);
             volume = NewUpDown(strip, 3, 0, 3);
-            mute = Place(strip, new ToggleButton(), 4, 0);
+            mute = Place(strip, new ToggleButton { Content = "Mute" }, 4, 0);
             // The advanced grid holds the maximum limit in row 0 and the minimum limit in row 1.
             // Both spinners are wired to the same spin handler as the volume spinner.
             advanced = Place(strip, NewGrid(2, 1), 5, 0, 3);
@@ -588,7 +588,7 @@ namespace RallaRex
             outMono = NewMonoMeter(strip, 2, out output);
             // Invert takes row 4, column 2, the right end of the row where BuildStrip put mute in
             // column 0.
-            invert = Place(strip, new ToggleButton(), 4, 2);
+            invert = Place(strip, new ToggleButton { Content = "Invert" }, 4, 2);
         }
 
         private static Grid NewStereoMeters(Grid strip, int column, out ProgressBar left, out ProgressBar right)
