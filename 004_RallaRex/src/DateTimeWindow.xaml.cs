@@ -95,7 +95,7 @@ namespace RallaRex
                 Helper_DateTimeHandler.Helper_SynchroniseDateTimeRepository();
             }
 
-            // Older firmware has no time zone region or daylight saving settings; the reader asks for them on the same checks.
+            // Older firmware has no daylight saving settings; the reader asks for them on the same check.
             if (RepoManagement.IsDLSSupported())
             {
                 success &= RepoHandler_Save.RepoSave_device_rtc_dls_on(checkBox_DlsOn.IsChecked == true);

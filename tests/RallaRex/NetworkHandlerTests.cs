@@ -1,10 +1,10 @@
 using System;
 using System.IO;
-using System.Reflection;
-using System.Text.Json;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
+using System.Text.Json;
 using System.Threading.Tasks;
 using RallaRex.Helpers;
 using RallaRex.Repository;
