@@ -627,7 +627,7 @@ namespace DevComponents.WpfEditors.Primitives
                         // user re-enters them.
                         if (FocusedItem == _MonthInput)
                         {
-                            _MonthInput.Value = null;
+                            _DayInput.Value = null;
                             _YearInput.Value = null;
                         }
                         else if (FocusedItem == _DayInput)
@@ -1005,7 +1005,7 @@ namespace DevComponents.WpfEditors.Primitives
                     day = _DayInput.Value.Value;
                     // The day is clamped to the month's length, using the current year or month
                     // where those parts are empty. For example, day 31 with month 4 becomes 30.
-                    day = Math.Min(day, DateTime.DaysInMonth((_YearInput != null && _YearInput.Value.HasValue) ? _YearInput.Value.Value : DateTime.Now.Year, !_MonthInput.Value.HasValue ? DateTime.Now.Month : _MonthInput.Value.Value));
+                    day = Math.Min(day, DateTime.DaysInMonth((_YearInput != null && _YearInput.Value.HasValue) ? _YearInput.Value.Value : DateTime.Now.Year, (_MonthInput == null || !_MonthInput.Value.HasValue) ? DateTime.Now.Month : _MonthInput.Value.Value));
                 }
             }
 
@@ -1443,7 +1443,7 @@ namespace DevComponents.WpfEditors.Primitives
                     // The hint stops at the first button's left edge. Items after it are not
                     // considered.
                     var slot = LayoutInformation.GetLayoutSlot((FrameworkElement)item);
-                    result.Width = result.Right - slot.X;
+                    result.Width = Math.Max(0, slot.X - result.X);
                     break;
                 }
             }
