@@ -25,9 +25,9 @@ namespace DevComponents.WpfSchedule
             typeof (Pen), typeof (AppointmentSelectionAdorner),
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
         public static readonly RoutedEvent MouseDoubleClickEvent = EventManager.RegisterRoutedEvent("MouseDoubleClick",
-            RoutingStrategy.Bubble, typeof (RoutedEventHandler), typeof (AppointmentSelectionAdorner));
+            RoutingStrategy.Bubble, typeof (MouseButtonEventHandler), typeof (AppointmentSelectionAdorner));
         public static readonly RoutedEvent PreviewMouseDoubleClickEvent = EventManager.RegisterRoutedEvent("PreviewMouseDoubleClick",
-            RoutingStrategy.Tunnel, typeof (RoutedEventHandler), typeof (AppointmentSelectionAdorner));
+            RoutingStrategy.Tunnel, typeof (MouseButtonEventHandler), typeof (AppointmentSelectionAdorner));
 
         
 
