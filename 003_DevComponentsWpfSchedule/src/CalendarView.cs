@@ -32,6 +32,7 @@ namespace DevComponents.WpfSchedule
         public CalendarView()
         {
             this.Unloaded += CalendarViewUnloaded;
+            this.Loaded += CalendarViewLoaded;
             this._ViewDisplayCustomizations = new ViewDisplayCustomizations();
             this._ViewDisplayCustomizations.CustomizationsChanged += ViewDisplayCustomizationsChanged;
             // Sets SelectedAppointments to an empty collection from the start, so it is never the
@@ -735,7 +736,7 @@ namespace DevComponents.WpfSchedule
         }
         private static readonly DependencyPropertyKey IsMultiScrollableCalendarPropertyKey =
             DependencyProperty.RegisterReadOnly("IsMultiScrollableCalendar", typeof(bool),
-                typeof(CalendarView), new UIPropertyMetadata(null));
+                typeof(CalendarView), new UIPropertyMetadata(false));
         /// <summary>Identifies the <see cref="IsMultiScrollableCalendar"/> dependency property.</summary>
         public static readonly DependencyProperty IsMultiScrollableCalendarProperty = IsMultiScrollableCalendarPropertyKey.DependencyProperty;
         /// <summary>
@@ -897,8 +898,7 @@ namespace DevComponents.WpfSchedule
             if (newValue != null)
             {
                 newValue.CollectionChanged += DisplayedOwnersCollectionChanged;
-                if (newValue.Count > 0)
-                    IsMultiCalendar = true;
+                IsMultiCalendar = newValue.Count > 0;
             }
             else
                 IsMultiCalendar = false;
@@ -2280,6 +2280,14 @@ namespace DevComponents.WpfSchedule
             StopCurrentTimeMarkerAutoUpdate();
         }
 
+        private void CalendarViewLoaded(object sender, RoutedEventArgs e)
+        {
+            // The timer is started again when the control is shown, under the same conditions as
+            // when the marker visibility changes.
+            if (CurrentTimeMarkerVisibility == Visibility.Visible && !CurrentTime.HasValue)
+                StartCurrentTimeMarkerAutoUpdate();
+        }
+
         #region DesignMode
         private bool IsDesignMode
         {
@@ -3363,7 +3371,7 @@ namespace DevComponents.WpfSchedule
                         // range then starts 15 days before the target date.
                         TimeSpan half = condensedViewSpan.Subtract(new TimeSpan((int)Math.Round(condensedViewSpan.TotalHours / 2), 0, 0));
                         CondensedViewStartDate = date.Subtract(half);
-                        CondensedViewEndDate = date.Add(condensedViewSpan);
+                        CondensedViewEndDate = date.Subtract(half).Add(condensedViewSpan);
                     }
                     TimelineViewStartDate = date;
                 }
