@@ -205,12 +205,13 @@ namespace DevComponents.WpfSchedule
                 dateNavigator.OnNavigationTypeChanged((eDateNavigationType)e.OldValue, (eDateNavigationType)e.NewValue);
         }
         /// <summary>
-        /// Called when NavigationType has changed and new value is validated. Default implementation does nothing.
+        /// Called when NavigationType has changed and new value is validated. Default implementation updates the displayed text.
         /// </summary>
         /// <param name="oldValue">Old value.</param>
         /// <param name="newValue">New value.</param>
         private void OnNavigationTypeChanged(eDateNavigationType oldValue, eDateNavigationType newValue)
         {
+            UpdateDisplay();
         }
 
         /// <summary>
