@@ -632,15 +632,11 @@ namespace DevComponents.WpfSchedule
             // their 0:00 defaults, nothing is shaded as busy.
             if (!BusyTimeStart.IsEmpty || !BusyTimeEnd.IsEmpty)
             {
-                // Busy shading needs the hour to lie in [BusyTimeStart.Hour, BusyTimeEnd.Hour) and
-                // the minute to be at least BusyTimeStart.Minute. Because of the strict hour test,
-                // the last OR term always holds here, so the end minute is never checked. For
-                // example, with busy time 09:30 to 11:00, the 09:00, 10:00 and 10:30 slices are
-                // not shaded, while 09:30 is shaded.
-                if (hour >= BusyTimeStart.Hour &&
-                    hour < BusyTimeEnd.Hour &&
-                    minute >= BusyTimeStart.Minute &&
-                    (minute <= BusyTimeEnd.Minute || hour < BusyTimeEnd.Hour))
+                // Busy shading needs the slice start, in minutes since midnight, to lie in
+                // [BusyTimeStart, BusyTimeEnd). For example, with busy time 09:30 to 11:00, the
+                // 09:30, 10:00 and 10:30 slices are shaded, while 09:00 and 11:00 are not.
+                if (hour*60 + minute >= BusyTimeStart.Hour*60 + BusyTimeStart.Minute &&
+                    hour*60 + minute < BusyTimeEnd.Hour*60 + BusyTimeEnd.Minute)
                 {
                     return new SliceDrawing(BusyTimeBackground, null);
                 }
