@@ -511,7 +511,7 @@ namespace DevComponents.WpfSchedule
                 // After an owner change, the appointment's views are taken off their rows. A
                 // multi-week appointment can have one view in each row, so the loop keeps fetching
                 // until no view is left. The collected views are then placed again by start week.
-                AppointmentView view = _MonthView.ParentView.GetAppointmentView(app);
+                AppointmentView view = _MonthView.ParentView != null ? _MonthView.ParentView.GetAppointmentView(app) : null;
                 if (view == null)
                     return;
 
@@ -581,17 +581,16 @@ namespace DevComponents.WpfSchedule
                 {
                     if (IsAppointmentVisible(app))
                     {
-                        // A view that has just become visible is created once and added to the
-                        // week in which the appointment starts.
-                        AppointmentView element = CreateAppointmentView(app);
+                        // A view that has just become visible is created and added to each
+                        // week row that the appointment covers.
                         foreach (MonthWeekPart part in _MonthView.WeekParts)
                         {
-                            if (part.FirstDayOfWeek.Date <= app.StartTime)
+                            if (part.FirstDayOfWeek.Date <= app.StartTime || app.EndTime > part.FirstDayOfWeek.Date)
                             {
                                 if (app.StartTime < part.FirstDayOfWeek.AddDays(7))
                                 {
+                                    AppointmentView element = CreateAppointmentView(app);
                                     part.Children.Add(element);
-                                    return;
                                 }
                             }
                         }
@@ -599,13 +598,16 @@ namespace DevComponents.WpfSchedule
                 }
                 else
                 {
-                    AppointmentView element = _MonthView.ParentView.GetAppointmentView(app);
-                    if (element == null || !(element.Parent is Panel))
-                        return;
-                    if (element.IsSelected)
-                        element.IsSelected = false;
-                    ((Panel)element.Parent).Children.Remove(element);
-                    ClearViewBindings(element); // We need to remove bindings so application appointment list items are collected
+                    foreach (MonthWeekPart part in _MonthView.WeekParts)
+                    {
+                        AppointmentView element = GetViewFromPanel(app, part);
+                        if (element == null || !(element.Parent is Panel))
+                            continue;
+                        if (element.IsSelected)
+                            element.IsSelected = false;
+                        ((Panel)element.Parent).Children.Remove(element);
+                        ClearViewBindings(element); // We need to remove bindings so application appointment list items are collected
+                    }
                 }
             }
         }
