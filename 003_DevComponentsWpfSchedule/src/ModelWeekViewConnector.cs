@@ -124,7 +124,8 @@ namespace DevComponents.WpfSchedule {
 			}
 			// Every custom item is removed first, so items that moved out of range or between days
 			// do not stay in their old panel.
-			RemoveCustomItemsFromPanel(multiDayViewPanel);
+			if (multiDayViewPanel != null)
+				RemoveCustomItemsFromPanel(multiDayViewPanel);
 
 			// With no displayed dates there is no range, and indexing DisplayedDates below would
 			// fail.
@@ -271,10 +272,10 @@ namespace DevComponents.WpfSchedule {
 						allDayApts.Add(apt);
 				}
 			}
-			// With no all-day appointments every child is removed, custom items included;
-			// UpdateCustomItems runs after this in LoadData and puts them back.
+			// With no all-day appointments every appointment view is removed and cleared;
+			// custom items stay in the panel.
 			if (allDayApts.Count == 0) {
-				multiDayViewPanel.Children.Clear();
+				ClearViews(RemoveOutdatedViews(multiDayViewPanel, allDayApts, false));
 				return;
 			}
 			// False keeps multi-day views that are still current, so the strip reuses its existing
@@ -306,7 +307,8 @@ namespace DevComponents.WpfSchedule {
 			} else if (e.Source is Owner && e.PropertyChangedArgs.PropertyName == Owner.DisplayNamePropertyName) {
 				Owner owner = (Owner)e.Source;
 				// Falls back to the owner key when the display name is null or empty.
-				_WeekView.OwnerName = string.IsNullOrEmpty(owner.DisplayName) ? owner.Key : owner.DisplayName;
+				if (owner.Key == _WeekView.DisplayedOwnerKey)
+					_WeekView.OwnerName = string.IsNullOrEmpty(owner.DisplayName) ? owner.Key : owner.DisplayName;
 			} else {
 				if (e.PropertyChangedArgs.PropertyName == Appointment.OwnerKeyPropertyName) {
 					Appointment appointment = e.Source as Appointment;
