@@ -610,14 +610,21 @@ namespace DevComponents.WpfSchedule
         public override void OnApplyTemplate()
         {
             // Parts from the old template grid are removed before the new grid is taken.
-            // UpdateView only adds parts when the count changes, so parts that already exist are
-            // not put back into the new grid here.
+            // The list is emptied too, so UpdateView builds rows and parts in the new grid. The
+            // connector is disconnected first, while it can still clear the old parts.
             if (_WeekGrid != null && _WeekParts.Count > 0)
             {
+                if (_Connector != null)
+                {
+                    _Connector.Disconnect();
+                    _Connector = null;
+                }
                 foreach (MonthWeekPart part in _WeekParts)
                 {
                     _WeekGrid.Children.Remove(part);
+                    part.MonthCalendarView = null;
                 }
+                _WeekParts.Clear();
             }
             _WeekGrid = GetTemplateChild("PART_WeekViewGrid") as Grid;
             _DaysHeader = GetTemplateChild("PART_Days") as MonthWeekPartHeader;
@@ -866,6 +873,7 @@ namespace DevComponents.WpfSchedule
         }
 
         private bool _UpdatingSelection = false;
+        private DateTime? _DragAnchor;
         /// <summary>
         /// Called when selection has changed.
         /// </summary>
@@ -968,6 +976,7 @@ namespace DevComponents.WpfSchedule
                         !(date.Value < DateSelectionStart.Value) && !(date.Value > DateSelectionEnd.Value))
                         return;
                 }
+                _DragAnchor = date.Value;
                 SetDateSelection(date.Value, date.Value);
                 return;
             }
@@ -995,16 +1004,16 @@ namespace DevComponents.WpfSchedule
                 DateTime? start = DateSelectionStart;
                 if (start != null)
                 {
+                    if (_DragAnchor.HasValue && _DragAnchor == DateSelectionEnd) start = _DragAnchor;
                     // Handle drag selection
                     MonthWeekPart part = e.OriginalSource as MonthWeekPart;
                     DateTime? date = part.GetDateAt(e.GetPosition(part));
                     if (date != null)
                     {
-                        // Dragging before the anchor puts the anchor at the end. Both cases read
-                        // the current DateSelectionStart, so after a backward drag the anchor
-                        // becomes the earlier date.
-                        if (date.Value < DateSelectionStart.Value)
-                            SetDateSelection(date, DateSelectionStart);
+                        // Dragging before the anchor puts the anchor at the end. The anchor is
+                        // the day where the drag began, kept across backward drags.
+                        if (date.Value < start.Value)
+                            SetDateSelection(date, start);
                         else
                             SetDateSelection(start, date);
                     }
