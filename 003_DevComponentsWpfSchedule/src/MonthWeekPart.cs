@@ -86,11 +86,11 @@ namespace DevComponents.WpfSchedule
         /// <param name="newValue">New value of EffectiveStyle property.</param>
         protected virtual void OnEffectiveStyleChanged(eEffectiveScheduleStyle oldValue, eEffectiveScheduleStyle newValue)
         {
-            // Office2013 hides the side bar. Hidden, unlike Collapsed, still passes the Collapsed
-            // checks in measure and arrange, so its width stays reserved.
+            // Office2013 collapses the side bar, so measure and arrange give its width to the
+            // day grid.
             if (newValue == eEffectiveScheduleStyle.Office2013)
             {
-                _SideBar.Visibility = Visibility.Hidden;
+                _SideBar.Visibility = Visibility.Collapsed;
                 this.InvalidateMeasure();
                 this.InvalidateArrange();
                 this.InvalidateVisual();
@@ -733,9 +733,9 @@ namespace DevComponents.WpfSchedule
                 Rect rcView = new Rect((contentRect.X + (contentRect.Width / 7) * (i + 1)) - moreSize.Width - 1, contentRect.Bottom - moreSize.Height, moreSize.Width, moreSize.Height);
                 button.Arrange(rcView);
                 button.Foreground = new SolidColorBrush(Colors.Black);
-                // The button shows when the last line of the column starts or ends below 80 units
-                // of content offset.
-                if (_LayoutLines[i].Length > 0 && Math.Max(_LayoutLines[i][_LayoutLines[i].Length - 1].Y, _LayoutLines[i][_LayoutLines[i].Length - 1].Bottom) > 80)
+                // The button shows when the last line of the column starts or ends below the
+                // content height.
+                if (_LayoutLines[i].Length > 0 && Math.Max(_LayoutLines[i][_LayoutLines[i].Length - 1].Y, _LayoutLines[i][_LayoutLines[i].Length - 1].Bottom) > contentRect.Height)
                     button.Visibility = Visibility.Visible;
                 else
                     button.Visibility = Visibility.Hidden;
