@@ -95,8 +95,11 @@ namespace DevComponents.WpfSchedule
                 // shows the hour text. Only the later slots get minute labels.
                 if (i == 0)
                 {
-                    Grid.SetRow(_HeaderText, 0);
-                    grid.Children.Add(_HeaderText);
+                    if (_HeaderText != null)
+                    {
+                        Grid.SetRow(_HeaderText, 0);
+                        grid.Children.Add(_HeaderText);
+                    }
                 }
                 else
                 {
