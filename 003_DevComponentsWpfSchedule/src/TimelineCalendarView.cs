@@ -1031,12 +1031,14 @@ namespace DevComponents.WpfSchedule
                 connector = GetCondensedViewConnector();
                 if (connector != null)
                     connector.DataChanged -= CondensedConnectorDataChanged;
+                _ParentViewCondensedConnector = null;
                 DisposeCondensedConnector();
                 return;
             }
 
             connector = GetCondensedViewConnector();
-            UpdateCondensedTimelineData(connector);
+            if (connector != null)
+                UpdateCondensedTimelineData(connector);
         }
 
         /// <summary>
