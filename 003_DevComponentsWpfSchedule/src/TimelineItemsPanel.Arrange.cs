@@ -223,11 +223,11 @@ namespace DevComponents.WpfSchedule
             else
             {
                  DateTime? xStartV = CalendarView.GetStartTime(x);
-                // Any element without a start or end time always compares as greater, pushing it
-                // toward the end.
-                if (xStartV.HasValue) xStart = xStartV.Value; else return 1;
+                // Any element without a start or end time compares as greater than an element with
+                // both times, pushing it toward the end.
+                if (xStartV.HasValue) xStart = xStartV.Value; else return (y is AppointmentView || (CalendarView.GetStartTime(y).HasValue && CalendarView.GetEndTime(y).HasValue)) ? 1 : 0;
                 xStartV = CalendarView.GetEndTime(x);
-                if (xStartV.HasValue) xEnd = xStartV.Value; else return 1;
+                if (xStartV.HasValue) xEnd = xStartV.Value; else return (y is AppointmentView || (CalendarView.GetStartTime(y).HasValue && CalendarView.GetEndTime(y).HasValue)) ? 1 : 0;
             }
 
             if (y is AppointmentView)
@@ -238,9 +238,9 @@ namespace DevComponents.WpfSchedule
             else
             {
                 DateTime? yStartV = CalendarView.GetStartTime(y);
-                if (yStartV.HasValue) yStart = yStartV.Value; else return 1;
+                if (yStartV.HasValue) yStart = yStartV.Value; else return -1;
                 yStartV = CalendarView.GetEndTime(y);
-                if (yStartV.HasValue) yEnd = yStartV.Value; else return 1; 
+                if (yStartV.HasValue) yEnd = yStartV.Value; else return -1; 
             }
 
             if (xStart == yStart)
