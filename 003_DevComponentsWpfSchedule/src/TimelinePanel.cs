@@ -233,6 +233,7 @@ namespace DevComponents.WpfSchedule
         public static readonly DependencyProperty PeriodDurationMinutesProperty =
             DependencyProperty.Register("PeriodDurationMinutes", typeof(int), typeof(TimelinePanel),
                                         new FrameworkPropertyMetadata(30,
+                                                                      FrameworkPropertyMetadataOptions.AffectsMeasure |
                                                                       FrameworkPropertyMetadataOptions.AffectsArrange |
                                                                       FrameworkPropertyMetadataOptions.AffectsRender, OnPeriodDurationMinutesChanged, OnCoercePeriodDurationMinutes));
 
@@ -264,6 +265,7 @@ namespace DevComponents.WpfSchedule
         /// <param name="newValue">New value.</param>
         protected virtual void OnPeriodDurationMinutesChanged(int oldValue, int newValue)
         {
+            this.CoerceValue(ActualViewEndDateProperty);
         }
 
         /// <summary>
@@ -293,6 +295,7 @@ namespace DevComponents.WpfSchedule
         public static readonly DependencyProperty PeriodWidthProperty =
             DependencyProperty.Register("PeriodWidth", typeof(double), typeof(TimelinePanel),
                                         new FrameworkPropertyMetadata(48.0,
+                                                                      FrameworkPropertyMetadataOptions.AffectsMeasure |
                                                                       FrameworkPropertyMetadataOptions.AffectsArrange |
                                                                       FrameworkPropertyMetadataOptions.AffectsRender, OnPeriodWidthChanged, OnCoercePeriodWidth));
 
@@ -324,6 +327,7 @@ namespace DevComponents.WpfSchedule
         /// <param name="newValue">New value.</param>
         protected virtual void OnPeriodWidthChanged(double oldValue, double newValue)
         {
+            this.CoerceValue(ActualViewEndDateProperty);
         }
 
         /// <summary>
