@@ -371,10 +371,10 @@ namespace DevComponents.WpfSchedule
                     if (majorX > renderSize.Width)
                         majorX = renderSize.Width;
 
-                    // The loop count is based on the first band width, so it can exceed the bands
-                    // actually visible; bands past the right edge get their widths clamped to at
+                    // The loop count covers the first band plus the day bands up to the right
+                    // edge; bands past the right edge get their widths clamped to at
                     // least 1 below.
-                    max = (int)Math.Ceiling(renderSize.Width / majorWidth);
+                    max = (int)Math.Ceiling((renderSize.Width - majorX) / majorWidth) + 1;
                 }
 		        else
 		        {
