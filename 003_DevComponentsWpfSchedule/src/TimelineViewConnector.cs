@@ -175,17 +175,18 @@ namespace DevComponents.WpfSchedule
                     IItemContainerGenerator generator = itemsControl.ItemContainerGenerator;
                     if (generator != null)
                     {
-                        // Generation restarts from before the first item. Only containers in range
-                        // are prepared and added, and the rest are discarded.
+                        // Generation restarts from before the first item. Each container is prepared
+                        // before the range test, which reads the times it gets there; only containers
+                        // in range are added, and the rest are discarded.
                         generator.RemoveAll();
                         using (generator.StartAt(new GeneratorPosition(-1, 0), GeneratorDirection.Forward))
                         {
                             UIElement cc;
                             while ((cc = generator.GenerateNext() as UIElement) != null)
                             {
+                                generator.PrepareItemContainer(cc);
                                 if (IsElementInView(cc, viewStartDate, viewEndDate))
                                 {
-                                    generator.PrepareItemContainer(cc);
                                     viewPanel.Children.Add(cc);
                                     CalendarView.SetParentView(cc, parentView);
                                 }
@@ -268,6 +269,7 @@ namespace DevComponents.WpfSchedule
             else if (e.Source is Owner && e.PropertyChangedArgs.PropertyName == Owner.DisplayNamePropertyName)
             {
                 var owner = (Owner)e.Source;
+                if (owner.Key != _TimelineView.DisplayedOwnerKey) return;
                 // The owner key is shown when the display name is empty or null.
                 _TimelineView.OwnerName = string.IsNullOrEmpty(owner.DisplayName) ? owner.Key : owner.DisplayName;
             }
