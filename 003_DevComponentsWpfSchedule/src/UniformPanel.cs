@@ -130,7 +130,7 @@ namespace DevComponents.WpfSchedule
                 {
                     availableSize.Height = maxSizeFromChildren.Height;
                     if (this.Orientation == Orientation.Vertical)
-                        availableSize.Width += (childrenCount - 1) * this.ItemSpacing;
+                        availableSize.Height += (childrenCount - 1) * this.ItemSpacing;
                 }
             }
             else // we have a predefined width/height - first assume 
@@ -222,11 +222,11 @@ namespace DevComponents.WpfSchedule
             if (childrenCount == 0)
                 return finalSize;
 
-            // There is no floor of 2 here, unlike in Measure, so the share can go negative when
+            // There is no floor of 2 here, unlike in Measure; the share is kept at zero or above when
             // spacing exceeds the final size.
             Size arrangeSize = (this.Orientation == Orientation.Horizontal) ?
-                new Size((finalSize.Width - FirstElementExtraWidth - (childrenCount - 1) * this.ItemSpacing) / childrenCount, finalSize.Height) :
-                new Size(finalSize.Width, (finalSize.Height - (childrenCount - 1) * this.ItemSpacing) / childrenCount);
+                new Size(Math.Max(0, (finalSize.Width - FirstElementExtraWidth - (childrenCount - 1) * this.ItemSpacing) / childrenCount), finalSize.Height) :
+                new Size(finalSize.Width, Math.Max(0, (finalSize.Height - (childrenCount - 1) * this.ItemSpacing) / childrenCount));
 
             bool first = true;
             Rect arrangeRect = new Rect(arrangeSize);
