@@ -29,10 +29,13 @@ namespace DevComponents.WpfSchedule
             // the dictionary while enumerating its Keys throws InvalidOperationException. The list
             // is only created once a dead reference is found.
             List<WeakReference> removeReferenceList = null;
-            foreach (WeakReference reference in _Handlers.Keys)
+            foreach (WeakReference reference in new List<WeakReference>(_Handlers.Keys))
             {
-                if (reference.IsAlive)
-                    _Handlers[reference].Invoke(reference.Target, new object[] { sender, args });
+                MethodInfo method;
+                if (!_Handlers.TryGetValue(reference, out method))
+                    continue;
+                if (reference.IsAlive || method.IsStatic)
+                    method.Invoke(reference.Target, new object[] { sender, args });
                 else
                 {
                     if (removeReferenceList == null)
@@ -62,7 +65,7 @@ namespace DevComponents.WpfSchedule
             List<WeakReference> removeReferenceList = null;
             foreach (WeakReference reference in _Handlers.Keys)
             {
-                if (reference.IsAlive)
+                if (reference.IsAlive || _Handlers[reference].IsStatic)
                 {
                     // Targets are compared by reference identity, and methods by MethodInfo
                     // equality.
@@ -101,7 +104,7 @@ namespace DevComponents.WpfSchedule
             List<WeakReference> removeList = new List<WeakReference>();
             foreach (WeakReference reference in _Handlers.Keys)
             {
-                if (reference.IsAlive)
+                if (reference.IsAlive || _Handlers[reference].IsStatic)
                 {
                     MethodInfo method = _Handlers[reference];
                     // Every live entry with this exact target and method is removed, along with
