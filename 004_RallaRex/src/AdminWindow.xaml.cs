@@ -189,6 +189,8 @@ namespace RallaRex
                 return;
             }
 
+            Timeout_s = timeout_s;
+
             // If the passwords match the out the proposed update....
             String passwordToUse;
             // The password is taken from the same visible pair that was validated and compared
