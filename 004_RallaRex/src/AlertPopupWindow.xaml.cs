@@ -50,6 +50,7 @@ namespace RallaRex
 
         private void Button_Confirm_Click(object sender, RoutedEventArgs e)
         {
+            performAction?.Invoke();
             Close();
         }
 
