@@ -97,6 +97,7 @@ namespace RallaRex.Helpers
                     {
                         ((MainWindow)Application.Current.MainWindow).ProgressUpdate(retryCount);
                         MainWindowHelper.Helper_WaitForXMilliSeconds(100);
+                        status = string.Empty;
 
                         try
                         {
@@ -106,7 +107,10 @@ namespace RallaRex.Helpers
                             {
                                 // Error
                                 Console.WriteLine("ERROR: " + status);
-                                MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to factory default security. ERROR: " + status, "Error", PromptAlertWindowButtonEnum.Close);
+                                if (retryCount == 100)
+                                {
+                                    MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to factory default security. ERROR: " + status, "Error", PromptAlertWindowButtonEnum.Close);
+                                }
                             }
                             else if ( ((MainWindow)Application.Current.MainWindow).TestDeviceApplicationConnection() == true)
                             {
@@ -116,8 +120,15 @@ namespace RallaRex.Helpers
                                 break;
                             }
                         }
-                        catch (Exception){}
+                        catch (Exception ex)
+                        {
+                            Console.WriteLine("ERROR: " + ex.Message);
+                        }
                         retryCount++;
+                    }
+                    if ((retryCount > 100) && string.IsNullOrEmpty(status))
+                    {
+                        MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to factory default security. Could not reconnect to device.", "Error", PromptAlertWindowButtonEnum.Close);
                     }
                 } // End Loop watchdog (to check for connection)
             }
