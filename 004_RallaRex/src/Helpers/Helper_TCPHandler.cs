@@ -259,7 +259,7 @@ namespace RallaRex.Helpers
                 {
                     // Read any outstanding socket bytes
                     int bytes = gTCPSocket.Receive(bytesReceived);
-                    readMsg = System.Text.Encoding.ASCII.GetString(bytesReceived, 0, bytes);
+                    readMsg += System.Text.Encoding.ASCII.GetString(bytesReceived, 0, bytes);
                     Console.WriteLine("Socket Read = {0}", readMsg);
                 }
             }
