@@ -288,9 +288,9 @@ namespace RallaRex.Helpers
                 return "UIERROR: Socket is not initialized";
             }
 
-            // Reads one byte at a time. On a datagram socket each Receive takes a whole datagram,
-            // and any part beyond this 1-byte buffer is not kept.
-            byte[] bReceive = new byte[1];
+            // Reads one datagram at a time. On a datagram socket each Receive takes a whole datagram,
+            // up to 8192 bytes.
+            byte[] bReceive = new byte[8192];
             try
             {
                 // Stops when no data is waiting, even if no newline has arrived, so the result may
@@ -300,7 +300,7 @@ namespace RallaRex.Helpers
                     int iBytes = gUDPSocket.Receive(bReceive);
                     string sChunk = Encoding.ASCII.GetString(bReceive, 0, iBytes);
                     sReceive += sChunk;
-                    if (sChunk == "\n")
+                    if (sChunk.Contains("\n"))
                     {
                         Console.WriteLine("Socket Read = {0}", sReceive);
                         break;
