@@ -1586,6 +1586,7 @@ namespace RallaRex.Helpers
                                         return result;
                                     }
                                 }
+                                return result;
                             }
                             else
                             {
@@ -2355,23 +2356,30 @@ namespace RallaRex.Helpers
                             // below.
                             if (MainWindowHelper.Helper_Popup_ShowPromptMessage(text4, "Attention", PromptPopupWindowButtonEnum.UpdateCancel, text))
                             {
+                                List<string> list6 = new List<string>();
                                 if (versionUpdateTypeEnum == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || versionUpdateTypeEnum == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
                                 {
                                     // The return strings of Helper_UpdateAccessoryFirmware are
-                                    // ignored, so a failed copy still leaves result true.
-                                    Helper_VersionHandler.Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel.WP10);
+                                    // collected and reported once all updates have run.
+                                    list6.Add(Helper_VersionHandler.Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel.WP10));
                                 }
                                 if (versionUpdateTypeEnum2 == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || versionUpdateTypeEnum2 == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
                                 {
-                                    Helper_VersionHandler.Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel.WP4R);
+                                    list6.Add(Helper_VersionHandler.Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel.WP4R));
                                 }
                                 if (versionUpdateTypeEnum3 == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || versionUpdateTypeEnum3 == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
                                 {
-                                    Helper_VersionHandler.Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel.WPBT);
+                                    list6.Add(Helper_VersionHandler.Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel.WPBT));
                                 }
                                 if (versionUpdateTypeEnum4 == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || versionUpdateTypeEnum4 == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
                                 {
-                                    Helper_VersionHandler.Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel.ZMPS);
+                                    list6.Add(Helper_VersionHandler.Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel.ZMPS));
+                                }
+                                list6.RemoveAll(string.IsNullOrEmpty);
+                                if (list6.Count > 0)
+                                {
+                                    MainWindowHelper.Helper_Popup_ShowAlertMessage(string.Join("\n", list6), "Error", PromptAlertWindowButtonEnum.OK);
+                                    result = false;
                                 }
                             }
                             else
@@ -2381,8 +2389,11 @@ namespace RallaRex.Helpers
                         }
                     }
                 }
-                catch
+                catch (Exception ex2)
                 {
+                    ((MainWindow)Application.Current.MainWindow).ProgressStop();
+                    MainWindowHelper.Helper_Popup_ShowAlertMessage("There is an issue when updating the accessory firmware.\nError is: " + ex2.Message, "Error", PromptAlertWindowButtonEnum.OK);
+                    result = false;
                 }
             }
             return result;
