@@ -50,12 +50,13 @@ namespace RallaRex.Helpers
             catch (Exception ex) 
             {
                 Console.WriteLine("ERROR SerializeToStreamAsync: Error was: " + ex.Message.ToString());
-                // Errors are written to the console and not rethrown. Only messages containing
+                // Errors are written to the console and rethrown. Only messages containing
                 // "concurrent" also show a popup.
                 if (ex.Message.ToString().Contains("concurrent"))
                 {
                     MainWindowHelper.Helper_Popup_ShowAlertMessage("Software connection issue detected.\nPlease turn off the device for 10 seconds and turn on again and then start the process again.",  "Failed", PromptAlertWindowButtonEnum.Continue);
                 }
+                throw;
                 
             }
             
