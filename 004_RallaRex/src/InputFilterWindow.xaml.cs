@@ -240,8 +240,9 @@ namespace RallaRex
 
         private void UpDown_freq_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
-            // The decimal value is cast to int, dropping any fraction. Value.Value throws if the
+            // The decimal value is cast to int, dropping any fraction. Nothing is saved while the
             // box is left empty.
+            if (!this.upDown_freq.Value.HasValue) return;
             RepoHandler_Save.RepoSave_active_inX_filterX_freq(inputIndex, 0, (int)this.upDown_freq.Value.Value);
 
             // Re-draw filter plot
