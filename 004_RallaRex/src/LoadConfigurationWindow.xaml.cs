@@ -392,10 +392,11 @@ namespace RallaRex
                             {
                                 if ((index1 = GetEndIndexOf(line, "device version serial ")) > 0)
                                 {
-                                    // A mismatched serial aborts the load immediately. This return
+                                    // A serial whose characters 8 and 9 are not "EF" or "EQ", or that is
+                                    // too short to hold them, aborts the load immediately. This return
                                     // bypasses exit, so the fail handler is not run. Lines already
                                     // sent stay applied on the unit.
-                                    if (((line[30] != 'E') || (line[31] != 'F')) && ((line[30] != 'E') || (line[31] != 'Q')))
+                                    if ((line.Length < index1 + 10) || ((line[index1 + 8] != 'E') || (line[index1 + 9] != 'F')) && ((line[index1 + 8] != 'E') || (line[index1 + 9] != 'Q')))
                                     {
                                         MainWindowHelper.Helper_Popup_ShowAlertMessage("Serial Number does not match. Aborting operation.", "Error", PromptAlertWindowButtonEnum.OK);
                                         reader.Close();
