@@ -757,9 +757,10 @@ namespace RallaRex
 
             if (position >= 0 && position <= 7)
             {
-                // The stepper must hold a value, since Value.Value on a cleared stepper throws.
+                // A cleared stepper holds no value, so nothing is saved for it.
                 // The cast truncates the fraction.
-                RepoHandler_Save.RepoSave_device_gpo_durationX(position, (int)ud.Value.Value);
+                if (ud.Value.HasValue)
+                    RepoHandler_Save.RepoSave_device_gpo_durationX(position, (int)ud.Value.Value);
             }
             else
             {
