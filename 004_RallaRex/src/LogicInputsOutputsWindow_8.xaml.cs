@@ -83,9 +83,9 @@ namespace RallaRex
             // list and does not append duplicates. Item order follows the order of the Add calls.
             menu_gpi1_active.Items.Clear();
             menu_gpi1_active.Items.Add(GPI_MenuItem_Create_None());
-            // On the first input, Master Override On is added without checking overrideActive.
+            // On the first input, Master Override On depends on overrideActive.
             // Master Override Off still depends on overrideInactive.
-            menu_gpi1_active.Items.Add(GPI_MenuItem_Create_MasterOverride_On());
+            if (!overrideActive) menu_gpi1_active.Items.Add(GPI_MenuItem_Create_MasterOverride_On());
             if (!overrideInactive) menu_gpi1_active.Items.Add(GPI_MenuItem_Create_MasterOverride_Off());
             menu_gpi1_active.Items.Add(GPI_MenuItem_Create_Task()); //RunTask
             menu_gpi1_active.Items.Add(GPI_MenuItem_Create_All_RecallGlobalPreset());
@@ -100,7 +100,7 @@ namespace RallaRex
 
             menu_gpi2_active.Items.Clear();
             menu_gpi2_active.Items.Add(GPI_MenuItem_Create_None());
-            // From the second input onward, both override items depend on the flags computed
+            // On every input, both override items depend on the flags computed
             // above.
             if (!overrideActive) menu_gpi2_active.Items.Add(GPI_MenuItem_Create_MasterOverride_On());
             if (!overrideInactive) menu_gpi2_active.Items.Add(GPI_MenuItem_Create_MasterOverride_Off());
