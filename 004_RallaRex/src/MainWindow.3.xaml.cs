@@ -457,12 +457,10 @@ namespace RallaRex
                                 if (m.Success)
                                 {
                                     groupInstance = Int32.Parse(m.Value) - 1;
-                                    // The search for a sub-group number starts one character after
-                                    // the start of the first digit run. Example: "zone2mic4" gives
-                                    // group 1 and sub-group 3. A group number with two or more
-                                    // digits is read again from its second digit, so "zone12"
-                                    // gives a sub-group from "2".
-                                    string remainder = (cmdHandler.group).Substring(m.Index + 1);
+                                    // The search for a sub-group number starts just after the
+                                    // first digit run. Example: "zone2mic4" gives group 1 and
+                                    // sub-group 3.
+                                    string remainder = (cmdHandler.group).Substring(m.Index + m.Length);
                                     m = NumberRegex.Match(remainder);
                                     if (m.Success)
                                     {
@@ -559,9 +557,10 @@ namespace RallaRex
                     str += " " + cmdHandler.ssub;
                 } str += " " + cmdHandler.value;
 
-                // The loop only repeats after a refused command is followed by a successful login
-                // with the stored user1 credentials. A failed login throws, and the catch below
+                // The loop repeats at most once, after a refused command is followed by a successful
+                // login with the stored user1 credentials. A failed login throws, and the catch below
                 // turns that into a false result.
+                bool loginTried = false;
                 while (true)
                 {
                     MainWindowHelper.Helper_LogText("[T2]:" + str + "\r\n");
@@ -596,8 +595,9 @@ namespace RallaRex
                     {
                         MainWindowHelper.Helper_LogText("[R2]:" + reply + "\r\n");
                         Console.WriteLine("[R2]:" + reply + "\r\n");
-                        if (reply.Contains("Operation_Denied"))
+                        if (reply.Contains("Operation_Denied") && !loginTried)
                         {
+                            loginTried = true;
                             if (RepoHandler_Save.RepoSave_device_security_login(RepoHandler_Get.RepoGet_device_security_user1_name(), RepoHandler_Get.RepoGet_device_security_user1_password()))
                                 continue;
                             throw new Exception("Failed to automatically login to the system.");
@@ -877,9 +877,8 @@ namespace RallaRex
                 MainWindowHelper.Helper_LogText("[T6]:" + command + "\r\n");
                 if (COMMSMODE == RepoConfig.CommsModeEnum.ETHERNET)
                 {
-                    // The inner loop repeats the send until a reply is not empty, with no bound of
-                    // its own. The outer loop also sends again after a good reply, so it always
-                    // sends three times and keeps the last reply.
+                    // Each pass sends once. An empty reply sends again, up to three sends in all,
+                    // and a good reply ends the loop.
                     while (i <= 2)
                     {
                         bool read = true;
@@ -890,6 +889,7 @@ namespace RallaRex
                                 RallaRex.Helpers.Helper_TCPHandler.TCP_Flush();
                                 retVal = RallaRex.Helpers.Helper_TCPHandler.TCP_SendCommand(command).Trim();
                                 if (retVal != string.Empty) break;
+                                read = false;
                             }
                             catch (Exception ex)
                             {
@@ -897,6 +897,7 @@ namespace RallaRex
                                 break;
                             }
                         }
+                        if (retVal != string.Empty) break;
                         i++;
                     }
                 }
@@ -914,15 +915,19 @@ namespace RallaRex
                         CMD_ComPort.DiscardInBuffer();
                         CMD_ComPort.DiscardOutBuffer();
                         CMD_ComPort_Write(command + "\r\n");
-                        // ReadExisting is polled with no wait or count, so this loop only ends on
-                        // data or an exception. Each of the three outer passes sends the command
-                        // again.
+                        // ReadExisting is polled with a short wait until data arrives, an exception
+                        // occurs or 5000 ms pass. An empty pass sends the command again, up to three
+                        // sends in all.
+                        int readTimeout = 5000; //ms
+                        Stopwatch readTimer = Stopwatch.StartNew();
                         while (read)
                         {
                             try
                             {
+                                MainWindowHelper.Helper_WaitForXMilliSeconds(1, true, "Processing...");
                                 retVal = CMD_ComPort_ReadExisting().Trim();
                                 if (retVal != string.Empty) break;
+                                if (readTimer.ElapsedMilliseconds >= readTimeout) break;
                             }
                             catch (Exception ex)
                             {
@@ -930,6 +935,7 @@ namespace RallaRex
                                 break;
                             }
                         }
+                        if (retVal != string.Empty) break;
                         i++;
                     }
                 }
