@@ -69,6 +69,11 @@ namespace RallaRex
                         string errors = "Could not read configuration from device. Failed commands are:\n ";
                         foreach (var item in failedcmds) { errors += item; }
                         ProgressStop();
+                        if (failedcmds.Count > 0)
+                        {
+                            MainWindowHelper.Helper_Popup_ShowAlertMessage(errors, "Error", PromptAlertWindowButtonEnum.Continue);
+                            return false;
+                        }
                     }
                 }
 
