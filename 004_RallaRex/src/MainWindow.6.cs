@@ -2,6 +2,7 @@ using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -81,9 +82,9 @@ namespace RallaRex
             try
             {
                 // A non-numeric value gives 0, which matches the default, so a failed parse can't
-                // be told apart from a real 0. TryParse uses the current culture, so "1.5" may not
-                // parse where the decimal separator is a comma.
-                float.TryParse(text.Trim().Split('=')[1], out temp);
+                // be told apart from a real 0. TryParse uses the invariant culture, so "1.5" parses
+                // the same whatever the system's decimal separator is.
+                float.TryParse(text.Trim().Split('=')[1], NumberStyles.Float, CultureInfo.InvariantCulture, out temp);
             }
             catch (Exception ex)
             {
