@@ -17,7 +17,7 @@ namespace RallaRex
         /// <param name="destination_localDirectory">Ensure "/" is used instead of "\"</param>
         private bool Helper_FileSystem_XMODEM_PerformRetrieveFile(string source_firmwareDirectory, string destination_localDirectory, bool restartUpdaterFlag, bool isAZipFile, bool includeProgressUpdate)
         {
-            bool retrieveStatus = true;
+            bool retrieveStatus = false;
             int expectedBytes = -1;
             XMODEM_FullDotNET xmodemDevice;
 
@@ -39,7 +39,7 @@ namespace RallaRex
             var emptyFile = this.Helper_File_GenerateEmptyFile(destination_localDirectory);
 
             // An empty result from the helper ends the retrieval before any serial traffic,
-            // returning the initial true.
+            // returning the initial false.
             if (emptyFile == "")
                 return retrieveStatus;
 
@@ -314,9 +314,9 @@ namespace RallaRex
                                         "Error",
                                         PromptAlertWindowButtonEnum.OK
                                     );
-                                    // retrieveStatus stays true here, so the caller gets true
+                                    // retrieveStatus is false here, so the caller gets false
                                     // after this popup.
-                                    retrieveStatus = true;
+                                    retrieveStatus = false;
                                 }
                             }
                             else
