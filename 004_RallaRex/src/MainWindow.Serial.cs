@@ -570,7 +570,7 @@ namespace RallaRex
             {
                 model = "UNKNOWN";
             }
-            else
+            else if (serial.Length >= 10)
             {
                 // IndexOf with start 8 and count 2 only finds a match starting at index 8, so the
                 // code must occupy characters 8 and 9. For example, "ABCDEFGHEF12" has "EF" at
