@@ -23,7 +23,7 @@ namespace RallaRex
                 return Input1FilterWindow;
             if (inputIndex == 1)
                 return Input2FilterWindow;
-            if (inputIndex == 7)
+            if (inputIndex == 6)
                 return Input7FilterWindow;
             return null;
         }
@@ -384,8 +384,8 @@ namespace RallaRex
             {
                 try
                 {
-                    Helper_SetAllWindowsToDisabled();
                     ProgressStop();
+                    Helper_SetAllWindowsToDisabled();
                     ProgressBarWindow = new ProgressWindow();
                     ProgressBarWindow.ProgressWindow_SetTitle(title);
                     ProgressBarWindow.ShowInTaskbar = true;
@@ -467,8 +467,8 @@ namespace RallaRex
             {
                 try
                 {
-                    Helper_SetAllWindowsToDisabled();
                     ProgressIndefiniteStop();
+                    Helper_SetAllWindowsToDisabled();
                     ProgressIndefiniteBarWindow = new ProgressIndefiniteWindow();
                     ProgressIndefiniteBarWindow.ProgressIndefiniteWindow_SetTitle(title);
                     ProgressIndefiniteBarWindow.ShowInTaskbar = true;
