@@ -305,11 +305,8 @@ namespace RallaRex
                     Helper_Popup_ShowAlertMessage("Unexpected comms failure during accessory firmware update", "Attention", PromptAlertWindowButtonEnum.OK);
                     return false; //GOTCHA
                 }
-                finally
-                {
-                    ((MainWindow)Application.Current.MainWindow).ProgressStop();
-                }
             }
+            ((MainWindow)Application.Current.MainWindow).ProgressStop();
 
             //GOTCHA now reboot the wall panel. try 100 times and 100 milliseconds per try
             int maxTries = 0;
