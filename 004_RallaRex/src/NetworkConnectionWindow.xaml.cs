@@ -206,9 +206,13 @@ namespace RallaRex {
                 return;
             }
 
+            if (!upDown_tcpPortNumber.Value.HasValue || !upDown_udpPortNumber.Value.HasValue) {
+                return;
+            }
+
             RepoHandler_Save.RepoSave_device_network_tcpserver_enable(toggle_enableTCP.IsChecked);
             RepoHandler_Save.RepoSave_device_network_udpserver_enable(toggle_enableUDP.IsChecked);
-            // The port up-downs must hold a value, because Value.Value is read without a check.
+            // Nothing is saved unless both port up-downs hold a value.
             // The decimal is truncated to int, so 8080.7 becomes 8080.
             RepoHandler_Save.RepoSave_device_network_tcpserver_port((int)upDown_tcpPortNumber.Value.Value);
             RepoHandler_Save.RepoSave_device_network_udpserver_port((int)upDown_udpPortNumber.Value.Value);
@@ -265,6 +269,9 @@ namespace RallaRex {
                                                                               "Attention",
                                                                               PromptPopupWindowButtonEnum.YesNo);
                 if (prompt) {
+                    if (((MainWindow)Application.Current.MainWindow).OfflineModeFlag) {
+                        return;
+                    }
                     Helper_ChangeNetworkModeToStatic();
                 } else {
                     //revert settings
@@ -479,10 +486,16 @@ namespace RallaRex {
 
         private void Helper_UpdateRS232Config() {
             // The combo boxes are bound to int arrays, so SelectedValue unboxes to int. A null
-            // selection cannot be cast.
-            RepoHandler_Save.RepoSave_device_connection_rs232_baudrate((int)comboBox_rs232_baudrate.SelectedValue);
-            RepoHandler_Save.RepoSave_device_connection_rs232_databits((int)comboBox_rs232_databits.SelectedValue);
-            RepoHandler_Save.RepoSave_device_connection_rs232_stopbits((int)comboBox_rs232_stopbits.SelectedValue);
+            // selection cannot be cast, so that setting is not saved.
+            if (comboBox_rs232_baudrate.SelectedValue != null) {
+                RepoHandler_Save.RepoSave_device_connection_rs232_baudrate((int)comboBox_rs232_baudrate.SelectedValue);
+            }
+            if (comboBox_rs232_databits.SelectedValue != null) {
+                RepoHandler_Save.RepoSave_device_connection_rs232_databits((int)comboBox_rs232_databits.SelectedValue);
+            }
+            if (comboBox_rs232_stopbits.SelectedValue != null) {
+                RepoHandler_Save.RepoSave_device_connection_rs232_stopbits((int)comboBox_rs232_stopbits.SelectedValue);
+            }
 
             // This is the inverse of the parity mapping in UpdateFormValues: index 0 is saved as
             // 255, 1 as 0 and 2 as 1. Change both places together.
