@@ -58,8 +58,13 @@ namespace RallaRex
         {
             ((MainWindow)Application.Current.MainWindow).COMMSMODE = RallaRex.Repository.RepoConfig.CommsModeEnum.ETHERNET;
 
-            // The casts assume every field has a value; an empty DecimalUpDown is null and makes
-            // the cast throw, which the try block does not cover.
+            // The casts need every field to have a value; an empty DecimalUpDown is null, so that
+            // case is reported and handled before the casts.
+            if (upDown_ipaddr_1.Value == null || upDown_ipaddr_2.Value == null || upDown_ipaddr_3.Value == null || upDown_ipaddr_4.Value == null)
+            {
+                MainWindowHelper.Helper_Popup_ShowAlertMessage("Please fill in every field of the IP address.", "Invalid IP address", PromptAlertWindowButtonEnum.Continue);
+                return;
+            }
             RallaRex.Repository.RepoHandler_Save.RepoSave_device_network_ipaddr(new int[] { (int)upDown_ipaddr_1.Value, (int)upDown_ipaddr_2.Value, (int)upDown_ipaddr_3.Value, (int)upDown_ipaddr_4.Value });
             string ip_addr = string.Format("{0}.{1}.{2}.{3}", upDown_ipaddr_1.Value, upDown_ipaddr_2.Value, upDown_ipaddr_3.Value, upDown_ipaddr_4.Value);
 
