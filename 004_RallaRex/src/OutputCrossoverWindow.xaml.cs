@@ -233,6 +233,8 @@ namespace RallaRex
         {
             // The cast drops any fraction of the value; with FormatString F0 and Increment 1 the
             // value is normally whole.
+            if (upDown_freq.Value == null)
+                return;
             Repository.RepoHandler_Save.RepoSave_active_outX_filterX_freq(outputIndex, 4, (int)upDown_freq.Value);
             Repository.RepoHandler_Save.RepoSave_active_outX_filterX_freq(outputIndex, 4, (int)upDown_freq.Value);
 
