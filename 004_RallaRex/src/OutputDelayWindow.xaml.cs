@@ -96,6 +96,7 @@ namespace RallaRex
         {
             // The delay is stored as whole milliseconds; the cast drops any fraction typed in
             // beyond the 0..300 ms range steps.
+            if (!upDown_delay.Value.HasValue) return;
             RepoHandler_Save.RepoSave_active_outX_delay_time(outputIndex, (Int32)upDown_delay.Value);
             Update_delay_metrics();
         }
