@@ -276,7 +276,7 @@ namespace RallaRex
         /// <summary>
         /// Saves the family code and slope for the high-pass filter. Family is written before
         /// slope, and the two calls are separate, so an observer between them may see a mismatched
-        /// pair. Changing the type here does not rebuild the plot; only a frequency change does.
+        /// pair. Changing the type here rebuilds the plot, as a frequency change does.
         /// </summary>
         void ComboBox_family_hpf_SelectionChanged(object sender, RoutedEventArgs e)
         {
@@ -333,6 +333,9 @@ namespace RallaRex
                     successful &= Repository.RepoHandler_Save.RepoSave_active_outX_filterX_slope(outputIndex, outputFilterIndex, 48);
                     break;
             }
+
+            // Create model and update View Graph
+            plotView_Graph_Hpf.Model = CreatePlotModel_Hpf();
         }
 
         /// <summary>
@@ -391,6 +394,9 @@ namespace RallaRex
                     successful &= Repository.RepoHandler_Save.RepoSave_active_outX_filterX_slope(outputIndex, outputFilterIndex, 48);
                     break;
             }
+
+            // Create model and update View Graph
+            plotView_Graph_Lpf.Model = CreatePlotModel_Lpf();
         }
 
         /// <summary>
@@ -417,7 +423,9 @@ namespace RallaRex
             int outputFilterIndex = 0;// high pass filter
 
             // The decimal value is truncated to an int before saving, so 120.9 Hz is stored as
-            // 120. Value.Value throws if the up-down is cleared to null.
+            // 120. Nothing is saved while the up-down is cleared to null.
+            if (upDown_freq_hpf.Value == null)
+                return;
             Repository.RepoHandler_Save.RepoSave_active_outX_filterX_freq(outputIndex, outputFilterIndex, (int)upDown_freq_hpf.Value.Value);
 
             // Create model and update View Graph
@@ -428,8 +436,10 @@ namespace RallaRex
         {
             int outputFilterIndex = 1;// low pass filter
 
-            // Truncates like the high-pass handler: 4999.5 Hz is saved as 4999. It throws if the
-            // value is null.
+            // Truncates like the high-pass handler: 4999.5 Hz is saved as 4999. Nothing is saved
+            // while the value is null.
+            if (upDown_freq_lpf.Value == null)
+                return;
             Repository.RepoHandler_Save.RepoSave_active_outX_filterX_freq(outputIndex, outputFilterIndex, (int)upDown_freq_lpf.Value.Value);
 
             // Create model and update View Graph
