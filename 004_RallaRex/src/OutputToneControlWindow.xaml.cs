@@ -86,13 +86,15 @@ namespace RallaRex
         private void UpDown_bass_gain_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
             // Saves at once on every change and refreshes the tone button in the main window. A
-            // null spinner value would fail the cast.
+            // null spinner value is ignored.
+            if (upDown_bass_gain.Value == null) return;
             RepoHandler_Save.RepoSave_active_outX_filterX_gain(outputIndex, ToneControl_bass_filter_index, (float)(Decimal)upDown_bass_gain.Value);
             ((MainWindow)Application.Current.MainWindow).UpdateOutputToneControlButton();
         }
 
         private void UpDown_treble_gain_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (upDown_treble_gain.Value == null) return;
             RepoHandler_Save.RepoSave_active_outX_filterX_gain(outputIndex, ToneControl_treble_filter_index, (float)(Decimal)upDown_treble_gain.Value);
             ((MainWindow)Application.Current.MainWindow).UpdateOutputToneControlButton();
         }
