@@ -488,52 +488,54 @@ namespace RallaRex.Priority
 
         /// <summary>
         /// This copies every control into the active configuration, including controls the user did
-        /// not touch. Each Value is a nullable double, so casting a cleared (null) control throws
-        /// InvalidOperationException. The (int) casts truncate toward zero, so a release typed as
+        /// not touch. Each Value is a nullable double, so a cleared (null) control keeps the value
+        /// already stored. The (int) casts truncate toward zero, so a release typed as
         /// 150.9 is stored as 150. Depth and threshold keep their decimal places as float.
         /// </summary>
         public void Helper_WriteAllUIValuesToRepository()
         {
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.paging_properties.release = (int)this.upDown_paging_release.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.paging_properties.duckdepth = (float)this.upDown_paging_depth.Value;
+            ref var config = ref ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config;
 
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.scheduler_properties.release = (int)this.upDown_scheduler_release.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.scheduler_properties.duckdepth = (float)this.upDown_scheduler_depth.Value;
+            config.paging_properties.release = (int)(this.upDown_paging_release.Value ?? config.paging_properties.release);
+            config.paging_properties.duckdepth = (float)(this.upDown_paging_depth.Value ?? config.paging_properties.duckdepth);
 
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.bell_properties.release = (int)this.upDown_bell_release.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.bell_properties.duckdepth = (float)this.upDown_bell_depth.Value;
+            config.scheduler_properties.release = (int)(this.upDown_scheduler_release.Value ?? config.scheduler_properties.release);
+            config.scheduler_properties.duckdepth = (float)(this.upDown_scheduler_depth.Value ?? config.scheduler_properties.duckdepth);
 
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.chime_properties.release = (int)this.upDown_chime_release.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.chime_properties.duckdepth = (float)this.upDown_chime_depth.Value;
+            config.bell_properties.release = (int)(this.upDown_bell_release.Value ?? config.bell_properties.release);
+            config.bell_properties.duckdepth = (float)(this.upDown_bell_depth.Value ?? config.bell_properties.duckdepth);
 
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.gpi_properties.release = (int)this.upDown_gpi_release.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.gpi_properties.duckdepth = (float)this.upDown_gpi_depth.Value;
+            config.chime_properties.release = (int)(this.upDown_chime_release.Value ?? config.chime_properties.release);
+            config.chime_properties.duckdepth = (float)(this.upDown_chime_depth.Value ?? config.chime_properties.duckdepth);
 
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.input1_properties.release = (int)this.upDown_in1_release.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.input1_properties.duckdepth = (float)this.upDown_in1_depth.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.input1_properties.threshold = (float)this.upDown_in1_threshold.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.input1_properties.attack = (int)this.upDown_in1_attack.Value;
+            config.gpi_properties.release = (int)(this.upDown_gpi_release.Value ?? config.gpi_properties.release);
+            config.gpi_properties.duckdepth = (float)(this.upDown_gpi_depth.Value ?? config.gpi_properties.duckdepth);
 
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.input2_properties.release = (int)this.upDown_in2_release.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.input2_properties.duckdepth = (float)this.upDown_in2_depth.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.input2_properties.threshold = (float)this.upDown_in2_threshold.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.input2_properties.attack = (int)this.upDown_in2_attack.Value;
+            config.input1_properties.release = (int)(this.upDown_in1_release.Value ?? config.input1_properties.release);
+            config.input1_properties.duckdepth = (float)(this.upDown_in1_depth.Value ?? config.input1_properties.duckdepth);
+            config.input1_properties.threshold = (float)(this.upDown_in1_threshold.Value ?? config.input1_properties.threshold);
+            config.input1_properties.attack = (int)(this.upDown_in1_attack.Value ?? config.input1_properties.attack);
 
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.input3_properties.duckdepth = (float)this.upDown_in3_depth.Value;
+            config.input2_properties.release = (int)(this.upDown_in2_release.Value ?? config.input2_properties.release);
+            config.input2_properties.duckdepth = (float)(this.upDown_in2_depth.Value ?? config.input2_properties.duckdepth);
+            config.input2_properties.threshold = (float)(this.upDown_in2_threshold.Value ?? config.input2_properties.threshold);
+            config.input2_properties.attack = (int)(this.upDown_in2_attack.Value ?? config.input2_properties.attack);
 
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.input4_properties.duckdepth = (float)this.upDown_in4_depth.Value;
+            config.input3_properties.duckdepth = (float)(this.upDown_in3_depth.Value ?? config.input3_properties.duckdepth);
 
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.input5_properties.duckdepth = (float)this.upDown_in5_depth.Value;
+            config.input4_properties.duckdepth = (float)(this.upDown_in4_depth.Value ?? config.input4_properties.duckdepth);
 
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.input6_properties.release = (int)this.upDown_in6_release.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.input6_properties.duckdepth = (float)this.upDown_in6_depth.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.input6_properties.threshold = (float)this.upDown_in6_threshold.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.input6_properties.attack = (int)this.upDown_in6_attack.Value;
+            config.input5_properties.duckdepth = (float)(this.upDown_in5_depth.Value ?? config.input5_properties.duckdepth);
 
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.local_properties.release = (int)this.upDown_local_release.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.local_properties.duckdepth = (float)this.upDown_local_depth.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.local_properties.threshold = (float)this.upDown_local_threshold.Value;
-            ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_priority.config.local_properties.attack = (int)this.upDown_local_attack.Value;
+            config.input6_properties.release = (int)(this.upDown_in6_release.Value ?? config.input6_properties.release);
+            config.input6_properties.duckdepth = (float)(this.upDown_in6_depth.Value ?? config.input6_properties.duckdepth);
+            config.input6_properties.threshold = (float)(this.upDown_in6_threshold.Value ?? config.input6_properties.threshold);
+            config.input6_properties.attack = (int)(this.upDown_in6_attack.Value ?? config.input6_properties.attack);
+
+            config.local_properties.release = (int)(this.upDown_local_release.Value ?? config.local_properties.release);
+            config.local_properties.duckdepth = (float)(this.upDown_local_depth.Value ?? config.local_properties.duckdepth);
+            config.local_properties.threshold = (float)(this.upDown_local_threshold.Value ?? config.local_properties.threshold);
+            config.local_properties.attack = (int)(this.upDown_local_attack.Value ?? config.local_properties.attack);
 
 
 
@@ -587,7 +589,7 @@ where T : DependencyObject
 
         /// <summary>
         /// Every ValueChanged in the grid lands here. Each change writes the whole form, not just
-        /// the changed field, so every control must hold a real value at that point.
+        /// the changed field, so an empty control keeps the value already stored.
         /// </summary>
         private void priorityConfig_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
