@@ -27,7 +27,8 @@ namespace RallaRex
         /// <param name="e"></param>
         private void TopBanner_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            this.DragMove();
+            if (e.ChangedButton == MouseButton.Left)
+                this.DragMove();
         }
         public void ProgressIndefiniteWindow_SetTitle(string title)
         {
