@@ -135,7 +135,12 @@ namespace RallaRex.Repository
 
                 // Everything below reads from the "reply" object. The boolean printed here shows
                 // whether that object was found.
-                Console.WriteLine(result.RootElement.TryGetProperty("reply", out jsonElementProperty));
+                bool replyFound = result.RootElement.TryGetProperty("reply", out jsonElementProperty);
+                Console.WriteLine(replyFound);
+                if (!replyFound)
+                {
+                    jsonElementProperty = JsonDocument.Parse("{}").RootElement;
+                }
 
                 if (jsonElementProperty.TryGetProperty("section", out jsonElementFound))
                 {
@@ -203,7 +208,12 @@ namespace RallaRex.Repository
                 System.Text.Json.JsonDocument result = JsonSerializer.Deserialize<JsonDocument>(jsonString);
                 ALMA_Struct contentObject = new ALMA_Struct { operation = "", section = "", group = "", param = "", sub = "", ssub = "", value = "", error = "" }; ;
 
-                System.Console.WriteLine(result.RootElement.TryGetProperty("reply", out jsonElementProperty));
+                bool replyFound = result.RootElement.TryGetProperty("reply", out jsonElementProperty);
+                System.Console.WriteLine(replyFound);
+                if (!replyFound)
+                {
+                    return "";
+                }
                
 
 
