@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Text.RegularExpressions;
+using System.Globalization;
 
 namespace RallaRex.Repository
 {
@@ -278,8 +279,8 @@ namespace RallaRex.Repository
 
 
         /// <summary>
-        /// Applies filter gains for all inputs as floats parsed with the current culture, so the
-        /// decimal separator depends on the machine locale. No clamping is done here, unlike the
+        /// Applies filter gains for all inputs as floats parsed with the invariant culture, so the
+        /// decimal separator is a dot on any machine locale. No clamping is done here, unlike the
         /// volume setters.
         /// </summary>
         public static bool RepoSet_active_in_filterX_gain(int sectionX, int groupX, int groupY, int paramX, String value)
@@ -302,7 +303,7 @@ namespace RallaRex.Repository
                             if (((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.input_in[i] == 1)
                             {
                                 // For a mono input, the gain is copied to both channel slots.
-                                if (float.TryParse(values[count], out val0))
+                                if (float.TryParse(values[count], NumberStyles.Float, CultureInfo.InvariantCulture, out val0))
                                 {
                                     ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[i].filter[paramX].gain[0] = val0;
                                     ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[i].filter[paramX].gain[1] = val0;
@@ -313,11 +314,11 @@ namespace RallaRex.Repository
                             {
                                 // For a stereo input, the channel gains are parsed and stored
                                 // separately. A failed parse keeps that channel's previous gain.
-                                if (float.TryParse(values[count], out val0))
+                                if (float.TryParse(values[count], NumberStyles.Float, CultureInfo.InvariantCulture, out val0))
                                 {
                                     ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[i].filter[paramX].gain[0] = val0;
                                 }
-                                if (float.TryParse(values[count + 1], out val1))
+                                if (float.TryParse(values[count + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out val1))
                                 {
                                     ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[i].filter[paramX].gain[1] = val1;
                                 }
@@ -352,7 +353,7 @@ namespace RallaRex.Repository
                 float val1 = 0;
                 if (values.Count == 2)
                 {
-                    if (float.TryParse(values[0], out val0) && float.TryParse(values[1], out val1))
+                    if (float.TryParse(values[0], NumberStyles.Float, CultureInfo.InvariantCulture, out val0) && float.TryParse(values[1], NumberStyles.Float, CultureInfo.InvariantCulture, out val1))
                     {
                         ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[groupX].filter[paramX].gain[0] = val0;
                         ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[groupX].filter[paramX].gain[1] = val1;
@@ -361,7 +362,7 @@ namespace RallaRex.Repository
                 }
                 else if (values.Count == 1)
                 {
-                    if (float.TryParse(values[0], out val0))
+                    if (float.TryParse(values[0], NumberStyles.Float, CultureInfo.InvariantCulture, out val0))
                     {
                         ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[groupX].filter[paramX].gain[0] = val0;
                         ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[groupX].filter[paramX].gain[1] = val0;
@@ -397,7 +398,7 @@ namespace RallaRex.Repository
                         {
                             if (((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.input_in[i] == 1)
                             {
-                                if (float.TryParse(values[count], out val0))
+                                if (float.TryParse(values[count], NumberStyles.Float, CultureInfo.InvariantCulture, out val0))
                                 {
                                     ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[i].filter[paramX].q[0] = val0;
                                     ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[i].filter[paramX].q[1] = val0;
@@ -406,11 +407,11 @@ namespace RallaRex.Repository
                             }
                             else if (((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.input_in[i] == 2)
                             {
-                                if (float.TryParse(values[count], out val0))
+                                if (float.TryParse(values[count], NumberStyles.Float, CultureInfo.InvariantCulture, out val0))
                                 {
                                     ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[i].filter[paramX].q[0] = val0;
                                 }
-                                if (float.TryParse(values[count + 1], out val1))
+                                if (float.TryParse(values[count + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out val1))
                                 {
                                     ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[i].filter[paramX].q[1] = val1;
                                 }
@@ -445,7 +446,7 @@ namespace RallaRex.Repository
                 float val1 = 0;
                 if (values.Count == 2)
                 {
-                    if (float.TryParse(values[0], out val0) && float.TryParse(values[1], out val1))
+                    if (float.TryParse(values[0], NumberStyles.Float, CultureInfo.InvariantCulture, out val0) && float.TryParse(values[1], NumberStyles.Float, CultureInfo.InvariantCulture, out val1))
                     {
                         ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[groupX].filter[paramX].q[0] = val0;
                         ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[groupX].filter[paramX].q[1] = val1;
@@ -454,7 +455,7 @@ namespace RallaRex.Repository
                 }
                 else if (values.Count == 1)
                 {
-                    if (float.TryParse(values[0], out val0))
+                    if (float.TryParse(values[0], NumberStyles.Float, CultureInfo.InvariantCulture, out val0))
                     {
                         ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[groupX].filter[paramX].q[0] = val0;
                         ((MainWindow)Application.Current.MainWindow).ActiveRepo.input_in[groupX].filter[paramX].q[1] = val0;
@@ -790,7 +791,7 @@ namespace RallaRex.Repository
                             if (((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.mixoutXin[groupX, i] == 1)
                             {
                                 // A mono route sets only vol[0].
-                                if (float.TryParse(values[count], out tempValue))
+                                if (float.TryParse(values[count], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
                                 {
                                     if (tempValue < -96)
                                         tempValue = -96;
@@ -802,7 +803,7 @@ namespace RallaRex.Repository
                             }
                             else if (((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.mixoutXin[groupX, i] == 2)
                             {
-                                if (float.TryParse(values[count], out tempValue))
+                                if (float.TryParse(values[count], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
                                 {
                                     if (tempValue < -96)
                                         tempValue = -96;
@@ -812,7 +813,7 @@ namespace RallaRex.Repository
                                 }
                                 // tempValue is reused for the second channel, so each channel is
                                 // parsed and clamped on its own.
-                                if (float.TryParse(values[count + 1], out tempValue))
+                                if (float.TryParse(values[count + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
                                 {
                                     if (tempValue < -96)
                                         tempValue = -96;
@@ -854,7 +855,7 @@ namespace RallaRex.Repository
                             // inputs present in this mix, in input order.
                             if (((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.mixoutXin[groupX, i] == 1)
                             {
-                                if (float.TryParse(values[count], out tempValue))
+                                if (float.TryParse(values[count], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
                                 {
                                     if (tempValue < -96)
                                         tempValue = -96;
@@ -866,7 +867,7 @@ namespace RallaRex.Repository
                             }
                             else if (((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.mixoutXin[groupX, i] == 2)
                             {
-                                if (float.TryParse(values[count], out tempValue))
+                                if (float.TryParse(values[count], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
                                 {
                                     if (tempValue < -96)
                                         tempValue = -96;
@@ -876,7 +877,7 @@ namespace RallaRex.Repository
                                 }
                                 // For a stereo route, a failed parse on channel 1 leaves the old
                                 // volmin[1] while channel 0 may already be updated.
-                                if (float.TryParse(values[count + 1], out tempValue))
+                                if (float.TryParse(values[count + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
                                 {
                                     if (tempValue < -96)
                                         tempValue = -96;
