@@ -142,7 +142,8 @@ namespace RallaRex.Repository
             if(value.Length <= 20)
             {
                 ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[groupX].mode = value;
-                // The mapper is not refreshed here, unlike the bulk mode setter.
+                // The mapper is refreshed here, as in the bulk mode setter.
+                RepoManagement.UpdateActiveRepositoryMapper();
                 return true;
             }
             // Length limit exceeded; the stored mode is unchanged.
