@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http.Headers;
 using System.Runtime;
@@ -605,9 +606,9 @@ namespace RallaRex.Repository
         public static bool RepoSet_presetX_inX_filterX_gain(int sectionX, int groupX, int groupY, int paramX, string value)
         {
             float result;
-            // float.TryParse uses the current culture, so the decimal separator accepted depends
-            // on the machine locale.
-            if (float.TryParse(value, out result) == true)
+            // float.TryParse uses the invariant culture, so a dot is the decimal separator
+            // whatever the machine locale.
+            if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out result) == true)
             {
                 ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].input_in[groupX].filter[paramX].gain[0] = result;
                 ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].input_in[groupX].filter[paramX].gain[1] = result;
@@ -619,7 +620,7 @@ namespace RallaRex.Repository
         public static bool RepoSet_presetX_inX_filterX_q(int sectionX, int groupX, int groupY, int paramX, string value)
         {
             float result;
-            if (float.TryParse(value, out result) == true)
+            if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out result) == true)
             {
                 ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].input_in[groupX].filter[paramX].q[0] = result;
                 ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].input_in[groupX].filter[paramX].q[1] = result;
@@ -727,7 +728,7 @@ namespace RallaRex.Repository
                         {
                             if (((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].mapper.mixoutXin[groupX, i] == 1)
                             {
-                                if (float.TryParse(values[j], out result) == true)
+                                if (float.TryParse(values[j], NumberStyles.Float, CultureInfo.InvariantCulture, out result) == true)
                                 {
                                     if (result < -96f) result = -96f;
                                     if (result > 12f) result = 12f;
@@ -737,14 +738,14 @@ namespace RallaRex.Repository
                             }
                             else if (((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].mapper.mixoutXin[groupX, i] == 2)
                             {
-                                if (float.TryParse(values[j], out result) == true)
+                                if (float.TryParse(values[j], NumberStyles.Float, CultureInfo.InvariantCulture, out result) == true)
                                 {
                                     if (result < -96f) result = -96f;
                                     if (result > 12f) result = 12f;
                                     ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].mixer_mix[groupX, i].vol[0] = result;
                                 }
 
-                                if (float.TryParse(values[j + 1], out result) == true)
+                                if (float.TryParse(values[j + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out result) == true)
                                 {
                                     if (result < -96f) result = -96f;
                                     if (result > 12f) result = 12f;
