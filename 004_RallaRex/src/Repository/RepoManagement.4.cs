@@ -372,9 +372,13 @@ namespace RallaRex.Repository
             cmdHandler.param = "filter1";
             cmdHandler.sub = "slope";
             cmdHandler.valueHandler = RepoSet_presetX_out_filterX_slope;
-            if (!((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessGet(cmdHandler))
+            for (int i = 1; i < ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_config.numfilterout + 1; i++)
             {
-                failedCommandList.Add(Helper_ConstructCommandFromCommandHandler(ref cmdHandler));
+                cmdHandler.param = "filter" + i.ToString();
+                if (!((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessGet(cmdHandler))
+                {
+                    failedCommandList.Add(Helper_ConstructCommandFromCommandHandler(ref cmdHandler));
+                }
             }
 
             //preset x out compressor enable
