@@ -27,7 +27,7 @@ namespace RallaRex.Repository {
             newCommand.group = "in1";
             newCommand.param = "name";
 
-           for (int i = 1; i < ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_config.numinput; i++) {
+           for (int i = 1; i <= ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_config.numinput; i++) {
                 // The loop counter i is the device's 1-based input number, and the array is
                 // 0-based. For example, i = 3 sends input_in[2].name with group "in3".
                 newCommand.value = ((MainWindow)Application.Current.MainWindow).PresetRepo[presetIndex].input_in[i - 1].name.ToString();
