@@ -384,9 +384,11 @@ namespace RallaRex.Repository
 
                 Boolean result = Helpers.Helper_UDPHandler.UDP_Initialise(IPAddress, ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_network.udpserver.port.ToString());
                 
-                // On this failure path, a server that was enabled above is not switched back off.
+                // On this failure path, a server that was enabled above is switched back off.
                 if (result == false)
                 {
+                    if (enableUDPafterOpen == false)
+                        RepoHandler_Save.RepoSave_device_network_udpserver_enable(false);
                     MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to retrieve audio file list via ethernet (UDP). Please try again!\n" + "If problem persists, please ensure UDP Server is enabled or use USB cable to connect.", ("Failed to initialise UDP connection."), PromptAlertWindowButtonEnum.Continue);
                     return false;
                 }
@@ -404,6 +406,9 @@ namespace RallaRex.Repository
                 // progress indicator has not been started yet.
                 if(Helpers.Helper_UDPHandler.UDP_SendCommand_NoReadReply("fs a:", false).Contains("ERROR"))
                 {
+                    Helpers.Helper_UDPHandler.UDP_Disconnect();
+                    if (enableUDPafterOpen == false)
+                        RepoHandler_Save.RepoSave_device_network_udpserver_enable(false);
                     return false;
                 }
 
@@ -416,6 +421,9 @@ namespace RallaRex.Repository
                 Helpers.Helper_UDPHandler.UDP_Flush();
                 if (Helpers.Helper_UDPHandler.UDP_SendCommand_NoReadReply("fs dir *.wav", false).Contains("ERROR"))
                 {
+                    Helpers.Helper_UDPHandler.UDP_Disconnect();
+                    if (enableUDPafterOpen == false)
+                        RepoHandler_Save.RepoSave_device_network_udpserver_enable(false);
                     return false;
                 }
 
