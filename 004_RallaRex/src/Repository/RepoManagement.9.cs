@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using RallaRex.Helpers;
 
@@ -83,9 +84,8 @@ namespace RallaRex.Repository
                     // Outputs beyond numoutput count 0.
                     if (j < ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_config.numoutput)
                     {
-                        // The "s" test reads the preset's output, while the "c" test reads
-                        // ActiveRepo's output.
-                        if ((((MainWindow)Application.Current.MainWindow).PresetRepo[presetIndex].output_out[j].mode == "s") || ((MainWindow)Application.Current.MainWindow).ActiveRepo.output_out[j].mode == "c")
+                        // Both the "s" test and the "c" test read the preset's output.
+                        if ((((MainWindow)Application.Current.MainWindow).PresetRepo[presetIndex].output_out[j].mode == "s") || ((MainWindow)Application.Current.MainWindow).PresetRepo[presetIndex].output_out[j].mode == "c")
                         {
                             ((MainWindow)Application.Current.MainWindow).PresetRepo[presetIndex].mapper.output_out[j] = 2;
                         }
@@ -190,6 +190,11 @@ namespace RallaRex.Repository
                 return;
             }
 
+            Array.Clear(((MainWindow)Application.Current.MainWindow).PresetRepo[presetIndex].mapper.input_in, 0, ((MainWindow)Application.Current.MainWindow).PresetRepo[presetIndex].mapper.input_in.Length);
+            Array.Clear(((MainWindow)Application.Current.MainWindow).PresetRepo[presetIndex].mapper.output_in, 0, ((MainWindow)Application.Current.MainWindow).PresetRepo[presetIndex].mapper.output_in.Length);
+            Array.Clear(((MainWindow)Application.Current.MainWindow).PresetRepo[presetIndex].mapper.output_out, 0, ((MainWindow)Application.Current.MainWindow).PresetRepo[presetIndex].mapper.output_out.Length);
+            Array.Clear(((MainWindow)Application.Current.MainWindow).PresetRepo[presetIndex].mapper.mixoutXin, 0, ((MainWindow)Application.Current.MainWindow).PresetRepo[presetIndex].mapper.mixoutXin.Length);
+
             // input 2 & 3, 0 -> none 1 -> normal 2 -> stereo
             for (i = 0; i < (int)((MainWindow)Application.Current.MainWindow).ActiveRepo.device_config.numinput; i++)
             {
@@ -241,8 +246,8 @@ namespace RallaRex.Repository
             // matrix mixes, 0 -> none X -> stereo 1 -> mono 
             for (j = 0; j < (int)((MainWindow)Application.Current.MainWindow).ActiveRepo.device_config.numoutput; j++)
             {
-                // Only cells inside numoutput by numinput are written here. Cells outside keep
-                // whatever value they already held, and the summing loops below still add them in.
+                // Only cells inside numoutput by numinput are written here. Cells outside were
+                // cleared to 0 above, so the summing loops below add nothing for them.
                 for (i = 0; i < (int)((MainWindow)Application.Current.MainWindow).ActiveRepo.device_config.numinput; i++)
                 {
                     if (i == 0)
@@ -281,7 +286,7 @@ namespace RallaRex.Repository
 
 
             // These loops run over the full array lengths, not numinput or numoutput. Slots left
-            // unset by the loops above still count toward the totals.
+            // unset by the loops above were cleared to 0 and add nothing to the totals.
             for (i = 0; i < ((MainWindow)Application.Current.MainWindow).PresetRepo[presetIndex].mapper.input_in.Length; i++)
             {
                 ((MainWindow)Application.Current.MainWindow).PresetRepo[presetIndex].mapper.input_in_count += ((MainWindow)Application.Current.MainWindow).PresetRepo[presetIndex].mapper.input_in[i];
