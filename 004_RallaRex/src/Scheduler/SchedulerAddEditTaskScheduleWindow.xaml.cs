@@ -1071,9 +1071,10 @@ namespace RallaRex.Scheduler
                         else
                         {
                             DateTime nextMonth = newAppointment.StartTime.AddMonths(1);
-                            // The DateTime constructor throws ArgumentOutOfRangeException if the
-                            // chosen day does not exist in the next month. For example, day 31
-                            // from a January start lands in February.
+                            // If the chosen day does not exist in the next month, the start moves on
+                            // to the first later month that has it. For example, day 31 from a
+                            // January start skips February and lands in March.
+                            while (DateTime.DaysInMonth(nextMonth.Year, nextMonth.Month) < (int)upDown_schedulerRepeat_Monthly_ByDay_Day.Value) nextMonth = nextMonth.AddMonths(1);
                             newAppointment.StartTime = new DateTime(nextMonth.Year, nextMonth.Month, (int)upDown_schedulerRepeat_Monthly_ByDay_Day.Value) + newAppointment.StartTime.TimeOfDay;
                         }
 
@@ -1175,10 +1176,10 @@ namespace RallaRex.Scheduler
                         newAppointment.Recurrence.RangeLimitType = eRecurrenceRangeLimitType.NoEndDate;
                     }
 
-                    // For by-day-number mode this overwrites the interval set at 1145 with the
-                    // value from the "The ..." row's up/down. The value saved is always the one
-                    // from upDown_SchedulerRepeat_MonthlyInterval.
-                    newAppointment.Recurrence.Monthly.RepeatInterval = (int)upDown_SchedulerRepeat_MonthlyInterval.Value;
+                    // For by-day-number mode the interval set above from the by-day row is kept.
+                    // Otherwise the value saved is the one from upDown_SchedulerRepeat_MonthlyInterval.
+                    if (radioButton_dateTimeInput_Day.IsChecked != true)
+                        newAppointment.Recurrence.Monthly.RepeatInterval = (int)upDown_SchedulerRepeat_MonthlyInterval.Value;
                 }
             }
             else // No recurrence
