@@ -214,11 +214,10 @@ namespace RallaRex.Scheduler
                             lineList = lineLists[iCount].Trim();
 
                             // The prefix tests use the untrimmed line, so a line with leading
-                            // whitespace is not shifted. DTEND;VALUE=DATE lines also match "DTEND"
-                            // here and are handled by this branch rather than by the all-day
-                            // branch below.
+                            // whitespace is not shifted. DTEND;VALUE=DATE lines are excluded
+                            // here and are handled by the all-day branch below.
                             if (lineLists[iCount].StartsWith("DTSTAMP")
-                                || lineLists[iCount].StartsWith("DTEND")
+                                || (lineLists[iCount].StartsWith("DTEND") && !lineLists[iCount].StartsWith("DTEND;VALUE=DATE:"))
                                 || lineLists[iCount].StartsWith("EXDATE"))
                             {
                                 // Everything up to and including the first colon is kept, so
@@ -338,7 +337,7 @@ namespace RallaRex.Scheduler
         /// <summary>
         /// Adds hours to an ICS UTC timestamp of the form yyyyMMdd't'HHmmss'z'. The pattern is
         /// case-sensitive and matches only lowercase t and z. When several timestamps are present,
-        /// the result comes from the last successful parse. When none matches, the default DateTime
+        /// each shifted timestamp is returned, separated by commas. When none matches, the default DateTime
         /// is formatted and the output is "00010101t000000z".
         /// </summary>
         public static String Helper_AddHoursToTheICSDateTime(string dateTime, Double hoursToAdd)
@@ -348,6 +347,7 @@ namespace RallaRex.Scheduler
 
             DateTime date;
             date = default(DateTime);
+            List<string> shiftedDates = new List<string>();
             // Outputs the found date
             foreach (var match in matches)
             {
@@ -357,7 +357,13 @@ namespace RallaRex.Scheduler
                 if (DateTime.TryParseExact(match.ToString(), "yyyyMMdd\\tHHmmss\\z",  System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out date))
                 {
                     date = date.AddHours(hoursToAdd);
+                    shiftedDates.Add(date.ToString("yyyyMMdd\\tHHmmss\\z"));
                 }
+            }
+
+            if (shiftedDates.Count > 1)
+            {
+                return String.Join(",", shiftedDates);
             }
 
             return date.ToString("yyyyMMdd\\tHHmmss\\z");
