@@ -841,6 +841,8 @@ namespace RallaRex.Scheduler
                 // Runs the same checks and reload as a user click, including the Messages file
                 // check.
                 ListView_TaskList_SelectionChanged(listView_TaskList, new System.Windows.RoutedEventArgs());
+                if (listView_TaskList.SelectedIndex != nrow)
+                    break;
                 ((MainWindow)System.Windows.Application.Current.MainWindow).SchedulerRepo.Task[nrow].Task_ActionType_AdjustVolume = TaskList_TaskDetails_ReadView_AdjustVolume();
                 ((MainWindow)System.Windows.Application.Current.MainWindow).SchedulerRepo.Task[nrow].Task_ActionType_MuteUnmute = TaskList_TaskDetails_ReadView_MuteUnmute();
                 ((MainWindow)System.Windows.Application.Current.MainWindow).SchedulerRepo.Task[nrow].Task_ActionType_Tones = TaskList_TaskDetails_ReadView_Tones();
