@@ -235,9 +235,10 @@ namespace RallaRex.Scheduler
 			}
 
 			toggle_MuteUnmute_Out.IsChecked = ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_MuteUnmute.OutMute;
-			// Unlike the mix toggles below, the output mute toggle is not enabled or disabled from
-			// its override flag in this method.
+			// Like the mix toggles below, the output mute toggle is enabled or disabled from its
+			// override flag in this method.
 			checkBox_MuteUnmute_Override_Out.IsChecked = ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_MuteUnmute.OutMuteOvrd;
+			toggle_MuteUnmute_Out.IsEnabled = checkBox_MuteUnmute_Override_Out.IsChecked.Value ? true : false;
 
 			toggle_MuteUnmute_MixOutXIn1.IsChecked = ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_MuteUnmute.MixIn1Mute;
 			toggle_MuteUnmute_MixOutXIn2.IsChecked = ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_MuteUnmute.MixIn2Mute;
