@@ -261,6 +261,7 @@ namespace RallaRex.Scheduler
                     tabControl_ManagementTab.SelectionChanged -= TabControl_ManagementTab_SelectionChanged;
                     tabControl_ManagementTab.SelectedIndex = 0;
                     tabControl_ManagementTab.SelectionChanged += TabControl_ManagementTab_SelectionChanged;
+                    e.Handled = true;
                     return;
                 }
 
