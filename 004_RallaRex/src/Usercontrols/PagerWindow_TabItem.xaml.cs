@@ -445,10 +445,12 @@ namespace RallaRex.Usercontrols
                     VersionNumbers zonemixVersion = new VersionNumbers();
                     string errMessage = String.Empty;
 
-                    // On a read error the alert is shown but the method goes on, using the default
-                    // VersionNumbers values.
+                    // On a read error the alert is shown and the firmware check is skipped.
                     if ((errMessage = Helpers.Helper_VersionHandler.VersionController_GetVersionNumbersFromExistingZonemix(ref zonemixVersion)) != String.Empty)
+                    {
                         MainWindowHelper.Helper_Popup_ShowAlertMessage(errMessage, "Error", PromptAlertWindowButtonEnum.Cancel);
+                        return;
+                    }
 
                     string accessoryFWVersion = String.Empty, zonemixFWVersion = String.Empty;
 
@@ -463,6 +465,8 @@ namespace RallaRex.Usercontrols
                     {
                         ((MainWindow)Application.Current.MainWindow).StopLocalUpdater();
                         ((MainWindow)Application.Current.MainWindow).StopUpdater();
+                        try
+                        {
                         MainWindowHelper.Helper_Popup_ShowAlertMessage("This accessory's firmware version is not compatible and will be updated.", "Attention", PromptAlertWindowButtonEnum.Continue);
                         // This blocks the UI thread for the length of the update. The config is
                         // read back afterwards so the tab shows what the updated device now holds.
@@ -477,8 +481,12 @@ namespace RallaRex.Usercontrols
                         if (res.Contains("ERROR"))
                             throw new Exception("Failed to save zip configurations.\nError was: " + res.Replace("ERROR: ", ""));
 
+                        }
+                        finally
+                        {
                         ((MainWindow)Application.Current.MainWindow).StartLocalUpdater();
                         ((MainWindow)Application.Current.MainWindow).StartUpdater();
+                        }
                         // After an update the stored app version is not compared; that comparison
                         // only runs when the firmware already matched.
                         return; // skip updating the version in case there's an error
