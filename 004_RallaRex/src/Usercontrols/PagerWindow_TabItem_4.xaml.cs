@@ -499,6 +499,7 @@ namespace RallaRex.Usercontrols
             {
                 case "zz":
                     Console.WriteLine("Function: Disabled");
+                    this.controlStringCode[buttonIndex] = "zzzzzz";
 
                     //So by default, when a button is set to disabled, disable Zone Active
                     Helper_ButtonX_buttonEnableY_hide(buttonIndex, true);
