@@ -71,23 +71,21 @@ namespace RallaRex.Usercontrols
                         // Decode contents to the object containers
                         if (!(allfiles[i].Contains("btnenc.json")))
                         {
-                            // These tests run on the full path, not just the file name, and the
-                            // "btn" test must stay before "enc". Any folder in the path whose name
-                            // contains btn, led, enc or version would also steer a file into these
-                            // branches.
-                            if (allfiles[i].Contains("btn"))
+                            // These tests run on the file name only, not the full path, and the
+                            // "btn" test must stay before "enc".
+                            if (Path.GetFileName(allfiles[i]).Contains("btn"))
                             {
                                 btn = Helper_AccessoryFunctionHelpers.Helper_Button_ConvertJSONStringToObject(fileInfo);
                             }
-                            else if (allfiles[i].Contains("led"))
+                            else if (Path.GetFileName(allfiles[i]).Contains("led"))
                             {
                                 led = Helper_AccessoryFunctionHelpers.Helper_Led_ConvertJSONStringToObject(fileInfo);
                             }
-                            else if (allfiles[i].Contains("enc"))
+                            else if (Path.GetFileName(allfiles[i]).Contains("enc"))
                             {
                                 enc = Helper_AccessoryFunctionHelpers.Helper_Encoder_ConvertJSONStringToObject(fileInfo);
                             }
-                            else if (allfiles[i].Contains("version"))
+                            else if (Path.GetFileName(allfiles[i]).Contains("version"))
                             {
                                 vrs = Helper_AccessoryFunctionHelpers.Helper_Version_ConvertJSONStringToObject(fileInfo);
                             }
@@ -161,19 +159,19 @@ namespace RallaRex.Usercontrols
                         // Decode contents to the object containers
                         if (!(allfiles[i].Contains("btnenc.json")))
                         {
-                            if (allfiles[i].Contains("btn"))
+                            if (Path.GetFileName(allfiles[i]).Contains("btn"))
                             {
                                 btn = Helper_AccessoryFunctionHelpers.Helper_Button_ConvertJSONStringToObject(fileInfo);
                             }
-                            else if (allfiles[i].Contains("led"))
+                            else if (Path.GetFileName(allfiles[i]).Contains("led"))
                             {
                                 led = Helper_AccessoryFunctionHelpers.Helper_Led_ConvertJSONStringToObject(fileInfo);
                             }
-                            else if (allfiles[i].Contains("enc"))
+                            else if (Path.GetFileName(allfiles[i]).Contains("enc"))
                             {
                                 enc = Helper_AccessoryFunctionHelpers.Helper_Encoder_ConvertJSONStringToObject(fileInfo);
                             }
-                            else if (allfiles[i].Contains("version"))
+                            else if (Path.GetFileName(allfiles[i]).Contains("version"))
                             {
                                 vrs = Helper_AccessoryFunctionHelpers.Helper_Version_ConvertJSONStringToObject(fileInfo);
                             }
@@ -260,19 +258,19 @@ namespace RallaRex.Usercontrols
                         // Decode contents to the object containers
                         if (!(allfiles[i].Contains("btnenc.json")))
                         {
-                            if (allfiles[i].Contains("btn"))
+                            if (Path.GetFileName(allfiles[i]).Contains("btn"))
                             {
                                 btn = Helper_AccessoryFunctionHelpers.Helper_Button_ConvertJSONStringToObject(fileInfo);
                             }
-                            else if (allfiles[i].Contains("led"))
+                            else if (Path.GetFileName(allfiles[i]).Contains("led"))
                             {
                                 led = Helper_AccessoryFunctionHelpers.Helper_Led_ConvertJSONStringToObject(fileInfo);
                             }
-                            else if (allfiles[i].Contains("enc"))
+                            else if (Path.GetFileName(allfiles[i]).Contains("enc"))
                             {
                                 enc = Helper_AccessoryFunctionHelpers.Helper_Encoder_ConvertJSONStringToObject(fileInfo);
                             }
-                            else if (allfiles[i].Contains("version"))
+                            else if (Path.GetFileName(allfiles[i]).Contains("version"))
                             {
                                 vrs = Helper_AccessoryFunctionHelpers.Helper_Version_ConvertJSONStringToObject(fileInfo);
                             }
@@ -311,7 +309,7 @@ namespace RallaRex.Usercontrols
                         Config_Version vrs = new Config_Version();
 
                         // Decode contents to the object containers
-                        if (allfiles[i].Contains("version"))
+                        if (Path.GetFileName(allfiles[i]).Contains("version"))
                         {
                             vrs = Helper_AccessoryFunctionHelpers.Helper_Version_ConvertJSONStringToObject(fileInfo);
                         }
@@ -358,15 +356,15 @@ namespace RallaRex.Usercontrols
                         Config_Version vrs = new Config_Version();
 
                         // Decode contents to the object containers
-                        if (allfiles[i].Contains("btn"))
+                        if (Path.GetFileName(allfiles[i]).Contains("btn"))
                         {
                             btn = Helper_AccessoryFunctionHelpers.Helper_Button_ConvertJSONStringToObject(fileInfo);
                         }
-                        else if (allfiles[i].Contains("led"))
+                        else if (Path.GetFileName(allfiles[i]).Contains("led"))
                         {
                             led = Helper_AccessoryFunctionHelpers.Helper_Led_ConvertJSONStringToObject(fileInfo);
                         }
-                        else if (allfiles[i].Contains("version"))
+                        else if (Path.GetFileName(allfiles[i]).Contains("version"))
                         {
                             vrs = Helper_AccessoryFunctionHelpers.Helper_Version_ConvertJSONStringToObject(fileInfo);
                         }
@@ -422,15 +420,15 @@ namespace RallaRex.Usercontrols
                         Config_Version vrs = new Config_Version();
 
                         // Decode contents to the object containers
-                        if (allfiles[i].Contains("btn"))
+                        if (Path.GetFileName(allfiles[i]).Contains("btn"))
                         {
                             btn = Helper_AccessoryFunctionHelpers.Helper_Button_ConvertJSONStringToObject(fileInfo);
                         }
-                        else if (allfiles[i].Contains("led"))
+                        else if (Path.GetFileName(allfiles[i]).Contains("led"))
                         {
                             led = Helper_AccessoryFunctionHelpers.Helper_Led_ConvertJSONStringToObject(fileInfo);
                         }
-                        else if (allfiles[i].Contains("version"))
+                        else if (Path.GetFileName(allfiles[i]).Contains("version"))
                         {
                             vrs = Helper_AccessoryFunctionHelpers.Helper_Version_ConvertJSONStringToObject(fileInfo);
                         }
@@ -486,15 +484,15 @@ namespace RallaRex.Usercontrols
                         Config_Version vrs = new Config_Version();
 
                         // Decode contents to the object containers
-                        if (allfiles[i].Contains("btn"))
+                        if (Path.GetFileName(allfiles[i]).Contains("btn"))
                         {
                             btn = Helper_AccessoryFunctionHelpers.Helper_Button_ConvertJSONStringToObject(fileInfo);
                         }
-                        else if (allfiles[i].Contains("led"))
+                        else if (Path.GetFileName(allfiles[i]).Contains("led"))
                         {
                             led = Helper_AccessoryFunctionHelpers.Helper_Led_ConvertJSONStringToObject(fileInfo);
                         }
-                        else if (allfiles[i].Contains("version"))
+                        else if (Path.GetFileName(allfiles[i]).Contains("version"))
                         {
                             vrs = Helper_AccessoryFunctionHelpers.Helper_Version_ConvertJSONStringToObject(fileInfo);
                         }
@@ -550,15 +548,15 @@ namespace RallaRex.Usercontrols
                         Config_Version vrs = new Config_Version();
 
                         // Decode contents to the object containers
-                        if (allfiles[i].Contains("btn"))
+                        if (Path.GetFileName(allfiles[i]).Contains("btn"))
                         {
                             btn = Helper_AccessoryFunctionHelpers.Helper_Button_ConvertJSONStringToObject(fileInfo);
                         }
-                        else if (allfiles[i].Contains("led"))
+                        else if (Path.GetFileName(allfiles[i]).Contains("led"))
                         {
                             led = Helper_AccessoryFunctionHelpers.Helper_Led_ConvertJSONStringToObject(fileInfo);
                         }
-                        else if (allfiles[i].Contains("version"))
+                        else if (Path.GetFileName(allfiles[i]).Contains("version"))
                         {
                             vrs = Helper_AccessoryFunctionHelpers.Helper_Version_ConvertJSONStringToObject(fileInfo);
                         }
@@ -619,19 +617,19 @@ namespace RallaRex.Usercontrols
                         // Decode contents to the object containers
                         if (!(allfiles[i].Contains("btnenc.json")))
                         {
-                            if (allfiles[i].Contains("btn"))
+                            if (Path.GetFileName(allfiles[i]).Contains("btn"))
                             {
                                 btn = Helper_AccessoryFunctionHelpers.Helper_Button_ConvertJSONStringToObject(fileInfo);
                             }
-                            else if (allfiles[i].Contains("led"))
+                            else if (Path.GetFileName(allfiles[i]).Contains("led"))
                             {
                                 led = Helper_AccessoryFunctionHelpers.Helper_Led_ConvertJSONStringToObject(fileInfo);
                             }
-                            else if (allfiles[i].Contains("enc"))
+                            else if (Path.GetFileName(allfiles[i]).Contains("enc"))
                             {
                                 enc = Helper_AccessoryFunctionHelpers.Helper_Encoder_ConvertJSONStringToObject(fileInfo);
                             }
-                            else if (allfiles[i].Contains("version"))
+                            else if (Path.GetFileName(allfiles[i]).Contains("version"))
                             {
                                 vrs = Helper_AccessoryFunctionHelpers.Helper_Version_ConvertJSONStringToObject(fileInfo);
                             }
@@ -700,19 +698,19 @@ namespace RallaRex.Usercontrols
                         // Decode contents to the object containers
                         if (!(allfiles[i].Contains("btnenc.json")))
                         {
-                            if (allfiles[i].Contains("btn"))
+                            if (Path.GetFileName(allfiles[i]).Contains("btn"))
                             {
                                 btn = Helper_AccessoryFunctionHelpers.Helper_Button_ConvertJSONStringToObject(fileInfo);
                             }
-                            else if (allfiles[i].Contains("led"))
+                            else if (Path.GetFileName(allfiles[i]).Contains("led"))
                             {
                                 led = Helper_AccessoryFunctionHelpers.Helper_Led_ConvertJSONStringToObject(fileInfo);
                             }
-                            else if (allfiles[i].Contains("enc"))
+                            else if (Path.GetFileName(allfiles[i]).Contains("enc"))
                             {
                                 enc = Helper_AccessoryFunctionHelpers.Helper_Encoder_ConvertJSONStringToObject(fileInfo);
                             }
-                            else if (allfiles[i].Contains("version"))
+                            else if (Path.GetFileName(allfiles[i]).Contains("version"))
                             {
                                 vrs = Helper_AccessoryFunctionHelpers.Helper_Version_ConvertJSONStringToObject(fileInfo);
                             }
@@ -751,7 +749,7 @@ namespace RallaRex.Usercontrols
                         Config_Version vrs = new Config_Version();
 
                         // Decode contents to the object containers
-                        if (allfiles[i].Contains("version"))
+                        if (Path.GetFileName(allfiles[i]).Contains("version"))
                         {
                             vrs = Helper_AccessoryFunctionHelpers.Helper_Version_ConvertJSONStringToObject(fileInfo);
                         }
