@@ -62,12 +62,11 @@ namespace RallaRex.Usercontrols
 				// A parse failure returns false before the menu is touched.
 				if (!Int32.TryParse(config_Button.Btn.Command[0].ToString().Substring(index, 1), out ZoneNumber)) { return false; }
 				if (!Int32.TryParse(config_Button.Btn.Command[0].ToString().Substring(index2, 2).Trim(), out InputNumber)) { return false; }
-				// Inputs above 9 map to the local input. Here the zone in the menu text comes from
-				// the input number minus 10, so input 12 selects zone 2; the parsed zone digit is
-				// not used.
+				// Inputs above 9 map to the local input. The zone in the menu text comes from the
+				// parsed zone digit.
 				if (InputNumber > 9)
 				{
-					Helper_FindAndExecuteMenuItem(ref ref_menu, "enable/disable zone " + (InputNumber - 10).ToString() + " local input");
+					Helper_FindAndExecuteMenuItem(ref ref_menu, "enable/disable zone " + ZoneNumber.ToString() + " local input");
 				}
 				else
 				{
@@ -83,7 +82,7 @@ namespace RallaRex.Usercontrols
 				int InputNumber = -1;
 				if (!Int32.TryParse(config_Button.Btn.Command[0].ToString().Substring(index, 1), out ZoneNumber)) { return false; }
 				if (!Int32.TryParse(config_Button.Btn.Command[0].ToString().Substring(index2, 2).Trim(), out InputNumber)) { return false; }
-				// Unlike the mute toggle, this uses the parsed zone digit for the local input.
+				// Like the mute toggle, this uses the parsed zone digit for the local input.
 				if (InputNumber > 9)
 				{
 					Helper_FindAndExecuteMenuItem(ref ref_menu, "volume up zone " + ZoneNumber.ToString() + " local input");
