@@ -557,11 +557,18 @@ namespace RallaRex.Usercontrols
                         case 1:
                         case 2:
                         case 3:
+                            result_LedXConfig.Led.StatusUsed = false;
+
+                            result_LedXConfig.Led.StatusProcess = "";
+                            result_LedXConfig.Led.StatusRequest = "";
+
+                            break;
+
                         case 4:
-                            // On this panel, indexes 0 to 4 all come from the rotary knob and all
-                            // report its btn_command status. Index 5 reports its level_command
-                            // status. This panel therefore has no per-button LEDs. The non-EU
-                            // volume panel keeps indexes 0 to 3 off instead.
+                            // On this panel, index 4 comes from the rotary knob and reports its
+                            // btn_command status. Index 5 reports its level_command status. This
+                            // panel has no per-button LEDs, so indexes 0 to 3 are kept off, as on
+                            // the non-EU volume panel.
                             if (textBox_remote_VolRotary_rotary_WPVOL_EU.Text.ToLower().Contains("disabled") || textBox_remote_VolRotary_rotary_WPVOL_EU.Text.ToLower().Contains("null")) { }
                             else
                             {
@@ -578,8 +585,8 @@ namespace RallaRex.Usercontrols
                             {
                                 result_LedXConfig.Led.StatusUsed = true;
 
-                                // The level status of the EU volume knob goes only on index 5. All
-                                // lower indexes carry the knob's button status.
+                                // The level status of the EU volume knob goes only on index 5.
+                                // Index 4 carries the knob's button status.
                                 result_LedXConfig.Led.StatusProcess = ((MenuItemData)comboBox_remote_VolRotary_rotary_WPVOL_EU.Tag).Command.level_command_statusProcess;
                                 result_LedXConfig.Led.StatusRequest = ((MenuItemData)comboBox_remote_VolRotary_rotary_WPVOL_EU.Tag).Command.level_command_statusRequest;
                             }
