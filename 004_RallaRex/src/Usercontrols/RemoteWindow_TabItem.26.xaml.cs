@@ -440,9 +440,9 @@ namespace RallaRex.Usercontrols
                 //--------------------
                 // Convert the char, to int and set tempInput to it
                 //--------------------
-                if (Int32.TryParse(textBox.Text[i].ToString(), out tempOutput) == false)
+                if (Int32.TryParse(input[i].ToString(), out tempOutput) == false)
                 {
-                    input = input.Remove(i, 1);
+                    input = input.Remove(i--, 1);
                 }
             }
             // Writing Text back raises this handler again on the filtered string.
@@ -456,7 +456,7 @@ namespace RallaRex.Usercontrols
             Xceed.Wpf.Toolkit.DoubleUpDown DoubleUpDown = sender as Xceed.Wpf.Toolkit.DoubleUpDown;
             // The cast drops the fractional part, e.g. 12.7 becomes 12. Setting Value raises this
             // handler once more, and the integer value then stays as it is.
-            this.UpDown_TimeoutPeriod.Value = (int)DoubleUpDown.Value;
+            this.UpDown_TimeoutPeriod.Value = (int?)DoubleUpDown.Value;
         }
 
         private void Serial_textbox_validation(object sender, TextCompositionEventArgs e)
@@ -489,10 +489,10 @@ namespace RallaRex.Usercontrols
         private void RadioButton_connectionMode_Checked(object sender, RoutedEventArgs e)
         {
             save_warning.Visibility = Visibility.Visible;
-            // Both buttons are cleared first, and then only the one whose Tag matches is set. A
-            // Tag other than "AlwaysForget" or "RememberDevices" leaves neither button checked.
-            radioButton_mode_alwaysforget.IsChecked = false;
-            radioButton_mode_rememberdevices.IsChecked = false;
+            // Every button other than the sender is cleared first, and then only the one whose Tag
+            // matches is set. A Tag other than "AlwaysForget" or "RememberDevices" sets neither button.
+            if (sender != radioButton_mode_alwaysforget) radioButton_mode_alwaysforget.IsChecked = false;
+            if (sender != radioButton_mode_rememberdevices) radioButton_mode_rememberdevices.IsChecked = false;
 
             String senderTag = (sender as RadioButton).Tag.ToString();
             switch (senderTag)
@@ -510,8 +510,8 @@ namespace RallaRex.Usercontrols
         {
             save_warning.Visibility = Visibility.Visible;
             // Same clear-then-set step for the WPBT_EU pair, keyed on the same Tag strings.
-            radioButton_mode_alwaysforget_WPBT_EU.IsChecked = false;
-            radioButton_mode_rememberdevices_WPBT_EU.IsChecked = false;
+            if (sender != radioButton_mode_alwaysforget_WPBT_EU) radioButton_mode_alwaysforget_WPBT_EU.IsChecked = false;
+            if (sender != radioButton_mode_rememberdevices_WPBT_EU) radioButton_mode_rememberdevices_WPBT_EU.IsChecked = false;
 
             String senderTag = (sender as RadioButton).Tag.ToString();
             switch (senderTag)
@@ -565,9 +565,9 @@ namespace RallaRex.Usercontrols
                 //--------------------
                 // Convert the char, to int and set tempInput to it
                 //--------------------
-                if (Int32.TryParse(textBox.Text[i].ToString(), out tempOutput) == false)
+                if (Int32.TryParse(input[i].ToString(), out tempOutput) == false)
                 {
-                    input = input.Remove(i, 1);
+                    input = input.Remove(i--, 1);
                 }
             }
             textBox.Text = input.ToString();
@@ -629,7 +629,7 @@ namespace RallaRex.Usercontrols
             Xceed.Wpf.Toolkit.DoubleUpDown DoubleUpDown = sender as Xceed.Wpf.Toolkit.DoubleUpDown;
             // The cast drops the fraction here as well, and the resulting self-assignment raises
             // this handler one more time.
-            this.UpDown_TimeoutPeriod_WPBT_EU.Value = (int)DoubleUpDown.Value;
+            this.UpDown_TimeoutPeriod_WPBT_EU.Value = (int?)DoubleUpDown.Value;
         }
 
     }
