@@ -463,6 +463,8 @@ namespace RallaRex.Usercontrols
                         string errorMessageExtended = Helper_AccessoryFunctionHelpers.Helper_ExportAndUploadAccessoryConfigurationToZipFile(true);
                         if (errorMessageExtended.Contains("ERROR"))
                         {
+                            ((MainWindow)(Application.Current.MainWindow)).StartLocalUpdater();
+                            ((MainWindow)(Application.Current.MainWindow)).StartUpdater();
                             throw new Exception("Failed to save zip configurations.\nError was: " + errorMessageExtended.Replace("ERROR: ", ""));
                         }
 
