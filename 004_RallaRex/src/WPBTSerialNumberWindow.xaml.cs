@@ -111,10 +111,9 @@ namespace RallaRex
 
         private void serial_textbox_check(object sender, KeyEventArgs e)
         {
-            // Runs after each key release. With 7 or fewer characters the button is disabled, so
-            // enabling it needs more than 7.
-            if (serial_textbox.Text.Length <= 7)
-                this.button_Positive.IsEnabled = false;
+            // Runs after each key release. With fewer than 7 characters the button is disabled;
+            // from 7 on it is enabled.
+            this.button_Positive.IsEnabled = serial_textbox.Text.Length >= 7;
         }
     }
 }
