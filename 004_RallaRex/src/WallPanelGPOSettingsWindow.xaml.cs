@@ -442,13 +442,13 @@ namespace RallaRex
             // subtracted. Any other value is logged and nothing is saved.
             switch (nameIndex)
             {
-                case 0:
+                case 8:
                     textBlock_gpo1.Text = name;
                     break;
-                case 1:
+                case 9:
                     textBlock_gpo2.Text = name;
                     break;
-                case 2:
+                case 10:
                     textBlock_gpo3.Text = name;
                     break;
                 default:
