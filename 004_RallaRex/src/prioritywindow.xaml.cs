@@ -1243,14 +1243,20 @@ namespace RallaRex
             // This returns true if any compared UI value differs from TempSavedPriorityRepo, the
             // last saved snapshot. As a side effect it shows or hides priority_changed_warning.
             bool compareResult = false;
+            compareResult |= ((((MainWindow)Application.Current.MainWindow).TempSavedPriorityRepo.device_priority.evacuate.properties.level != (float)upDown_evac_level.Value) ? true : false);
+            compareResult |= ((((MainWindow)Application.Current.MainWindow).TempSavedPriorityRepo.device_priority.evacuate.properties.attack != (int)upDown_evac_attack.Value) ? true : false);
             compareResult |= ((((MainWindow)Application.Current.MainWindow).TempSavedPriorityRepo.device_priority.evacuate.properties.release != (int)upDown_evac_release.Value) ? true : false);
             compareResult |= ((((MainWindow)Application.Current.MainWindow).TempSavedPriorityRepo.device_priority.evacuate.enable_paging != Convert.ToInt16(toggle_evac_paging.IsChecked)) ? true : false);
             compareResult |= ((((MainWindow)Application.Current.MainWindow).TempSavedPriorityRepo.device_priority.evacuate.enable_wallpanels != Convert.ToInt16(toggle_evac_controlPanel.IsChecked)) ? true : false);
 
+            compareResult |= ((((MainWindow)Application.Current.MainWindow).TempSavedPriorityRepo.device_priority.alert.properties.level != (float)upDown_alert_level.Value) ? true : false);
+            compareResult |= ((((MainWindow)Application.Current.MainWindow).TempSavedPriorityRepo.device_priority.alert.properties.attack != (int)upDown_alert_attack.Value) ? true : false);
             compareResult |= ((((MainWindow)Application.Current.MainWindow).TempSavedPriorityRepo.device_priority.alert.properties.release != (int)upDown_alert_release.Value) ? true : false);
             compareResult |= ((((MainWindow)Application.Current.MainWindow).TempSavedPriorityRepo.device_priority.alert.enable_paging != Convert.ToInt16(toggle_alert_paging.IsChecked)) ? true : false);
             compareResult |= ((((MainWindow)Application.Current.MainWindow).TempSavedPriorityRepo.device_priority.alert.enable_wallpanels != Convert.ToInt16(toggle_alert_controlPanel.IsChecked)) ? true : false);
 
+            compareResult |= ((((MainWindow)Application.Current.MainWindow).TempSavedPriorityRepo.device_priority.intruder.properties.level != (float)upDown_intruder_level.Value) ? true : false);
+            compareResult |= ((((MainWindow)Application.Current.MainWindow).TempSavedPriorityRepo.device_priority.intruder.properties.attack != (int)upDown_intruder_attack.Value) ? true : false);
             compareResult |= ((((MainWindow)Application.Current.MainWindow).TempSavedPriorityRepo.device_priority.intruder.properties.release != (int)upDown_intruder_release.Value) ? true : false);
             compareResult |= ((((MainWindow)Application.Current.MainWindow).TempSavedPriorityRepo.device_priority.intruder.enable_paging != Convert.ToInt16(toggle_intruder_paging.IsChecked)) ? true : false);
             compareResult |= ((((MainWindow)Application.Current.MainWindow).TempSavedPriorityRepo.device_priority.intruder.enable_wallpanels != Convert.ToInt16(toggle_intruder_controlPanel.IsChecked)) ? true : false);
@@ -1503,7 +1509,8 @@ namespace RallaRex
             // happened.
             _isDown = false;
             _isDragging = false;
-            _realDragSource.ReleaseMouseCapture();
+            if (_realDragSource != null)
+                _realDragSource.ReleaseMouseCapture();
         }
 
         private void sp_PreviewMouseMove(object sender, MouseEventArgs e)
