@@ -63,9 +63,9 @@ namespace RallaRex
 
                     try
                     {
-                        // Each event starts with the flags, the end time found flag and the
-                        // schedule index reset, so nothing carries over from the previous event
-                        // except the stored shift and end time.
+                        // Each event starts with the flags, the end time found flag, the shift and
+                        // the schedule index reset, so nothing carries over from the previous event
+                        // except the stored end time.
                         if (line.Contains("BEGIN:VEVENT"))
                         {
                             parsingevent = true;
@@ -73,6 +73,7 @@ namespace RallaRex
                             parsingdayschedule = false;
                             parsingendtime = false;
                             weHaveEndTimeFound = false;
+                            timeTimespanDifference = new TimeSpan();
                             scheduleindex = -1;
                         }
                         else if (line.Contains("END:VEVENT"))
@@ -165,8 +166,8 @@ namespace RallaRex
                                         {
                                             // Applies the stored shift to each excluded date.
                                             // Example: EXDATE 20:00 with a +2h shift becomes
-                                            // 22:00. If no RRULE in this event set the shift, the
-                                            // value left by an earlier event, or zero, is used.
+                                            // 22:00. If no RRULE in this event set the shift, zero
+                                            // is used.
                                             DateTime dayscheduleoldtouse = extractedExDateToCheck.AddMinutes(timeTimespanDifference.TotalMinutes);
                                             line = "EXDATE:" + dayscheduleoldtouse.ToString("yyyyMMdd\\tHHmmss\\z");
                                         }
