@@ -32,7 +32,7 @@ namespace DevComponents.WPF.Controls
         /// </summary>
         public static DispatcherOperation ScheduleInvoke(this Dispatcher dispatcher, TimeSpan wait, Delegate method, params object[] args)
         {
-            return ScheduleInvoke(dispatcher, wait, DispatcherPriority.Inactive, method, args);
+            return ScheduleInvoke(dispatcher, wait, wait == TimeSpan.Zero ? DispatcherPriority.Normal : DispatcherPriority.Inactive, method, args);
         }
 
         [System.Obsolete("Use ScheduleInvoke ... corrected spelling of override.")]
@@ -58,37 +58,46 @@ namespace DevComponents.WPF.Controls
         /// completes, and the field goes back to null once no operations are pending.
         /// </summary>
         private static Dictionary<DispatcherOperation, System.Tuple<Dispatcher, Delegate, DispatcherTimer>> _Schedualed;
+        private static readonly object _SchedualedLock = new object();
         private static DispatcherOperation ScheduleInvoke(this Dispatcher dispatcher, TimeSpan wait, DispatcherPriority priority, Delegate method, params object[] args)
         {
-            if (_Schedualed == null)
-                _Schedualed = new Dictionary<DispatcherOperation, System.Tuple<Dispatcher, Delegate, DispatcherTimer>>();
-            // Deduplication compares the delegate by equality, so a repeat call with an equal
-            // delegate finds the pending entry. The search is linear over all pending operations.
-            var schedualed = _Schedualed.Values.FirstOrDefault(_ => _.Item1 == dispatcher && _.Item2 == method);
-            if (schedualed != null)
+            lock (_SchedualedLock)
             {
-                ResetWaitTimer(schedualed.Item3, wait);
-                // A duplicate returns null rather than the pending operation, so callers must
-                // allow for a null result.
-                return null;
-            }
+                if (_Schedualed == null)
+                    _Schedualed = new Dictionary<DispatcherOperation, System.Tuple<Dispatcher, Delegate, DispatcherTimer>>();
+                // Deduplication compares the delegate by equality, so a repeat call with an equal
+                // delegate finds the pending entry. The search is linear over all pending operations.
+                var schedualed = _Schedualed.Values.FirstOrDefault(_ => _.Item1 == dispatcher && _.Item2 == method);
+                if (schedualed != null)
+                {
+                    ResetWaitTimer(schedualed.Item3, wait);
+                    // A duplicate returns null rather than the pending operation, so callers must
+                    // allow for a null result.
+                    return null;
+                }
 
-            // If a wait is given, the queued priority is lowered to Inactive by SetupWaitTimer
-            // just after this. It does not run until the timer raises it.
-            var op = dispatcher.BeginInvoke(method, priority, args);
-            // Completion, not the timer tick, removes the entry, so repeat calls are deduplicated
-            // until the delegate has actually run.
-            op.Completed += HandleOperationCompleted;
-            _Schedualed[op] = new System.Tuple<Dispatcher, Delegate, DispatcherTimer>(dispatcher, method, SetupWaitTimer(dispatcher, wait, op));
-            return op;
+                // If a wait is given, the queued priority is lowered to Inactive by SetupWaitTimer
+                // just after this. It does not run until the timer raises it.
+                var op = dispatcher.BeginInvoke(method, priority, args);
+                // Completion, not the timer tick, removes the entry, so repeat calls are deduplicated
+                // until the delegate has actually run.
+                op.Completed += HandleOperationCompleted;
+                _Schedualed[op] = new System.Tuple<Dispatcher, Delegate, DispatcherTimer>(dispatcher, method, SetupWaitTimer(dispatcher, wait, op));
+                return op;
+            }
         }
         private static void HandleOperationCompleted(object sender, System.EventArgs e)
         {
             var op = (DispatcherOperation)sender;
             op.Completed -= HandleOperationCompleted;
-            _Schedualed.Remove(op);
-            if (_Schedualed.Count == 0)
-                _Schedualed = null;
+            lock (_SchedualedLock)
+            {
+                if (_Schedualed == null)
+                    return;
+                _Schedualed.Remove(op);
+                if (_Schedualed.Count == 0)
+                    _Schedualed = null;
+            }
         }
         private static void ResetWaitTimer(DispatcherTimer timer, TimeSpan wait)
         {
