@@ -207,6 +207,8 @@ namespace DevComponents.WPF.Controls
         {
             // Whether a step can be clicked may depend on its progress, so enablement is checked
             // again with the parent's current mode.
+            if (ParentProgressSteps == null)
+                return;
             ParentProgressSteps.EnsureHotTrackMode(this, ParentProgressSteps.HotTrackMode);
         }
 
