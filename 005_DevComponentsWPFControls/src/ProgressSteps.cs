@@ -181,6 +181,13 @@ namespace DevComponents.WPF.Controls
             Int32 i = 1;
             foreach (ProgressStep step in Steps)
             {
+                if (step == null)
+                {
+                    // Keep numbering and progress aligned with item positions for unrealised containers.
+                    i++;
+                    if (progress >= 0) progress = Math.Max(progress - 1, 0);
+                    continue;
+                }
                 step.StepNumber = i++;
                 // i has already been incremented, so this is true only for the last item.
                 step.IsFinalStep = i > Items.Count;
@@ -212,6 +219,7 @@ namespace DevComponents.WPF.Controls
 
             foreach (ProgressStep progressStep in Steps)
             {
+                if (progressStep == null) continue;
                 EnsureHotTrackMode(progressStep, mode);
             }
         }
@@ -269,7 +277,8 @@ namespace DevComponents.WPF.Controls
             Double progress = newProgress;
             foreach (ProgressStep progressStep in Steps)
             {
-                progressStep.Progress = Math.Min(1, progress);
+                if (progressStep != null)
+                    progressStep.Progress = Math.Min(1, progress);
                 progress = Math.Max(0, progress - 1);
             }
 
