@@ -346,7 +346,7 @@ namespace DevComponents.WPF.Controls
     /// </summary>
     public ICommand CommandParameter
     {
-      get { return (ICommand)GetValue(CommandParameterProperty); }
+      get { return GetValue(CommandParameterProperty) as ICommand; }
       set { SetValue(CommandParameterProperty, value); }
     }
 
@@ -540,7 +540,7 @@ namespace DevComponents.WPF.Controls
         return null;
 
       // If we can't execute the command, only respond to hits on the outer rim of an item with children
-      if (Command != null && !Command.CanExecute(CommandParameter))
+      if (Command != null && !Command.CanExecute(GetValue(CommandParameterProperty)))
       {
         if (!HasItems)
           return null;
@@ -660,7 +660,7 @@ namespace DevComponents.WPF.Controls
 
       // Header hover and press states are only shown when the command can run or when there is no
       // command.
-      if (Command == null || Command.CanExecute(CommandParameter))
+      if (Command == null || Command.CanExecute(GetValue(CommandParameterProperty)))
         VisualStateManager.GoToState(this, e.LeftButton == MouseButtonState.Pressed ? "HeaderRegionPressed" : "HeaderRegionHover", true);
     }
 
@@ -674,7 +674,7 @@ namespace DevComponents.WPF.Controls
         return;
       }
 
-      if (Command == null || Command.CanExecute(CommandParameter))
+      if (Command == null || Command.CanExecute(GetValue(CommandParameterProperty)))
         VisualStateManager.GoToState(this, "HeaderRegionPressed", true);
     }
 
@@ -693,7 +693,7 @@ namespace DevComponents.WPF.Controls
         return;
       }
 
-      if (Command == null || Command.CanExecute(CommandParameter))
+      if (Command == null || Command.CanExecute(GetValue(CommandParameterProperty)))
       {
         VisualStateManager.GoToState(this, "HeaderRegionHover", true);
         OnClick();
@@ -811,7 +811,7 @@ namespace DevComponents.WPF.Controls
       {
         stateName = "Disabled";
       }
-      else if (Command != null && !Command.CanExecute(CommandParameter))
+      else if (Command != null && !Command.CanExecute(GetValue(CommandParameterProperty)))
       {
         // Command is disabled
         stateName = "CommandDisabled";
@@ -856,7 +856,7 @@ namespace DevComponents.WPF.Controls
         return;
 
       // With no CommandParameter, the DataContext is passed to the command.
-      var parameter = CommandParameter ?? DataContext;
+      var parameter = GetValue(CommandParameterProperty) ?? DataContext;
 
       var routedCommand = command as RoutedCommand;
       if (routedCommand != null)
