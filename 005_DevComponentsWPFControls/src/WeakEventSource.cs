@@ -165,7 +165,7 @@ namespace DevComponents.WPF.Controls
             il.Emit(OpCodes.Callvirt, typeof(List<TDelegate>).GetMethod("get_Item"));
 
             for (int i = 1; i < paramTypes.Length; i++)
-                il.Emit(paramTypes[i].IsByRef ? OpCodes.Ldarga_S : OpCodes.Ldarg_S, i);
+                il.Emit(OpCodes.Ldarg_S, (byte)i);
 
             il.Emit(OpCodes.Callvirt, typeof(TDelegate).GetMethod("Invoke"));
             if (delegateSignature.ReturnType != typeof(void))
