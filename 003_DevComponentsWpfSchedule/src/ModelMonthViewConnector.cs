@@ -214,17 +214,17 @@ namespace DevComponents.WpfSchedule
                     if (containerGenerator != null)
                     {
                         // Clears any containers made earlier, then generates every container again
-                        // from the start. Only the ones inside the view are prepared and placed.
+                        // from the start. Each is prepared before the range test, which reads the
+                        // times its style sets; only the ones inside the view are placed.
                         containerGenerator.RemoveAll();
                         using (containerGenerator.StartAt(new GeneratorPosition(-1, 0), GeneratorDirection.Forward))
                         {
                             UIElement element;
                             while ((element = (containerGenerator.GenerateNext() as UIElement)) != null)
                             {
+                                containerGenerator.PrepareItemContainer(element);
                                 if (IsElementInView(element, viewStart, viewEnd))
                                 {
-                                    containerGenerator.PrepareItemContainer(element);
-
                                     MonthWeekPart part = null;
                                     if (panelList.TryGetValue(CalendarView.GetStartTime(element).Value.Date, out part))
                                     {
@@ -501,7 +501,8 @@ namespace DevComponents.WpfSchedule
             if (e.Source is Owner && e.PropertyChangedArgs.PropertyName == Owner.DisplayNamePropertyName)
             {
                 Owner owner = (Owner)e.Source;
-                _MonthView.OwnerName = String.IsNullOrEmpty(owner.DisplayName) ? owner.Key : owner.DisplayName;
+                if (owner.Key == _MonthView.DisplayedOwnerKey)
+                    _MonthView.OwnerName = String.IsNullOrEmpty(owner.DisplayName) ? owner.Key : owner.DisplayName;
             }
             else if (e.PropertyChangedArgs.PropertyName == Appointment.OwnerKeyPropertyName)
             {
