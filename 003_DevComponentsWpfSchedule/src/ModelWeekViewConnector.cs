@@ -174,10 +174,10 @@ namespace DevComponents.WpfSchedule {
 					using (igenerator.StartAt(new GeneratorPosition(-1, 0), GeneratorDirection.Forward)) {
 						UIElement container;
 						while ((container = igenerator.GenerateNext() as UIElement) != null) {
+							// Each container is prepared before the range test, which reads the
+							// times its style sets; only containers in range are placed.
+							igenerator.PrepareItemContainer(container);
 							if (IsElementInView(container, rangeStartDate, rangeEndDate)) {
-								// Only containers in range are prepared and placed; the rest are
-								// generated but never added to a panel.
-								igenerator.PrepareItemContainer(container);
 								if (CalendarView.GetIsAllDayEvent(container)) {
 									multiDayViewPanel.Children.Add(container);
 									CalendarView.SetParentView(container, view);
@@ -316,7 +316,7 @@ namespace DevComponents.WpfSchedule {
 					// it is deselected first, then detached.
 					if (appointment.OwnerKey == _WeekView.DisplayedOwnerKey) {
 						// appointment has been added to the displayed owner
-						var view = _WeekView.ParentView.GetAppointmentView(appointment);
+						var view = _WeekView.ParentView != null ? _WeekView.ParentView.GetAppointmentView(appointment) : _WeekView.GetAppointmentView(appointment);
 						if (view != null && view.Parent is Panel) {
 							if (view.IsSelected)
 								view.IsSelected = false;
@@ -368,7 +368,7 @@ namespace DevComponents.WpfSchedule {
 								}
 							}
 						} else {
-							var view = _WeekView.ParentView.GetAppointmentView(appointment);
+							var view = _WeekView.ParentView != null ? _WeekView.ParentView.GetAppointmentView(appointment) : _WeekView.GetAppointmentView(appointment);
 							if (view != null && view.Parent is Panel) {
 								// Visible became false, so the view is deselected, taken off its
 								// panel and its bindings are cleared.
