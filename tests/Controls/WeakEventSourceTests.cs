@@ -7,6 +7,16 @@ namespace Tests.Controls
 {
     public class WeakEventSourceTests
     {
+        public delegate void RefHandler(ref int value);
+
+        private class Doubler
+        {
+            public void Handle(ref int value)
+            {
+                value *= 2;
+            }
+        }
+
         private class Handler
         {
             private readonly List<string> _Calls;
@@ -54,6 +64,19 @@ namespace Tests.Controls
             source.Raise(0);
 
             Assert.Equal(new[] { "a", "b" }, calls);
+        }
+
+        [Fact]
+        public void RaisePassesRefArgumentsThrough()
+        {
+            var doubler = new Doubler();
+            var source = new WeakEventSource<RefHandler>();
+            source.Subscribe(doubler.Handle);
+
+            int value = 5;
+            source.Raise(ref value);
+
+            Assert.Equal(10, value);
         }
 
         [Fact]
