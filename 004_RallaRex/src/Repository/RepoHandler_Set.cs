@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -1309,7 +1310,7 @@ namespace RallaRex.Repository
 
         /// <summary>
         /// Stored as a float so fractional offsets such as "5.5" keep their half hour. Parsing uses
-        /// the current culture's decimal separator.
+        /// the invariant culture, so the decimal separator is a dot.
         /// </summary>
         public static bool RepoSet_device_rtc_tz_offset(int sectionX, int groupX, int groupY, int paramX, string value)
         {
@@ -1318,7 +1319,7 @@ namespace RallaRex.Repository
                 float intValue;
                 if (!String.IsNullOrEmpty(value))
                 {
-                    if (float.TryParse(value, out intValue))
+                    if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out intValue))
                     {
                         ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_rtc.tz_offset = intValue;
                         return true;
