@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -42,7 +43,7 @@ namespace RallaRex.Repository
                                 // If the entry does not parse, the stored limit is left unchanged,
                                 // but its slot is still consumed so the later entries stay
                                 // aligned.
-                                if ((float.TryParse(listValues[i], out float fParsedValue)))
+                                if ((float.TryParse(listValues[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float fParsedValue)))
                                 {
                                     // Clamp to -96..12 dB; for example "20" is stored as 12 and
                                     // "-120" as -96.
@@ -57,7 +58,7 @@ namespace RallaRex.Repository
                             {
                                 // A mapper value of 2 means a stereo input, which reads entries i
                                 // and i+1 for sides 0 and 1.
-                                if ((float.TryParse(listValues[i], out float fParsedValue)))
+                                if ((float.TryParse(listValues[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float fParsedValue)))
                                 {
                                     if (fParsedValue < (float)-96) { fParsedValue = (float)-96; }
                                     if (fParsedValue > (float)12) { fParsedValue = (float)12; }
@@ -65,7 +66,7 @@ namespace RallaRex.Repository
                                 }
                                 // Each side is parsed on its own, so one bad entry still lets the
                                 // other side update.
-                                if ((float.TryParse(listValues[i + 1], out float fParsedValue1)))
+                                if ((float.TryParse(listValues[i + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out float fParsedValue1)))
                                 {
                                     if (fParsedValue1 < (float)-96) { fParsedValue1 = (float)-96; }
                                     if (fParsedValue1 > (float)12) { fParsedValue1 = (float)12; }
@@ -344,8 +345,8 @@ namespace RallaRex.Repository
                 {
                     // i moves by one or two per output, following the mapper.
                     int i = 0;
-                    // float.TryParse uses the current culture, so a culture with a comma decimal
-                    // separator cannot pass decimals through this comma-split list.
+                    // float.TryParse uses the invariant culture, so decimals arrive with a dot and
+                    // the comma only splits this list.
                     List<string> listValues = value.Split(',').ToList<string>();
                     // The count must equal the mapper's output_out_count.
                     if (listValues.Count == ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.mapper.output_out_count)
@@ -358,7 +359,7 @@ namespace RallaRex.Repository
                             {
                                 // An unparsable entry keeps the old volume, but its slot is still
                                 // consumed.
-                                if ((float.TryParse(listValues[i], out float fParsedValue)))
+                                if ((float.TryParse(listValues[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float fParsedValue)))
                                 {
                                     // Clamp to -96..12 dB; for example "15" is stored as 12.
                                     if (fParsedValue < (float)-96) { fParsedValue = (float)-96; }
@@ -372,7 +373,7 @@ namespace RallaRex.Repository
                             else if (((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.mapper.output_out[j] == 2)
                             {
                                 // Stereo output: entries i and i+1 go to sides 0 and 1.
-                                if ((float.TryParse(listValues[i], out float fParsedValue)))
+                                if ((float.TryParse(listValues[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float fParsedValue)))
                                 {
                                     // Same -96..12 dB clamp on side 0.
                                     if (fParsedValue < (float)-96) { fParsedValue = (float)-96; }
@@ -380,7 +381,7 @@ namespace RallaRex.Repository
                                     ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[j].vol[0] = fParsedValue;
                                 }
                                 // Side 1 is parsed independently of side 0.
-                                if ((float.TryParse(listValues[i + 1], out float fParsedValue_1)))
+                                if ((float.TryParse(listValues[i + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out float fParsedValue_1)))
                                 {
                                     // Same clamp on side 1.
                                     if (fParsedValue_1 < (float)-96) { fParsedValue_1 = (float)-96; }
@@ -422,7 +423,7 @@ namespace RallaRex.Repository
                 {
                     // i is the entry index, separate from the output index.
                     int i = 0;
-                    // Parsing follows the current culture.
+                    // Parsing uses the invariant culture.
                     List<string> listValues = value.Split(',').ToList<string>();
                     // The count must equal the mapper's output_out_count.
                     if (listValues.Count == ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.mapper.output_out_count)
@@ -434,7 +435,7 @@ namespace RallaRex.Repository
                             if (((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.mapper.output_out[j] == 1)
                             {
                                 // A bad entry leaves the stored limit unchanged.
-                                if ((float.TryParse(listValues[i], out float fParsedValue)))
+                                if ((float.TryParse(listValues[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float fParsedValue)))
                                 {
                                     // Clamp to -96..12 dB; the maximum is not checked against
                                     // volmin or vol.
@@ -448,7 +449,7 @@ namespace RallaRex.Repository
                             else if (((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.mapper.output_out[j] == 2)
                             {
                                 // Stereo output writes sides 0 and 1 from two entries.
-                                if ((float.TryParse(listValues[i], out float fParsedValue)))
+                                if ((float.TryParse(listValues[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float fParsedValue)))
                                 {
                                     // Clamp on side 0.
                                     if (fParsedValue < (float)-96) { fParsedValue = (float)-96; }
@@ -456,7 +457,7 @@ namespace RallaRex.Repository
                                     ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[j].volmax[0] = fParsedValue;
                                 }
                                 // Side 1 is parsed on its own.
-                                if ((float.TryParse(listValues[i + 1], out float fParsedValue_1)))
+                                if ((float.TryParse(listValues[i + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out float fParsedValue_1)))
                                 {
                                     // Clamp on side 1.
                                     if (fParsedValue_1 < (float)-96) { fParsedValue_1 = (float)-96; }
@@ -497,7 +498,7 @@ namespace RallaRex.Repository
                 {
                     // i follows the entries, j follows the outputs.
                     int i = 0;
-                    // Parsing follows the current culture.
+                    // Parsing uses the invariant culture.
                     List<string> listValues = value.Split(',').ToList<string>();
                     // The count must equal the mapper's output_out_count.
                     if (listValues.Count == ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.mapper.output_out_count)
@@ -509,7 +510,7 @@ namespace RallaRex.Repository
                             if (((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.mapper.output_out[j] == 1)
                             {
                                 // A bad entry leaves the old minimum in place.
-                                if ((float.TryParse(listValues[i], out float fParsedValue)))
+                                if ((float.TryParse(listValues[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float fParsedValue)))
                                 {
                                     // Clamp to -96..12 dB; the minimum is not checked against
                                     // volmax.
@@ -523,7 +524,7 @@ namespace RallaRex.Repository
                             else if (((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.mapper.output_out[j] == 2)
                             {
                                 // Stereo output writes two sides.
-                                if ((float.TryParse(listValues[i], out float fParsedValue)))
+                                if ((float.TryParse(listValues[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float fParsedValue)))
                                 {
                                     // Clamp on side 0.
                                     if (fParsedValue < (float)-96) { fParsedValue = (float)-96; }
@@ -531,7 +532,7 @@ namespace RallaRex.Repository
                                     ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[j].volmin[0] = fParsedValue;
                                 }
                                 // Side 1 is parsed independently.
-                                if ((float.TryParse(listValues[i + 1], out float fParsedValue_1)))
+                                if ((float.TryParse(listValues[i + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out float fParsedValue_1)))
                                 {
                                     // Clamp on side 1.
                                     if (fParsedValue_1 < (float)-96) { fParsedValue_1 = (float)-96; }
@@ -788,7 +789,7 @@ namespace RallaRex.Repository
                     int i = 0;
                     // Holds side 1 of a stereo pair.
                     float fTempValue = (float)0;
-                    // Parsing follows the current culture.
+                    // Parsing uses the invariant culture.
                     List<string> listValues = value.Split(',').ToList<string>();
                     // The count must equal the mapper's output_out_count.
                     if (listValues.Count == ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.mapper.output_out_count)
@@ -800,7 +801,7 @@ namespace RallaRex.Repository
                             if (((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.mapper.output_out[j] == 1)
                             {
                                 // A bad entry keeps the old gain.
-                                if ((float.TryParse(listValues[i], out float fParsedValue)))
+                                if ((float.TryParse(listValues[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float fParsedValue)))
                                 {
                                     ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[j].filter[paramX].gain[0] = fParsedValue;
                                     ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[j].filter[paramX].gain[1] = fParsedValue;
@@ -811,12 +812,12 @@ namespace RallaRex.Repository
                             else if (((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.mapper.output_out[j] == 2)
                             {
                                 // Stereo output: side 0 from entry i.
-                                if ((float.TryParse(listValues[i], out float fParsedValue)))
+                                if ((float.TryParse(listValues[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float fParsedValue)))
                                 {
                                     ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[j].filter[paramX].gain[0] = fParsedValue;
                                 }
                                 // Side 1 from entry i+1, parsed on its own.
-                                if ((float.TryParse(listValues[i + 1], out fTempValue)))
+                                if ((float.TryParse(listValues[i + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out fTempValue)))
                                 {
                                     ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[j].filter[paramX].gain[1] = fTempValue;
                                 }
@@ -849,7 +850,7 @@ namespace RallaRex.Repository
             bool result = false;
             try
             {
-                // Parsing follows the current culture.
+                // Parsing uses the invariant culture.
                 List<string> listValues = value.Split(',').ToList<string>();
                 float fParsedValue;
                 // Receives side 1.
@@ -858,7 +859,7 @@ namespace RallaRex.Repository
                 if (listValues.Count == 2)
                 {
                     // If either fails, no side is changed.
-                    if ((float.TryParse(listValues[0], out fParsedValue)) && (float.TryParse(listValues[1], out fTempValue)))
+                    if ((float.TryParse(listValues[0], NumberStyles.Float, CultureInfo.InvariantCulture, out fParsedValue)) && (float.TryParse(listValues[1], NumberStyles.Float, CultureInfo.InvariantCulture, out fTempValue)))
                     {
                         ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[groupX].filter[paramX].gain[0] = fParsedValue;
                         ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[groupX].filter[paramX].gain[1] = fTempValue;
@@ -869,7 +870,7 @@ namespace RallaRex.Repository
                 else if (listValues.Count == 1)
                 {
                     // A single value is applied to both sides.
-                    if (float.TryParse(listValues[0], out fParsedValue))
+                    if (float.TryParse(listValues[0], NumberStyles.Float, CultureInfo.InvariantCulture, out fParsedValue))
                     {
                         ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[groupX].filter[paramX].gain[0] = fParsedValue;
                         ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[groupX].filter[paramX].gain[1] = fParsedValue;
@@ -897,7 +898,7 @@ namespace RallaRex.Repository
                     int i = 0;
                     // Holds side 1 of a stereo pair.
                     float fTemp = (float)0;
-                    // Parsing follows the current culture.
+                    // Parsing uses the invariant culture.
                     List<string> listValues = value.Split(',').ToList<string>();
                     // The count must equal the mapper's output_out_count.
                     if (listValues.Count == ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.mapper.output_out_count)
@@ -909,7 +910,7 @@ namespace RallaRex.Repository
                             if (((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.mapper.output_out[j] == 1)
                             {
                                 // A bad entry keeps the old Q.
-                                if ((float.TryParse(listValues[i], out float fParsedValue)))
+                                if ((float.TryParse(listValues[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float fParsedValue)))
                                 {
                                     ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[j].filter[paramX].q[0] = fParsedValue;
                                     ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[j].filter[paramX].q[1] = fParsedValue;
@@ -920,12 +921,12 @@ namespace RallaRex.Repository
                             else if (((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.mapper.output_out[j] == 2)
                             {
                                 // Stereo output: side 0 from entry i.
-                                if ((float.TryParse(listValues[i], out float fParsedValue)))
+                                if ((float.TryParse(listValues[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float fParsedValue)))
                                 {
                                     ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[j].filter[paramX].q[0] = fParsedValue;
                                 }
                                 // Side 1 from entry i+1, independently.
-                                if ((float.TryParse(listValues[i + 1], out fTemp)))
+                                if ((float.TryParse(listValues[i + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out fTemp)))
                                 {
                                     ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[j].filter[paramX].q[1] = fTemp;
                                 }
@@ -958,7 +959,7 @@ namespace RallaRex.Repository
             bool result = false;
             try
             {
-                // Parsing follows the current culture.
+                // Parsing uses the invariant culture.
                 List<string> listValues = value.Split(',').ToList<string>();
                 float fParsedValue;
                 // Receives side 1.
@@ -967,7 +968,7 @@ namespace RallaRex.Repository
                 if (listValues.Count == 2)
                 {
                     // If either fails, nothing is written.
-                    if ((float.TryParse(listValues[0], out fParsedValue)) && (float.TryParse(listValues[1], out fTempValue)))
+                    if ((float.TryParse(listValues[0], NumberStyles.Float, CultureInfo.InvariantCulture, out fParsedValue)) && (float.TryParse(listValues[1], NumberStyles.Float, CultureInfo.InvariantCulture, out fTempValue)))
                     {
                         ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[groupX].filter[paramX].q[0] = fParsedValue;
                         ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[groupX].filter[paramX].q[1] = fTempValue;
@@ -978,7 +979,7 @@ namespace RallaRex.Repository
                 else if (listValues.Count == 1)
                 {
                     // One value is applied to both sides.
-                    if (float.TryParse(listValues[0], out fParsedValue))
+                    if (float.TryParse(listValues[0], NumberStyles.Float, CultureInfo.InvariantCulture, out fParsedValue))
                     {
                         ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[groupX].filter[paramX].q[0] = fParsedValue;
                         ((MainWindow)System.Windows.Application.Current.MainWindow).ActiveRepo.output_out[groupX].filter[paramX].q[1] = fParsedValue;
