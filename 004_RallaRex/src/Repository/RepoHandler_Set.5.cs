@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -464,8 +465,8 @@ namespace RallaRex.Repository
         }
 
         /// <summary>
-        /// Applies compressor thresholds to all outputs. float.TryParse uses the current culture,
-        /// so the decimal separator must match the PC's locale.
+        /// Applies compressor thresholds to all outputs. float.TryParse uses the invariant culture,
+        /// so the decimal separator is a dot whatever the PC's locale.
         /// </summary>
         public static bool RepoSet_active_out_compressor_threshold(int sectionX, int groupX, int groupY, int paramX, string value)
         {
@@ -487,7 +488,7 @@ namespace RallaRex.Repository
                             {
                                 // A bad entry leaves the threshold unchanged, and the counter
                                 // still advances to keep later outputs aligned.
-                                if (float.TryParse(levels[counter], out level_low_out))
+                                if (float.TryParse(levels[counter], NumberStyles.Float, CultureInfo.InvariantCulture, out level_low_out))
                                 {
                                     mainWindow.ActiveRepo.output_out[i].compressor.threshold[0] = level_low_out;
                                     mainWindow.ActiveRepo.output_out[i].compressor.threshold[1] = level_low_out;
@@ -496,11 +497,11 @@ namespace RallaRex.Repository
                             }
                             else if (mainWindow.ActiveRepo.mapper.output_out[i] == (int)Repository.RepositoryMapper.OUTPUT_OUT.ACTIVE_S)
                             {
-                                if (float.TryParse(levels[counter], out level_low_out))
+                                if (float.TryParse(levels[counter], NumberStyles.Float, CultureInfo.InvariantCulture, out level_low_out))
                                 {
                                     mainWindow.ActiveRepo.output_out[i].compressor.threshold[0] = level_low_out;
                                 }
-                                if (float.TryParse(levels[counter + 1], out level_high_out))
+                                if (float.TryParse(levels[counter + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out level_high_out))
                                 {
                                     mainWindow.ActiveRepo.output_out[i].compressor.threshold[1] = level_high_out;
                                 }
@@ -547,7 +548,7 @@ namespace RallaRex.Repository
                 float upperX = 0;
                 if (levels.Count == 2) //spved 2 param
                 {
-                    if (float.TryParse(levels[0], out lowerX) && float.TryParse(levels[1], out upperX))
+                    if (float.TryParse(levels[0], NumberStyles.Float, CultureInfo.InvariantCulture, out lowerX) && float.TryParse(levels[1], NumberStyles.Float, CultureInfo.InvariantCulture, out upperX))
                     {
                         mainWindow.ActiveRepo.output_out[groupX].compressor.threshold[0] = lowerX;
                         mainWindow.ActiveRepo.output_out[groupX].compressor.threshold[1] = upperX;
@@ -556,7 +557,7 @@ namespace RallaRex.Repository
                 }
                 else if (levels.Count == 1) //spved 1 param
                 {
-                    if (float.TryParse(levels[0], out lowerX))
+                    if (float.TryParse(levels[0], NumberStyles.Float, CultureInfo.InvariantCulture, out lowerX))
                     {
                         mainWindow.ActiveRepo.output_out[groupX].compressor.threshold[0] = lowerX;
                         mainWindow.ActiveRepo.output_out[groupX].compressor.threshold[1] = lowerX;
@@ -574,7 +575,7 @@ namespace RallaRex.Repository
 
         /// <summary>
         /// Applies compressor makeup gain to all outputs, with the same layout and
-        /// culture-dependent parsing as the thresholds.
+        /// invariant-culture parsing as the thresholds.
         /// </summary>
         public static bool RepoSet_active_out_compressor_makeup(int sectionX, int groupX, int groupY, int paramX, string value)
         {
@@ -595,7 +596,7 @@ namespace RallaRex.Repository
                             if (mainWindow.ActiveRepo.mapper.output_out[i] == (int)Repository.RepositoryMapper.OUTPUT_OUT.ACTIVE)
                             {
                                 // Unparsable entries are skipped but still counted.
-                                if (float.TryParse(levels[counter], out level_low_out))
+                                if (float.TryParse(levels[counter], NumberStyles.Float, CultureInfo.InvariantCulture, out level_low_out))
                                 {
                                     mainWindow.ActiveRepo.output_out[i].compressor.makeup[0] = level_low_out;
                                     mainWindow.ActiveRepo.output_out[i].compressor.makeup[1] = level_low_out;
@@ -604,11 +605,11 @@ namespace RallaRex.Repository
                             }
                             else if (mainWindow.ActiveRepo.mapper.output_out[i] == (int)Repository.RepositoryMapper.OUTPUT_OUT.ACTIVE_S)
                             {
-                                if (float.TryParse(levels[counter], out level_low_out))
+                                if (float.TryParse(levels[counter], NumberStyles.Float, CultureInfo.InvariantCulture, out level_low_out))
                                 {
                                     mainWindow.ActiveRepo.output_out[i].compressor.makeup[0] = level_low_out;
                                 }
-                                if (float.TryParse(levels[counter + 1], out level_high_out))
+                                if (float.TryParse(levels[counter + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out level_high_out))
                                 {
                                     mainWindow.ActiveRepo.output_out[i].compressor.makeup[1] = level_high_out;
                                 }
@@ -654,7 +655,7 @@ namespace RallaRex.Repository
                 float upperX = 0;
                 if (levels.Count == 2) //spved 2 param
                 {
-                    if (float.TryParse(levels[0], out lowerX) && float.TryParse(levels[1], out upperX))
+                    if (float.TryParse(levels[0], NumberStyles.Float, CultureInfo.InvariantCulture, out lowerX) && float.TryParse(levels[1], NumberStyles.Float, CultureInfo.InvariantCulture, out upperX))
                     {
                         mainWindow.ActiveRepo.output_out[groupX].compressor.makeup[0] = lowerX;
                         mainWindow.ActiveRepo.output_out[groupX].compressor.makeup[1] = upperX;
@@ -663,7 +664,7 @@ namespace RallaRex.Repository
                 }
                 else if (levels.Count == 1) //spved 1 param
                 {
-                    if (float.TryParse(levels[0], out lowerX))
+                    if (float.TryParse(levels[0], NumberStyles.Float, CultureInfo.InvariantCulture, out lowerX))
                     {
                         mainWindow.ActiveRepo.output_out[groupX].compressor.makeup[0] = lowerX;
                         mainWindow.ActiveRepo.output_out[groupX].compressor.makeup[1] = lowerX;
@@ -681,7 +682,7 @@ namespace RallaRex.Repository
 
         /// <summary>
         /// Applies compressor ratios to all outputs. Ratios are parsed as floats, so "2.5" is
-        /// accepted when the locale uses '.' as the decimal separator.
+        /// accepted whatever the locale.
         /// </summary>
         public static bool RepoSet_active_out_compressor_ratio(int sectionX, int groupX, int groupY, int paramX, string value)
         {
@@ -702,7 +703,7 @@ namespace RallaRex.Repository
                             if (mainWindow.ActiveRepo.mapper.output_out[i] == (int)Repository.RepositoryMapper.OUTPUT_OUT.ACTIVE)
                             {
                                 // A bad entry keeps the old ratio, and the counter still advances.
-                                if (float.TryParse(levels[counter], out level_low_out))
+                                if (float.TryParse(levels[counter], NumberStyles.Float, CultureInfo.InvariantCulture, out level_low_out))
                                 {
                                     mainWindow.ActiveRepo.output_out[i].compressor.ratio[0] = level_low_out;
                                     mainWindow.ActiveRepo.output_out[i].compressor.ratio[1] = level_low_out;
@@ -711,11 +712,11 @@ namespace RallaRex.Repository
                             }
                             else if (mainWindow.ActiveRepo.mapper.output_out[i] == (int)Repository.RepositoryMapper.OUTPUT_OUT.ACTIVE_S)
                             {
-                                if (float.TryParse(levels[counter], out level_low_out))
+                                if (float.TryParse(levels[counter], NumberStyles.Float, CultureInfo.InvariantCulture, out level_low_out))
                                 {
                                     mainWindow.ActiveRepo.output_out[i].compressor.ratio[0] = level_low_out;
                                 }
-                                if (float.TryParse(levels[counter + 1], out level_high_out))
+                                if (float.TryParse(levels[counter + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out level_high_out))
                                 {
                                     mainWindow.ActiveRepo.output_out[i].compressor.ratio[1] = level_high_out;
                                 }
@@ -762,7 +763,7 @@ namespace RallaRex.Repository
                 float upperX = 0;
                 if (levels.Count == 2) //spved 2 param
                 {
-                    if (float.TryParse(levels[0], out lowerX) && float.TryParse(levels[1], out upperX))
+                    if (float.TryParse(levels[0], NumberStyles.Float, CultureInfo.InvariantCulture, out lowerX) && float.TryParse(levels[1], NumberStyles.Float, CultureInfo.InvariantCulture, out upperX))
                     {
                         mainWindow.ActiveRepo.output_out[groupX].compressor.ratio[0] = lowerX;
                         mainWindow.ActiveRepo.output_out[groupX].compressor.ratio[1] = upperX;
@@ -771,7 +772,7 @@ namespace RallaRex.Repository
                 }
                 else if (levels.Count == 1) //spved 1 param
                 {
-                    if (float.TryParse(levels[0], out lowerX))
+                    if (float.TryParse(levels[0], NumberStyles.Float, CultureInfo.InvariantCulture, out lowerX))
                     {
                         mainWindow.ActiveRepo.output_out[groupX].compressor.ratio[0] = lowerX;
                         mainWindow.ActiveRepo.output_out[groupX].compressor.ratio[1] = lowerX;
