@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using OxyPlot;
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Serialization;
 using RallaRex.Repository;
@@ -99,9 +100,9 @@ namespace RallaRex.Repository
 						{
 							if (((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].mapper.output_out[i3] == 1)
 							{
-								// float.TryParse follows the current culture, so the decimal
-								// separator it accepts depends on the machine's culture settings.
-								if (float.TryParse(RECVVALUES[outputCurrent], out tempValue))
+								// float.TryParse uses the invariant culture, so the decimal
+								// separator it accepts is a dot whatever the machine's culture settings.
+								if (float.TryParse(RECVVALUES[outputCurrent], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									// Values are clamped to the device range of -96 to 12. For
 									// example, "15" is stored as 12 and "-120" is stored as -96.
@@ -116,13 +117,13 @@ namespace RallaRex.Repository
 							}
 							else if (((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].mapper.output_out[i3] == 2)
 							{
-								if (float.TryParse(RECVVALUES[outputCurrent], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									if (tempValue <= -96f) tempValue = -96f;
 									if (tempValue >= 12f) tempValue = 12f;
 									((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].output_out[i3].vol[(int)SelectedLink.left] = tempValue;
 								}
-								if (float.TryParse(RECVVALUES[outputCurrent + 1], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									if (tempValue <= -96f) tempValue = -96f;
 									if (tempValue >= 12f) tempValue = 12f;
@@ -156,7 +157,7 @@ namespace RallaRex.Repository
 						{
 							if (((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].mapper.output_out[i3] == 1)
 							{
-								if (float.TryParse(RECVVALUES[outputCurrent], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									if (tempValue <= -96f) tempValue = -96f;
 									if (tempValue >= 12f) tempValue = 12f;
@@ -166,13 +167,13 @@ namespace RallaRex.Repository
 							}
 							else if (((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].mapper.output_out[i3] == 2)
 							{
-								if (float.TryParse(RECVVALUES[outputCurrent], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									if (tempValue <= -96f) tempValue = -96f;
 									if (tempValue >= 12f) tempValue = 12f;
 									((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].output_out[i3].volmax[(int)SelectedLink.left] = tempValue;
 								}
-								if (float.TryParse(RECVVALUES[outputCurrent + 1], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									if (tempValue <= -96f) tempValue = -96f;
 									if (tempValue >= 12f) tempValue = 12f;
@@ -204,7 +205,7 @@ namespace RallaRex.Repository
 						{
 							if (((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].mapper.output_out[i3] == 1)
 							{
-								if (float.TryParse(RECVVALUES[outputCurrent], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									if (tempValue <= -96f) tempValue = -96f;
 									if (tempValue >= 12f) tempValue = 12f;
@@ -214,13 +215,13 @@ namespace RallaRex.Repository
 							}
 							else if (((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].mapper.output_out[i3] == 2)
 							{
-								if (float.TryParse(RECVVALUES[outputCurrent], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									if (tempValue <= -96f) tempValue = -96f;
 									if (tempValue >= 12f) tempValue = 12f;
 									((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].output_out[i3].volmin[(int)SelectedLink.left] = tempValue;
 								}
-								if (float.TryParse(RECVVALUES[outputCurrent + 1], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									if (tempValue <= -96f) tempValue = -96f;
 									if (tempValue >= 12f) tempValue = 12f;
@@ -261,7 +262,7 @@ namespace RallaRex.Repository
 							// returns false.
 							if (((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].mapper.mixoutXin[groupX, i3] == 1) //x[group, Mix]
 							{
-								if (float.TryParse(RECVVALUES[outputCurrent], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									if (tempValue <= -96f) tempValue = -96f;
 									if (tempValue >= 12f) tempValue = 12f;
@@ -271,13 +272,13 @@ namespace RallaRex.Repository
 							}
 							else if (((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].mapper.mixoutXin[groupX, i3] == 2)
 							{
-								if (float.TryParse(RECVVALUES[outputCurrent], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									if (tempValue <= -96f) tempValue = -96f;
 									if (tempValue >= 12f) tempValue = 12f;
 									((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].mixer_mix[groupX, i3].volmin[(int)SelectedLink.left] = tempValue;
 								}
-								if (float.TryParse(RECVVALUES[outputCurrent + 1], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									if (tempValue <= -96f) tempValue = -96f;
 									if (tempValue >= 12f) tempValue = 12f;
@@ -311,7 +312,7 @@ namespace RallaRex.Repository
 						{
 							if (((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].mapper.mixoutXin[groupX, i3] == 1) //x[group, Mix]
 							{
-								if (float.TryParse(RECVVALUES[outputCurrent], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									if (tempValue <= -96f) tempValue = -96f;
 									if (tempValue >= 12f) tempValue = 12f;
@@ -321,13 +322,13 @@ namespace RallaRex.Repository
 							}
 							else if (((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].mapper.mixoutXin[groupX, i3] == 2)
 							{
-								if (float.TryParse(RECVVALUES[outputCurrent], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									if (tempValue <= -96f) tempValue = -96f;
 									if (tempValue >= 12f) tempValue = 12f;
 									((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].mixer_mix[groupX, i3].volmax[(int)SelectedLink.left] = tempValue;
 								}
-								if (float.TryParse(RECVVALUES[outputCurrent + 1], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									if (tempValue <= -96f) tempValue = -96f;
 									if (tempValue >= 12f) tempValue = 12f;
@@ -494,7 +495,7 @@ namespace RallaRex.Repository
 		public static bool RepoSet_presetX_outX_filterX_gain(int sectionX, int groupX, int groupY, int paramX, string value)
 		{
 			float tempValue;
-			if (float.TryParse(value, out tempValue))
+			if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 			{
 				((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].output_out[groupX].filter[paramX].gain[(int)SelectedLink.left] = tempValue;
 				((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].output_out[groupX].filter[paramX].gain[(int)SelectedLink.right] = tempValue;
@@ -527,7 +528,7 @@ namespace RallaRex.Repository
 							{
 								//nicht die aktuelle Outputnumber setzten, sondern die aktulle repoSection
 								//OUTPUT OUT
-								if (float.TryParse(RECVVALUES[outputCurrent], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].output_out[i3].filter[paramX].gain[(int)SelectedLink.left] = tempValue;
 									((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].output_out[i3].filter[paramX].gain[(int)SelectedLink.right] = tempValue;
@@ -536,11 +537,11 @@ namespace RallaRex.Repository
 							}
 							else if (((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].mapper.output_out[i3] == 2)
 							{
-								if (float.TryParse(RECVVALUES[outputCurrent], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].output_out[i3].filter[paramX].gain[(int)SelectedLink.left] = tempValue;
 								}
-								if (float.TryParse(RECVVALUES[outputCurrent + 1], out tempValue2))
+								if (float.TryParse(RECVVALUES[outputCurrent + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue2))
 								{
 									((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].output_out[i3].filter[paramX].gain[(int)SelectedLink.right] = tempValue2;
 								}
@@ -566,7 +567,7 @@ namespace RallaRex.Repository
 		public static bool RepoSet_presetX_outX_filterX_q(int sectionX, int groupX, int groupY, int paramX, string value)
 		{
 			float tempValue;
-			if (float.TryParse(value, out tempValue))
+			if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 			{
 				((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].output_out[groupX].filter[paramX].q[(int)SelectedLink.left] = tempValue;
 				((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].output_out[groupX].filter[paramX].q[(int)SelectedLink.right] = tempValue;
@@ -598,7 +599,7 @@ namespace RallaRex.Repository
 							{
 								//nicht die aktuelle Outputnumber setzten, sondern die aktulle repoSection
 								//OUTPUT OUT
-								if (float.TryParse(RECVVALUES[outputCurrent], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].output_out[i3].filter[paramX].q[(int)SelectedLink.left] = tempValue;
 									((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].output_out[i3].filter[paramX].q[(int)SelectedLink.right] = tempValue;
@@ -607,11 +608,11 @@ namespace RallaRex.Repository
 							}
 							else if (((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].mapper.output_out[i3] == 2)
 							{
-								if (float.TryParse(RECVVALUES[outputCurrent], out tempValue))
+								if (float.TryParse(RECVVALUES[outputCurrent], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue))
 								{
 									((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].output_out[i3].filter[paramX].q[(int)SelectedLink.left] = tempValue;
 								}
-								if (float.TryParse(RECVVALUES[outputCurrent + 1], out tempValue2))
+								if (float.TryParse(RECVVALUES[outputCurrent + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out tempValue2))
 								{
 									((MainWindow)System.Windows.Application.Current.MainWindow).PresetRepo[sectionX].output_out[i3].filter[paramX].q[(int)SelectedLink.right] = tempValue2;
 								}
