@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
@@ -86,11 +87,10 @@ namespace RallaRex.Repository
         public static bool RepoSet_presetX_outX_compressor_threshold(int sectionX, int groupX, int groupY, int paramX, string value)
         {
             float myFloat;
-            // float.TryParse follows the current culture. Where the comma is the decimal
-            // separator, "-12,5" reads as -12.5. Where the dot is the decimal separator, the comma
-            // counts as a group separator and "-12,5" reads as -125. A failed parse leaves both
+            // float.TryParse uses the invariant culture, so "-12.5" reads as -12.5 whatever the
+            // machine's locale. A failed parse leaves both
             // channels unchanged.
-            if (float.TryParse(value, out myFloat))
+            if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out myFloat))
             {
                 ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[groupX].compressor.threshold[0] = myFloat;
                 ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[groupX].compressor.threshold[1] = myFloat;
@@ -126,7 +126,7 @@ namespace RallaRex.Repository
                                 // still counts as handled. That output keeps its previous
                                 // threshold. Number entries, unlike the enable list, may have
                                 // surrounding spaces.
-                                if (float.TryParse(array[indexer], out myFloatL))
+                                if (float.TryParse(array[indexer], NumberStyles.Float, CultureInfo.InvariantCulture, out myFloatL))
                                 {
                                     ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[i].compressor.threshold[0] = myFloatL;
                                     ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[i].compressor.threshold[1] = myFloatL;
@@ -137,11 +137,11 @@ namespace RallaRex.Repository
                             {
                                 // Left and right are parsed separately, so one bad entry leaves
                                 // only that channel unchanged.
-                                if (float.TryParse(array[indexer], out myFloatL))
+                                if (float.TryParse(array[indexer], NumberStyles.Float, CultureInfo.InvariantCulture, out myFloatL))
                                 {
                                     ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[i].compressor.threshold[0] = myFloatL;
                                 }
-                                if (float.TryParse(array[indexer + 1], out myFloatR))
+                                if (float.TryParse(array[indexer + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out myFloatR))
                                 {
                                     ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[i].compressor.threshold[1] = myFloatR;
                                 }
@@ -170,7 +170,7 @@ namespace RallaRex.Repository
         public static bool RepoSet_presetX_outX_compressor_makeup(int sectionX, int groupX, int groupY, int paramX, string value)
         {
             float myFloat;
-            if (float.TryParse(value, out myFloat))
+            if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out myFloat))
             {
                 ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[groupX].compressor.makeup[0] = myFloat;
                 ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[groupX].compressor.makeup[1] = myFloat;
@@ -202,7 +202,7 @@ namespace RallaRex.Repository
                             {
                                 // A mono entry sets both channels, or neither if it fails to
                                 // parse.
-                                if (float.TryParse(array[indexer], out myFloatL))
+                                if (float.TryParse(array[indexer], NumberStyles.Float, CultureInfo.InvariantCulture, out myFloatL))
                                 {
                                     ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[i].compressor.makeup[0] = myFloatL;
                                     ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[i].compressor.makeup[1] = myFloatL;
@@ -211,11 +211,11 @@ namespace RallaRex.Repository
                             }
                             else if (((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].mapper.output_out[i] == 2)
                             {
-                                if (float.TryParse(array[indexer], out myFloatL))
+                                if (float.TryParse(array[indexer], NumberStyles.Float, CultureInfo.InvariantCulture, out myFloatL))
                                 {
                                     ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[i].compressor.makeup[0] = myFloatL;
                                 }
-                                if (float.TryParse(array[indexer + 1], out myFloatR))
+                                if (float.TryParse(array[indexer + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out myFloatR))
                                 {
                                     ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[i].compressor.makeup[1] = myFloatR;
                                 }
@@ -238,13 +238,13 @@ namespace RallaRex.Repository
         }
 
         /// <summary>
-        /// Ratio for output groupX on both channels. The float parsing follows the current culture,
+        /// Ratio for output groupX on both channels. The float parsing uses the invariant culture,
         /// as for the threshold.
         /// </summary>
         public static bool RepoSet_presetX_outX_compressor_ratio(int sectionX, int groupX, int groupY, int paramX, string value)
         {
             float myFloat;
-            if (float.TryParse(value, out myFloat))
+            if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out myFloat))
             {
                 ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[groupX].compressor.ratio[0] = myFloat;
                 ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[groupX].compressor.ratio[1] = myFloat;
@@ -273,7 +273,7 @@ namespace RallaRex.Repository
                         {
                             if (((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].mapper.output_out[i] == 1)
                             {
-                                if (float.TryParse(array[indexer], out myFloatL))
+                                if (float.TryParse(array[indexer], NumberStyles.Float, CultureInfo.InvariantCulture, out myFloatL))
                                 {
                                     ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[i].compressor.ratio[0] = myFloatL;
                                     ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[i].compressor.ratio[1] = myFloatL;
@@ -282,11 +282,11 @@ namespace RallaRex.Repository
                             }
                             else if (((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].mapper.output_out[i] == 2)
                             {
-                                if (float.TryParse(array[indexer], out myFloatL))
+                                if (float.TryParse(array[indexer], NumberStyles.Float, CultureInfo.InvariantCulture, out myFloatL))
                                 {
                                     ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[i].compressor.ratio[0] = myFloatL;
                                 }
-                                if (float.TryParse(array[indexer + 1], out myFloatR))
+                                if (float.TryParse(array[indexer + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out myFloatR))
                                 {
                                     ((MainWindow)Application.Current.MainWindow).PresetRepo[sectionX].output_out[i].compressor.ratio[1] = myFloatR;
                                 }
