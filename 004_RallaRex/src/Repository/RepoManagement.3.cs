@@ -98,7 +98,7 @@ namespace RallaRex.Repository
             cmdHandler.param = "name";
 
             // Active Inputs
-            for (int i = 1; i < MainWindow.ActiveRepo.device_config.numinput; i++)
+            for (int i = 1; i <= MainWindow.ActiveRepo.device_config.numinput; i++)
             {
                 cmdHandler.value = MainWindow.ActiveRepo.input_in[i - 1].name.ToString();
                 // The group is set on every pass because the handler is shared. Only value and
