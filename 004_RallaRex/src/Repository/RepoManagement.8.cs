@@ -683,6 +683,11 @@ namespace RallaRex.Repository
             }
             else
             {
+                Array.Clear(((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.input_in, 0, ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.input_in.Length);
+                Array.Clear(((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_in, 0, ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_in.Length);
+                Array.Clear(((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out, 0, ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out.Length);
+                Array.Clear(((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.mixoutXin, 0, ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.mixoutXin.Length);
+
                 //in
                 for (idx = 0; idx < ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_config.numinput; idx++)
                 {
@@ -742,7 +747,7 @@ namespace RallaRex.Repository
                 for (idx2 = 0; idx2 < ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_config.numoutput; idx2++)
                 {
                     // Only configured inputs and outputs are written. Cells beyond numinput or
-                    // numoutput are not touched.
+                    // numoutput were cleared to 0 above.
                     for (idx = 0; idx < ((MainWindow)Application.Current.MainWindow).ActiveRepo.device_config.numinput; idx++)
                     {
                         if (idx == 0)
@@ -786,8 +791,8 @@ namespace RallaRex.Repository
                 ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_in_count = 0;
                 ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out_count = 0;
 
-                // These totals run over the full array lengths, not only the configured ranges, so
-                // any values stored beyond numinput or numoutput are included.
+                // These totals run over the full array lengths, not only the configured ranges; slots
+                // beyond numinput or numoutput were cleared to 0 and add nothing.
                 for (int idx3 = 0; idx3 < ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.input_in.Length; idx3++)
                 {
                     ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.input_in_count += ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.input_in[idx3];
