@@ -92,6 +92,14 @@ namespace Tests.RallaRex
         }
 
         [Fact]
+        public async Task JsonWithoutAReplyObjectGivesNoText()
+        {
+            string reply = await Exchange(TcpServerPort(), "{\"error\":\"Operation_Denied\"}");
+
+            Assert.Equal("", reply);
+        }
+
+        [Fact]
         public void RefusedConnectionGivesAnEmptyReply()
         {
             Helper_NetworkHandler handler = new Helper_NetworkHandler { URL_JSON = "http://127.0.0.1:" + FreePort() + "/json.cgi" };

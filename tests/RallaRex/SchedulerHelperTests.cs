@@ -37,6 +37,12 @@ namespace Tests.RallaRex
         }
 
         [Fact]
+        public void EveryDateOfAnExdateListIsShifted()
+        {
+            Assert.Equal("20231001t120000z,20231008t120000z", SchedulerHelper.Helper_AddHoursToTheICSDateTime("20231001t100000z,20231008t100000z", 2));
+        }
+
+        [Fact]
         public void AppointmentTagIsReadBackAndAMalformedTagKeepsTheDefaults()
         {
             RepoConfig.SchedulerRepo_Schedule_TagData tag = SchedulerHelper.Helper_ConvertScheduleTagDataStringToObject(

@@ -54,6 +54,41 @@ namespace Tests.RallaRex
         }
 
         [Fact]
+        public async Task ReadReturnsEveryWaitingByteNotOnlyTheLastChunk()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                string listing = new string('a', 10000) + new string('b', 10000);
+                Task<TcpClient> device = Task.Run(() =>
+                {
+                    TcpClient client = listener.AcceptTcpClient();
+                    byte[] data = Encoding.ASCII.GetBytes(listing);
+                    client.GetStream().Write(data, 0, data.Length);
+                    return client;
+                });
+                PointAt((IPEndPoint)listener.LocalEndpoint);
+
+                Assert.True(Helper_TCPHandler.TCP_Open());
+                using (TcpClient client = await device)
+                {
+                    Socket socket = (Socket)typeof(Helper_TCPHandler).GetField("gTCPSocket", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                    for (int wait = 0; wait < 200 && socket.Available < listing.Length; wait++)
+                    {
+                        await Task.Delay(10);
+                    }
+
+                    Assert.Equal(listing, Helper_TCPHandler.TCP_Read());
+                }
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
         public void RefusedConnectionFailsToOpenAndCommandsReportNoSocket()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
