@@ -405,11 +405,12 @@ namespace RallaRex.Usercontrols
                     VersionNumbers versionNumbers = new VersionNumbers();
                     string errorMessage = string.Empty;
 
-                    // A failed read of the version numbers only raises an alert. The code then
-                    // goes on with the default-constructed versionNumbers.
+                    // A failed read of the version numbers raises an alert and skips the firmware
+                    // check.
                     if (((errorMessage = Helper_VersionHandler.VersionController_GetVersionNumbersFromExistingZonemix(ref versionNumbers)) != string.Empty))
                     {
                         MainWindowHelper.Helper_Popup_ShowAlertMessage(errorMessage, "Error", PromptAlertWindowButtonEnum.Cancel);
+                        return;
                     }
 
                     // Retrieve the firmware version from the device
