@@ -280,9 +280,7 @@ namespace DevComponents.WpfSchedule
                 var appointment = e.Source as Appointment;
                 if (appointment.OwnerKey == _TimelineView.DisplayedOwnerKey)
                 {
-                    // ParentView is used here without a null check, so this branch expects the
-                    // timeline to have a parent view.
-                    var view = _TimelineView.ParentView.GetAppointmentView(appointment);
+                    var view = _TimelineView.ParentView != null ? _TimelineView.ParentView.GetAppointmentView(appointment) : null;
                     if (view != null && view.Parent is Panel)
                     {
                         // The view is deselected before it is removed, so no removed view stays
@@ -316,7 +314,7 @@ namespace DevComponents.WpfSchedule
                     }
                     else
                     {
-                        var view = _TimelineView.ParentView.GetAppointmentView(appointment);
+                        var view = _TimelineView.ParentView != null ? _TimelineView.ParentView.GetAppointmentView(appointment) : null;
                         if (view != null && view.Parent is Panel)
                         {
                             ((Panel)view.Parent).Children.Remove(view);
