@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -136,17 +137,17 @@ namespace RallaRex {
                     // ToString gives them.
                     writer.WriteLine("SYS_EVAC_EN_PAGE=" + ActiveRepo.device_priority.evacuate.enable_paging.ToString().ToUpper());
                     writer.WriteLine("SYS_EVAC_EN_WP=" + ActiveRepo.device_priority.evacuate.enable_wallpanels.ToString().ToUpper());
-                    writer.WriteLine("SYS_EVAC_LEVEL=" + ActiveRepo.device_priority.evacuate.properties.level.ToString().ToUpper());
+                    writer.WriteLine("SYS_EVAC_LEVEL=" + ActiveRepo.device_priority.evacuate.properties.level.ToString(CultureInfo.InvariantCulture).ToUpper());
                     writer.WriteLine("SYS_EVAC_ATCK=" + ActiveRepo.device_priority.evacuate.properties.attack.ToString().ToUpper());
                     writer.WriteLine("SYS_EVAC_REL=" + ActiveRepo.device_priority.evacuate.properties.release.ToString().ToUpper());
                     writer.WriteLine("SYS_ALERT_EN_PAGE=" + ActiveRepo.device_priority.alert.enable_paging.ToString().ToUpper());
                     writer.WriteLine("SYS_ALERT_EN_WP=" + ActiveRepo.device_priority.alert.enable_wallpanels.ToString().ToUpper());
-                    writer.WriteLine("SYS_ALERT_LEVEL=" + ActiveRepo.device_priority.alert.properties.level.ToString().ToUpper());
+                    writer.WriteLine("SYS_ALERT_LEVEL=" + ActiveRepo.device_priority.alert.properties.level.ToString(CultureInfo.InvariantCulture).ToUpper());
                     writer.WriteLine("SYS_ALERT_ATCK=" + ActiveRepo.device_priority.alert.properties.attack.ToString().ToUpper());
                     writer.WriteLine("SYS_ALERT_REL=" + ActiveRepo.device_priority.alert.properties.release.ToString().ToUpper());
                     writer.WriteLine("SYS_INT_EN_PAGE=" + ActiveRepo.device_priority.intruder.enable_paging.ToString().ToUpper());
                     writer.WriteLine("SYS_INT_EN_WP=" + ActiveRepo.device_priority.intruder.enable_wallpanels.ToString().ToUpper());
-                    writer.WriteLine("SYS_INT_LEVEL=" + ActiveRepo.device_priority.intruder.properties.level.ToString().ToUpper());
+                    writer.WriteLine("SYS_INT_LEVEL=" + ActiveRepo.device_priority.intruder.properties.level.ToString(CultureInfo.InvariantCulture).ToUpper());
                     writer.WriteLine("SYS_INT_ATCK=" + ActiveRepo.device_priority.intruder.properties.attack.ToString().ToUpper());
                     writer.WriteLine("SYS_INT_REL=" + ActiveRepo.device_priority.intruder.properties.release.ToString().ToUpper());
                     
@@ -163,15 +164,15 @@ namespace RallaRex {
                     writer.WriteLine("M_O_TRIG_GPI7=" + ActiveRepo.device_priority.masterOverride.trigger_gpi7.ToString().ToUpper());
                     writer.WriteLine("M_O_TRIG_GPI8=" + ActiveRepo.device_priority.masterOverride.trigger_gpi8.ToString().ToUpper());
                     writer.WriteLine("M_O_TRIG_IN_SRC=" + ActiveRepo.device_priority.masterOverride.trigger_input_source.ToString().ToUpper());
-                    writer.WriteLine("M_O_TRIG_IN_THRES=" + ActiveRepo.device_priority.masterOverride.trigger_input_threshold.ToString().ToUpper());
+                    writer.WriteLine("M_O_TRIG_IN_THRES=" + ActiveRepo.device_priority.masterOverride.trigger_input_threshold.ToString(CultureInfo.InvariantCulture).ToUpper());
                     writer.WriteLine("M_O_TRIG_IN_ATCK=" + ActiveRepo.device_priority.masterOverride.trigger_input_attack.ToString().ToUpper());
                     writer.WriteLine("M_O_TRIG_IN_REL=" + ActiveRepo.device_priority.masterOverride.trigger_input_release.ToString().ToUpper());
 
                     writer.WriteLine("# Master Override Action (MUTE or OVERRIDE)");
                     writer.WriteLine("M_O_ACT_SEL=" + ActiveRepo.device_priority.masterOverride.action_select.ToString().ToUpper());
                     writer.WriteLine("M_O_ACT_IN_SRC=" + ActiveRepo.device_priority.masterOverride.action_input_source.ToString().ToUpper());
-                    writer.WriteLine("M_O_ACT_IN_SRC_LEVEL=" + ActiveRepo.device_priority.masterOverride.action_input_sourcelevel.ToString().ToUpper());
-                    writer.WriteLine("M_O_ACT_IN_Z_MASTER_LEVEL=" + ActiveRepo.device_priority.masterOverride.action_input_zonemasterlevel.ToString().ToUpper());
+                    writer.WriteLine("M_O_ACT_IN_SRC_LEVEL=" + ActiveRepo.device_priority.masterOverride.action_input_sourcelevel.ToString(CultureInfo.InvariantCulture).ToUpper());
+                    writer.WriteLine("M_O_ACT_IN_Z_MASTER_LEVEL=" + ActiveRepo.device_priority.masterOverride.action_input_zonemasterlevel.ToString(CultureInfo.InvariantCulture).ToUpper());
 
 
                     //ZONE-SPECIFIC PRIORITY
@@ -198,45 +199,45 @@ namespace RallaRex {
                     //PRIORITY TRIGGER LEVELS
                     writer.WriteLine("# Priority Levels");
                     writer.WriteLine("P_L_PAGE_REL=" + ActiveRepo.device_priority.config.paging_properties.release.ToString());
-                    writer.WriteLine("P_L_PAGE_DUCK_DEPTH=" + ActiveRepo.device_priority.config.paging_properties.duckdepth.ToString());
+                    writer.WriteLine("P_L_PAGE_DUCK_DEPTH=" + ActiveRepo.device_priority.config.paging_properties.duckdepth.ToString(CultureInfo.InvariantCulture));
                     writer.WriteLine("P_L_SCHED_REL=" + ActiveRepo.device_priority.config.scheduler_properties.release.ToString());
-                    writer.WriteLine("P_L_SCHED_DUCK_DEPTH=" + ActiveRepo.device_priority.config.scheduler_properties.duckdepth.ToString());
+                    writer.WriteLine("P_L_SCHED_DUCK_DEPTH=" + ActiveRepo.device_priority.config.scheduler_properties.duckdepth.ToString(CultureInfo.InvariantCulture));
                     writer.WriteLine("P_L_BELL_REL=" + ActiveRepo.device_priority.config.bell_properties.release.ToString());
-                    writer.WriteLine("P_L_BELL_DUCK_DEPTH=" + ActiveRepo.device_priority.config.bell_properties.duckdepth.ToString());
+                    writer.WriteLine("P_L_BELL_DUCK_DEPTH=" + ActiveRepo.device_priority.config.bell_properties.duckdepth.ToString(CultureInfo.InvariantCulture));
                     writer.WriteLine("P_L_CHIME_REL=" + ActiveRepo.device_priority.config.chime_properties.release.ToString());
-                    writer.WriteLine("P_L_CHIME_DUCK_DEPTH=" + ActiveRepo.device_priority.config.chime_properties.duckdepth.ToString());
+                    writer.WriteLine("P_L_CHIME_DUCK_DEPTH=" + ActiveRepo.device_priority.config.chime_properties.duckdepth.ToString(CultureInfo.InvariantCulture));
                     writer.WriteLine("P_L_GPI_MSSG_REL=" + ActiveRepo.device_priority.config.gpi_properties.release.ToString());
-                    writer.WriteLine("P_L_GPI_MSSG_DUCK_DEPTH=" + ActiveRepo.device_priority.config.gpi_properties.duckdepth.ToString());
-                    writer.WriteLine("P_L_IN1_THRES=" + ActiveRepo.device_priority.config.input1_properties.threshold.ToString());
+                    writer.WriteLine("P_L_GPI_MSSG_DUCK_DEPTH=" + ActiveRepo.device_priority.config.gpi_properties.duckdepth.ToString(CultureInfo.InvariantCulture));
+                    writer.WriteLine("P_L_IN1_THRES=" + ActiveRepo.device_priority.config.input1_properties.threshold.ToString(CultureInfo.InvariantCulture));
                     writer.WriteLine("P_L_IN1_ATCK=" + ActiveRepo.device_priority.config.input1_properties.attack.ToString());
                     writer.WriteLine("P_L_IN1_REL=" + ActiveRepo.device_priority.config.input1_properties.release.ToString());
-                    writer.WriteLine("P_L_IN1_DUCK_DEPTH=" + ActiveRepo.device_priority.config.input1_properties.duckdepth.ToString());
-                    writer.WriteLine("P_L_IN2_THRES=" + ActiveRepo.device_priority.config.input2_properties.threshold.ToString());
+                    writer.WriteLine("P_L_IN1_DUCK_DEPTH=" + ActiveRepo.device_priority.config.input1_properties.duckdepth.ToString(CultureInfo.InvariantCulture));
+                    writer.WriteLine("P_L_IN2_THRES=" + ActiveRepo.device_priority.config.input2_properties.threshold.ToString(CultureInfo.InvariantCulture));
                     writer.WriteLine("P_L_IN2_ATCK=" + ActiveRepo.device_priority.config.input2_properties.attack.ToString());
                     writer.WriteLine("P_L_IN2_REL=" + ActiveRepo.device_priority.config.input2_properties.release.ToString());
-                    writer.WriteLine("P_L_IN2_DUCK_DEPTH=" + ActiveRepo.device_priority.config.input2_properties.duckdepth.ToString());
+                    writer.WriteLine("P_L_IN2_DUCK_DEPTH=" + ActiveRepo.device_priority.config.input2_properties.duckdepth.ToString(CultureInfo.InvariantCulture));
                     // Input 3, 4 and 5 always get a fixed threshold of -30, attack of 100 and
                     // release of 1000. Only their duck depth comes from the repository.
                     writer.WriteLine("P_L_IN3_THRES=-30");
                     writer.WriteLine("P_L_IN3_ATCK=100");
                     writer.WriteLine("P_L_IN3_REL=1000");
-                    writer.WriteLine("P_L_IN3_DUCK_DEPTH=" + ActiveRepo.device_priority.config.input3_properties.duckdepth.ToString());
+                    writer.WriteLine("P_L_IN3_DUCK_DEPTH=" + ActiveRepo.device_priority.config.input3_properties.duckdepth.ToString(CultureInfo.InvariantCulture));
                     writer.WriteLine("P_L_IN4_THRES=-30");
                     writer.WriteLine("P_L_IN4_ATCK=100");
                     writer.WriteLine("P_L_IN4_REL=1000");
-                    writer.WriteLine("P_L_IN4_DUCK_DEPTH=" + ActiveRepo.device_priority.config.input4_properties.duckdepth.ToString());
+                    writer.WriteLine("P_L_IN4_DUCK_DEPTH=" + ActiveRepo.device_priority.config.input4_properties.duckdepth.ToString(CultureInfo.InvariantCulture));
                     writer.WriteLine("P_L_IN5_THRES=-30");
                     writer.WriteLine("P_L_IN5_ATCK=100");
                     writer.WriteLine("P_L_IN5_REL=1000");
-                    writer.WriteLine("P_L_IN5_DUCK_DEPTH=" + ActiveRepo.device_priority.config.input5_properties.duckdepth.ToString());
-                    writer.WriteLine("P_L_IN6_THRES=" + ActiveRepo.device_priority.config.input6_properties.threshold.ToString());
+                    writer.WriteLine("P_L_IN5_DUCK_DEPTH=" + ActiveRepo.device_priority.config.input5_properties.duckdepth.ToString(CultureInfo.InvariantCulture));
+                    writer.WriteLine("P_L_IN6_THRES=" + ActiveRepo.device_priority.config.input6_properties.threshold.ToString(CultureInfo.InvariantCulture));
                     writer.WriteLine("P_L_IN6_ATCK=" + ActiveRepo.device_priority.config.input6_properties.attack.ToString());
                     writer.WriteLine("P_L_IN6_REL=" + ActiveRepo.device_priority.config.input6_properties.release.ToString());
-                    writer.WriteLine("P_L_IN6_DUCK_DEPTH=" + ActiveRepo.device_priority.config.input6_properties.duckdepth.ToString());
-                    writer.WriteLine("P_L_LOC_THRES=" + ActiveRepo.device_priority.config.local_properties.threshold.ToString());
+                    writer.WriteLine("P_L_IN6_DUCK_DEPTH=" + ActiveRepo.device_priority.config.input6_properties.duckdepth.ToString(CultureInfo.InvariantCulture));
+                    writer.WriteLine("P_L_LOC_THRES=" + ActiveRepo.device_priority.config.local_properties.threshold.ToString(CultureInfo.InvariantCulture));
                     writer.WriteLine("P_L_LOC_ATCK=" + ActiveRepo.device_priority.config.local_properties.attack.ToString());
                     writer.WriteLine("P_L_LOC_REL=" + ActiveRepo.device_priority.config.local_properties.release.ToString());
-                    writer.WriteLine("P_L_LOC_DUCK_DEPTH=" + ActiveRepo.device_priority.config.local_properties.duckdepth.ToString());
+                    writer.WriteLine("P_L_LOC_DUCK_DEPTH=" + ActiveRepo.device_priority.config.local_properties.duckdepth.ToString(CultureInfo.InvariantCulture));
 
                     // The returned path signals success. On failure the method returns "" after
                     // showing a popup.
