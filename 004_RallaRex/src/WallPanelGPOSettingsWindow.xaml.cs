@@ -331,8 +331,9 @@ namespace RallaRex
                 // The warning is raised before the write, so the flag appears even if the save
                 // result is not checked.
                 UpdateSaveWarning();
-                // Write to repository first
-                RepoHandler_Save.RepoSave_device_gpo_durationX(param, (int)control_gpo.Value);
+                // Write to repository first; a cleared stepper holds no value, so nothing is saved for it.
+                if (control_gpo.Value.HasValue)
+                    RepoHandler_Save.RepoSave_device_gpo_durationX(param, (int)control_gpo.Value);
             }
             else { MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to update mode.", "Error", PromptAlertWindowButtonEnum.OK); }
 
