@@ -989,7 +989,7 @@ namespace RallaRex.Scheduler
 
                 // These comparisons use the combo box's display text, so they must match the
                 // strings in scheduler_repeatMode exactly.
-                if ((string)comboBox_SchedulerRepeatMode.Text == "Weekly")
+                if (comboBox_SchedulerRepeatMode.Text == "Weekly")
                 {
                     newAppointment.Recurrence.RecurrenceType = eRecurrencePatternType.Weekly;
                     newAppointment.Recurrence.Weekly.RepeatOnDaysOfWeek = eDayOfWeekRecurrence.All; //Default value for Weekly until the other checkboxes are ran through and stripped
@@ -1053,7 +1053,7 @@ namespace RallaRex.Scheduler
                         newAppointment.Recurrence.RangeLimitType = eRecurrenceRangeLimitType.NoEndDate;
                     }
                 }
-                else if ((string)comboBox_SchedulerRepeatMode.Text == "Monthly")
+                else if (comboBox_SchedulerRepeatMode.Text == "Monthly")
                 {
                     newAppointment.Recurrence.RecurrenceType = eRecurrencePatternType.Monthly;
 
