@@ -44,13 +44,13 @@ namespace RallaRex.Helpers
         /// </summary>
         public static string VersionController_GetVersionNumbersFromExistingZonemix(ref Repository.RepoConfig.VersionNumbers versionNumbersWithinExistingZoneMix)
         {
-            string text = "";
+            string consoleReply = "";
             new List<string>();
             string result;
             try
             {
                 // get the current firmware version
-                string[] array = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ReturnSingleLineReply("get device version app").ToLower().Replace("reply device version app", "").Replace("\"", "").Replace("[", "").Replace("]", "").Replace(",", ".").Trim().Split(new char[]
+                string[] firmwareVersionParts = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ReturnSingleLineReply("get device version app").ToLower().Replace("reply device version app", "").Replace("\"", "").Replace("[", "").Replace("]", "").Replace(",", ".").Trim().Split(new char[]
                 {
                     '.'
                 });
@@ -58,27 +58,27 @@ namespace RallaRex.Helpers
                 // A reply with fewer than three parts throws IndexOutOfRange here, which the outer
                 // catch turns into an ERROR string. Fields parsed before the failure keep their
                 // new values.
-                if (int.TryParse(array[0], out var num))
+                if (int.TryParse(firmwareVersionParts[0], out var firmwareMajor))
                 {
-                    versionNumbersWithinExistingZoneMix.FirmwareVersion.Major = num;
+                    versionNumbersWithinExistingZoneMix.FirmwareVersion.Major = firmwareMajor;
                 }
                 else
                 {
                     result = "ERROR: Failed in parsing Zonemix firmware major version";
                     return result;
                 }
-                if (int.TryParse(array[1], out var num2))
+                if (int.TryParse(firmwareVersionParts[1], out var firmwareMinor))
                 {
-                    versionNumbersWithinExistingZoneMix.FirmwareVersion.Minor = num2;
+                    versionNumbersWithinExistingZoneMix.FirmwareVersion.Minor = firmwareMinor;
                 }
                 else
                 {
                     result = "ERROR: Failed in parsing Zonemix firmware minor version";
                     return result;
                 }
-                if (int.TryParse(array[2], out var num3))
+                if (int.TryParse(firmwareVersionParts[2], out var firmwareBuild))
                 {
-                    versionNumbersWithinExistingZoneMix.FirmwareVersion.Build = num3;
+                    versionNumbersWithinExistingZoneMix.FirmwareVersion.Build = firmwareBuild;
                 }
                 else
                 {
@@ -96,7 +96,7 @@ namespace RallaRex.Helpers
                 // Set once an exact firmware match is found in the master list. Without a match
                 // the device counts as incompatible, and callers look for the text "Cannot find
                 // the compatible UIVersion".
-                bool flag = false;
+                bool isFirmwareInMasterList = false;
 
                 // search against master list with firmware versions retrieved
                 foreach (RallaRex.Repository.RepoConfig.VersionNumbers versionNumbers in Helper_VersionHandler.versionNumbers_MasterList)
@@ -106,33 +106,33 @@ namespace RallaRex.Helpers
                         versionNumbersWithinExistingZoneMix.UIVersion.Major = versionNumbers.UIVersion.Major;
                         versionNumbersWithinExistingZoneMix.UIVersion.Minor = versionNumbers.UIVersion.Minor;
                         versionNumbersWithinExistingZoneMix.UIVersion.Build = versionNumbers.UIVersion.Build;
-                        flag = true;
+                        isFirmwareInMasterList = true;
                         break;
                     }
                 }
                 // exit as this firmware is not in the compatibility table
-                if (!flag)
+                if (!isFirmwareInMasterList)
                 {
                     result = "ERROR: Cannot find the compatible UIVersion from the existing Zonemix Firmware";
                     return result;
                 }
 
                 // get the accessory firmware versions
-                if ((text = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("fs D:")) == string.Empty)
+                if ((consoleReply = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("fs D:")) == string.Empty)
                 {
                     result = "ERROR: Failed to access D: to get version number";
                     return result;
                 }
 
                 // change to the firmware folder
-                if ((text = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("fs cd D:/fw")) == string.Empty)
+                if ((consoleReply = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("fs cd D:/fw")) == string.Empty)
                 {
                     result = "ERROR: Failed to access firmware folder";
                     return result;
                 }
 
                 // get the directory items
-                if ((text = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("fs dir")) == string.Empty)
+                if ((consoleReply = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("fs dir")) == string.Empty)
                 {
                     result = "ERROR: Failed to access firmware folder contents";
                     return result;
@@ -141,46 +141,46 @@ namespace RallaRex.Helpers
                 // Each line of the listing is matched by product token. The token and the
                 // "_RELEASE_V" prefix are stripped, and the underscores in the version become
                 // dots, so "WP10_RELEASE_V1_2_3.BIN" gives 1.2.3.
-                string[] array2 = Regex.Split(text, "\r\n");
-                if (array2.Length > 0)
+                string[] firmwareFolderLines = Regex.Split(consoleReply, "\r\n");
+                if (firmwareFolderLines.Length > 0)
                 {
-                    foreach (string text2 in array2)
+                    foreach (string firmwareFolderLine in firmwareFolderLines)
                     {
                         // Lines are tested in the order of the else-if chain below, and a line is
                         // consumed by the first token it contains. Any new token that contains an
                         // existing one must go before it in the chain.
-                        if (text2.ToLower().Contains(".bin"))
+                        if (firmwareFolderLine.ToLower().Contains(".bin"))
                         {
                             // This field holds both WP4R and WPVOL, because the two share one
                             // image.
-                            if (text2.ToUpper().Contains("WP4R_RELEASE"))
+                            if (firmwareFolderLine.ToUpper().Contains("WP4R_RELEASE"))
                             {
-                                string[] array3 = text2.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("WP4R_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                                string[] wp4rVersionParts = firmwareFolderLine.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("WP4R_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                                 {
                                     '.'
                                 });
 
-                                if (int.TryParse(array3[0], out var num4))
+                                if (int.TryParse(wp4rVersionParts[0], out var wp4rMajor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WP4R_WPVOL.Major = num4;
+                                    versionNumbersWithinExistingZoneMix.WP4R_WPVOL.Major = wp4rMajor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing WP4R/WPVOL firmware major version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array3[1], out var num5))
+                                if (int.TryParse(wp4rVersionParts[1], out var wp4rMinor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WP4R_WPVOL.Minor = num5;
+                                    versionNumbersWithinExistingZoneMix.WP4R_WPVOL.Minor = wp4rMinor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing WP4R/WPVOL firmware minor version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array3[2], out var num6))
+                                if (int.TryParse(wp4rVersionParts[2], out var wp4rBuild))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WP4R_WPVOL.Build = num6;
+                                    versionNumbersWithinExistingZoneMix.WP4R_WPVOL.Build = wp4rBuild;
                                 }
                                 else
                                 {
@@ -188,34 +188,34 @@ namespace RallaRex.Helpers
                                     return result;
                                 }
                             }
-                            else if (text2.ToUpper().Contains("WP10_RELEASE"))
+                            else if (firmwareFolderLine.ToUpper().Contains("WP10_RELEASE"))
                             {
-                                string[] array4 = text2.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("WP10_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                                string[] wp10VersionParts = firmwareFolderLine.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("WP10_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                                 {
                                     '.'
                                 });
 
-                                if (int.TryParse(array4[0], out var num7))
+                                if (int.TryParse(wp10VersionParts[0], out var wp10Major))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WP10.Major = num7;
+                                    versionNumbersWithinExistingZoneMix.WP10.Major = wp10Major;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing WP10 firmware major version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array4[1], out var num8))
+                                if (int.TryParse(wp10VersionParts[1], out var wp10Minor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WP10.Minor = num8;
+                                    versionNumbersWithinExistingZoneMix.WP10.Minor = wp10Minor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing WP10 firmware minor version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array4[2], out var num9))
+                                if (int.TryParse(wp10VersionParts[2], out var wp10Build))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WP10.Build = num9;
+                                    versionNumbersWithinExistingZoneMix.WP10.Build = wp10Build;
                                 }
                                 else
                                 {
@@ -223,34 +223,34 @@ namespace RallaRex.Helpers
                                     return result;
                                 }
                             }
-                            else if (text2.ToUpper().Contains("WPBT_RELEASE"))
+                            else if (firmwareFolderLine.ToUpper().Contains("WPBT_RELEASE"))
                             {
-                                string[] array5 = text2.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("WPBT_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                                string[] wpbtVersionParts = firmwareFolderLine.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("WPBT_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                                 {
                                     '.'
                                 });
 
-                                if (int.TryParse(array5[0], out var num10))
+                                if (int.TryParse(wpbtVersionParts[0], out var wpbtMajor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WPBT.Major = num10;
+                                    versionNumbersWithinExistingZoneMix.WPBT.Major = wpbtMajor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing WPBT firmware major version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array5[1], out var num11))
+                                if (int.TryParse(wpbtVersionParts[1], out var wpbtMinor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WPBT.Minor = num11;
+                                    versionNumbersWithinExistingZoneMix.WPBT.Minor = wpbtMinor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing WPBT firmware minor version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array5[2], out var num12))
+                                if (int.TryParse(wpbtVersionParts[2], out var wpbtBuild))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WPBT.Build = num12;
+                                    versionNumbersWithinExistingZoneMix.WPBT.Build = wpbtBuild;
                                 }
                                 else
                                 {
@@ -258,34 +258,34 @@ namespace RallaRex.Helpers
                                     return result;
                                 }
                             }
-                            else if (text2.ToUpper().Contains("ZMPS_RELEASE"))
+                            else if (firmwareFolderLine.ToUpper().Contains("ZMPS_RELEASE"))
                             {
-                                string[] array6 = text2.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("ZMPS_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                                string[] zmpsVersionParts = firmwareFolderLine.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("ZMPS_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                                 {
                                     '.'
                                 });
 
-                                if (int.TryParse(array6[0], out var num13))
+                                if (int.TryParse(zmpsVersionParts[0], out var zmpsMajor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.ZMPS.Major = num13;
+                                    versionNumbersWithinExistingZoneMix.ZMPS.Major = zmpsMajor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing ZMPS firmware major version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array6[1], out var num14))
+                                if (int.TryParse(zmpsVersionParts[1], out var zmpsMinor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.ZMPS.Minor = num14;
+                                    versionNumbersWithinExistingZoneMix.ZMPS.Minor = zmpsMinor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing ZMPS firmware minor version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array6[2], out var num15))
+                                if (int.TryParse(zmpsVersionParts[2], out var zmpsBuild))
                                 {
-                                    versionNumbersWithinExistingZoneMix.ZMPS.Build = num15;
+                                    versionNumbersWithinExistingZoneMix.ZMPS.Build = zmpsBuild;
                                 }
                                 else
                                 {
@@ -293,34 +293,34 @@ namespace RallaRex.Helpers
                                     return result;
                                 }
                             }
-                            else if (text2.ToUpper().Contains("PAGINGSTATION_RELEASE"))
+                            else if (firmwareFolderLine.ToUpper().Contains("PAGINGSTATION_RELEASE"))
                             {
-                                string[] array7 = text2.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("PAGINGSTATION_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                                string[] pagingStationVersionParts = firmwareFolderLine.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("PAGINGSTATION_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                                 {
                                     '.'
                                 });
 
-                                if (int.TryParse(array7[0], out var num16))
+                                if (int.TryParse(pagingStationVersionParts[0], out var pagingStationMajor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.ZMPS.Major = num16;
+                                    versionNumbersWithinExistingZoneMix.ZMPS.Major = pagingStationMajor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing PAGINGSTATION firmware major version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array7[1], out var num17))
+                                if (int.TryParse(pagingStationVersionParts[1], out var pagingStationMinor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.ZMPS.Minor = num17;
+                                    versionNumbersWithinExistingZoneMix.ZMPS.Minor = pagingStationMinor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing PAGINGSTATION firmware minor version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array7[2], out var num18))
+                                if (int.TryParse(pagingStationVersionParts[2], out var pagingStationBuild))
                                 {
-                                    versionNumbersWithinExistingZoneMix.ZMPS.Build = num18;
+                                    versionNumbersWithinExistingZoneMix.ZMPS.Build = pagingStationBuild;
                                 }
                                 else
                                 {
@@ -328,34 +328,34 @@ namespace RallaRex.Helpers
                                     return result;
                                 }
                             }
-                            else if (text2.ToUpper().Contains("ISCP_RELEASE"))
+                            else if (firmwareFolderLine.ToUpper().Contains("ISCP_RELEASE"))
                             {
-                                string[] array8 = text2.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("ISCP_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                                string[] iscpVersionParts = firmwareFolderLine.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("ISCP_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                                 {
                                     '.'
                                 });
 
-                                if (int.TryParse(array8[0], out var num19))
+                                if (int.TryParse(iscpVersionParts[0], out var iscpMajor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.ISCP.Major = num19;
+                                    versionNumbersWithinExistingZoneMix.ISCP.Major = iscpMajor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing ISCP firmware major version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array8[1], out var num20))
+                                if (int.TryParse(iscpVersionParts[1], out var iscpMinor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.ISCP.Minor = num20;
+                                    versionNumbersWithinExistingZoneMix.ISCP.Minor = iscpMinor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing ISCP firmware minor version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array8[2], out var num21))
+                                if (int.TryParse(iscpVersionParts[2], out var iscpBuild))
                                 {
-                                    versionNumbersWithinExistingZoneMix.ISCP.Build = num21;
+                                    versionNumbersWithinExistingZoneMix.ISCP.Build = iscpBuild;
                                 }
                                 else
                                 {
@@ -363,33 +363,33 @@ namespace RallaRex.Helpers
                                     return result;
                                 }
                             }
-                            else if (text2.ToUpper().Contains("WP4X_RELEASE"))
+                            else if (firmwareFolderLine.ToUpper().Contains("WP4X_RELEASE"))
                             {
-                                string[] array9 = text2.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("WP4X_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                                string[] wp4xVersionParts = firmwareFolderLine.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("WP4X_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                                 {
                                     '.'
                                 });
-                                if (int.TryParse(array9[0], out var num22))
+                                if (int.TryParse(wp4xVersionParts[0], out var wp4xMajor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WP4S_WP4S_EU_WP4M_WP4M_EU.Major = num22;
+                                    versionNumbersWithinExistingZoneMix.WP4S_WP4S_EU_WP4M_WP4M_EU.Major = wp4xMajor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing WP4S_WP4S_EU_WP4M_WP4M_EU firmware major version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array9[1], out var num23))
+                                if (int.TryParse(wp4xVersionParts[1], out var wp4xMinor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WP4S_WP4S_EU_WP4M_WP4M_EU.Minor = num23;
+                                    versionNumbersWithinExistingZoneMix.WP4S_WP4S_EU_WP4M_WP4M_EU.Minor = wp4xMinor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing WP4S_WP4S_EU_WP4M_WP4M_EU firmware minor version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array9[2], out var num24))
+                                if (int.TryParse(wp4xVersionParts[2], out var wp4xBuild))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WP4S_WP4S_EU_WP4M_WP4M_EU.Build = num24;
+                                    versionNumbersWithinExistingZoneMix.WP4S_WP4S_EU_WP4M_WP4M_EU.Build = wp4xBuild;
                                 }
                                 else
                                 {
@@ -397,34 +397,34 @@ namespace RallaRex.Helpers
                                     return result;
                                 }
                             }
-                            else if (text2.ToUpper().Contains("WPXR_EU_RELEASE"))
+                            else if (firmwareFolderLine.ToUpper().Contains("WPXR_EU_RELEASE"))
                             {
-                                string[] array10 = text2.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("WPXR_EU_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                                string[] wpxrEuVersionParts = firmwareFolderLine.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("WPXR_EU_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                                 {
                                     '.'
                                 });
 
-                                if (int.TryParse(array10[0], out var num25))
+                                if (int.TryParse(wpxrEuVersionParts[0], out var wpxrEuMajor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WP4R_WPVOL_EU.Major = num25;
+                                    versionNumbersWithinExistingZoneMix.WP4R_WPVOL_EU.Major = wpxrEuMajor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing WP4R_EU firmware major version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array10[1], out var num26))
+                                if (int.TryParse(wpxrEuVersionParts[1], out var wpxrEuMinor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WP4R_WPVOL_EU.Minor = num26;
+                                    versionNumbersWithinExistingZoneMix.WP4R_WPVOL_EU.Minor = wpxrEuMinor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing WP4R_EU firmware minor version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array10[2], out var num27))
+                                if (int.TryParse(wpxrEuVersionParts[2], out var wpxrEuBuild))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WP4R_WPVOL_EU.Build = num27;
+                                    versionNumbersWithinExistingZoneMix.WP4R_WPVOL_EU.Build = wpxrEuBuild;
                                 }
                                 else
                                 {
@@ -432,34 +432,34 @@ namespace RallaRex.Helpers
                                     return result;
                                 }
                             }
-                            else if (text2.ToUpper().Contains("WPBT_EU_RELEASE"))
+                            else if (firmwareFolderLine.ToUpper().Contains("WPBT_EU_RELEASE"))
                             {
-                                string[] array11 = text2.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("WPBT_EU_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                                string[] wpbtEuVersionParts = firmwareFolderLine.ToUpper().Replace("<DIR>", "").Replace(".BIN", "").Replace("WPBT_EU_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                                 {
                                     '.'
                                 });
 
-                                if (int.TryParse(array11[0], out var num28))
+                                if (int.TryParse(wpbtEuVersionParts[0], out var wpbtEuMajor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WPBT_EU.Major = num28;
+                                    versionNumbersWithinExistingZoneMix.WPBT_EU.Major = wpbtEuMajor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing WPBT_EU firmware major version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array11[1], out var num29))
+                                if (int.TryParse(wpbtEuVersionParts[1], out var wpbtEuMinor))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WPBT_EU.Minor = num29;
+                                    versionNumbersWithinExistingZoneMix.WPBT_EU.Minor = wpbtEuMinor;
                                 }
                                 else
                                 {
                                     result = "ERROR: Failed in parsing WPBT_EU firmware minor version from Zonemix";
                                     return result;
                                 }
-                                if (int.TryParse(array11[2], out var num30))
+                                if (int.TryParse(wpbtEuVersionParts[2], out var wpbtEuBuild))
                                 {
-                                    versionNumbersWithinExistingZoneMix.WPBT_EU.Build = num30;
+                                    versionNumbersWithinExistingZoneMix.WPBT_EU.Build = wpbtEuBuild;
                                 }
                                 else
                                 {
