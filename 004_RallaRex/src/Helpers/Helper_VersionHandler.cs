@@ -540,43 +540,43 @@ namespace RallaRex.Helpers
                 versionNumbersFromCurrentUI.UIVersion.Build = Assembly.GetExecutingAssembly().GetName().Version.Build;
 
                 // get the UI firmware
-                foreach (string text in Directory.GetFiles(Helper_ApplicationPathHandler.GET_Path_InstallationFirmwareFolderName(), "*.bin"))
+                foreach (string firmwareFilePath in Directory.GetFiles(Helper_ApplicationPathHandler.GET_Path_InstallationFirmwareFolderName(), "*.bin"))
                 {
                     // Keeps the file name after the last backslash, so the checks below ignore the
                     // folder part of the path.
-                    string text2 = text.Substring(text.LastIndexOf("\\") + 1);
-                    if (text2.ToLower().Contains(".bin"))
+                    string firmwareFileName = firmwareFilePath.Substring(firmwareFilePath.LastIndexOf("\\") + 1);
+                    if (firmwareFileName.ToLower().Contains(".bin"))
                     {
                         // Any file name containing ZONEMIX but not ZONEMIX4 is parsed with the
                         // ZONEMIX8 prefix. If both disk images are present, whichever file is
                         // enumerated last sets FirmwareVersion.
-                        if (text2.ToUpper().Contains("ZONEMIX"))
+                        if (firmwareFileName.ToUpper().Contains("ZONEMIX"))
                         {
-                            if (text2.ToUpper().Contains("ZONEMIX4"))
+                            if (firmwareFileName.ToUpper().Contains("ZONEMIX4"))
                             {
-                                string[] array = text2.ToUpper().Replace(".BIN", "").Replace("ZONEMIX4_DISKIMAGE_V", "").Replace("_", ".").Trim().Split(new char[]
+                                string[] zonemix4VersionParts = firmwareFileName.ToUpper().Replace(".BIN", "").Replace("ZONEMIX4_DISKIMAGE_V", "").Replace("_", ".").Trim().Split(new char[]
                                 {
                                     '.'
                                 });
-                                if (int.TryParse(array[0], out var num))
+                                if (int.TryParse(zonemix4VersionParts[0], out var zonemix4Major))
                                 {
-                                    versionNumbersFromCurrentUI.FirmwareVersion.Major = num;
+                                    versionNumbersFromCurrentUI.FirmwareVersion.Major = zonemix4Major;
                                 }
                                 else
                                 {
                                     return "ERROR: Failed in parsing firmware major version from the current UI";
                                 }
-                                if (int.TryParse(array[1], out var num2))
+                                if (int.TryParse(zonemix4VersionParts[1], out var zonemix4Minor))
                                 {
-                                    versionNumbersFromCurrentUI.FirmwareVersion.Minor = num2;
+                                    versionNumbersFromCurrentUI.FirmwareVersion.Minor = zonemix4Minor;
                                 }
                                 else
                                 {
                                     return "ERROR: Failed in parsing firmware minor version from the current UI";
                                 }
-                                if (int.TryParse(array[2], out var num3))
+                                if (int.TryParse(zonemix4VersionParts[2], out var zonemix4Build))
                                 {
-                                    versionNumbersFromCurrentUI.FirmwareVersion.Build = num3;
+                                    versionNumbersFromCurrentUI.FirmwareVersion.Build = zonemix4Build;
                                 }
                                 else
                                 {
@@ -585,30 +585,30 @@ namespace RallaRex.Helpers
                             }
                             else
                             {
-                                string[] array2 = text2.ToUpper().Replace(".BIN", "").Replace("ZONEMIX8_DISKIMAGE_V", "").Replace("_", ".").Trim().Split(new char[]
+                                string[] zonemix8VersionParts = firmwareFileName.ToUpper().Replace(".BIN", "").Replace("ZONEMIX8_DISKIMAGE_V", "").Replace("_", ".").Trim().Split(new char[]
                                 {
                                     '.'
                                 });
 
-                                if (int.TryParse(array2[0], out var num4))
+                                if (int.TryParse(zonemix8VersionParts[0], out var zonemix8Major))
                                 {
-                                    versionNumbersFromCurrentUI.FirmwareVersion.Major = num4;
+                                    versionNumbersFromCurrentUI.FirmwareVersion.Major = zonemix8Major;
                                 }
                                 else
                                 {
                                     return "ERROR: Failed in parsing firmware major version from the current UI";
                                 }
-                                if (int.TryParse(array2[1], out var num5))
+                                if (int.TryParse(zonemix8VersionParts[1], out var zonemix8Minor))
                                 {
-                                    versionNumbersFromCurrentUI.FirmwareVersion.Minor = num5;
+                                    versionNumbersFromCurrentUI.FirmwareVersion.Minor = zonemix8Minor;
                                 }
                                 else
                                 {
                                     return "ERROR: Failed in parsing firmware minor version from the current UI";
                                 }
-                                if (int.TryParse(array2[2], out var num6))
+                                if (int.TryParse(zonemix8VersionParts[2], out var zonemix8Build))
                                 {
-                                    versionNumbersFromCurrentUI.FirmwareVersion.Build = num6;
+                                    versionNumbersFromCurrentUI.FirmwareVersion.Build = zonemix8Build;
                                 }
                                 else
                                 {
@@ -616,287 +616,287 @@ namespace RallaRex.Helpers
                                 }
                             }
                         }
-                        else if (text2.ToUpper().Contains("WP4R_RELEASE"))
+                        else if (firmwareFileName.ToUpper().Contains("WP4R_RELEASE"))
                         {
-                            string[] array3 = text2.ToUpper().Replace(".BIN", "").Replace("WP4R_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                            string[] wp4rVersionParts = firmwareFileName.ToUpper().Replace(".BIN", "").Replace("WP4R_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                             {
                                 '.'
                             });
 
-                            if (int.TryParse(array3[0], out var num7))
+                            if (int.TryParse(wp4rVersionParts[0], out var wp4rMajor))
                             {
-                                versionNumbersFromCurrentUI.WP4R_WPVOL.Major = num7;
+                                versionNumbersFromCurrentUI.WP4R_WPVOL.Major = wp4rMajor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WP4R/WPVOL firmware major version from the current UI";
                             }
-                            if (int.TryParse(array3[1], out var num8))
+                            if (int.TryParse(wp4rVersionParts[1], out var wp4rMinor))
                             {
-                                versionNumbersFromCurrentUI.WP4R_WPVOL.Minor = num8;
+                                versionNumbersFromCurrentUI.WP4R_WPVOL.Minor = wp4rMinor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WP4R/WPVOL firmware minor version from the current UI";
                             }
-                            if (int.TryParse(array3[2], out var num9))
+                            if (int.TryParse(wp4rVersionParts[2], out var wp4rBuild))
                             {
-                                versionNumbersFromCurrentUI.WP4R_WPVOL.Build = num9;
+                                versionNumbersFromCurrentUI.WP4R_WPVOL.Build = wp4rBuild;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WP4R/WPVOL firmware build version from the current UI";
                             }
                         }
-                        else if (text2.ToUpper().Contains("WP10_RELEASE"))
+                        else if (firmwareFileName.ToUpper().Contains("WP10_RELEASE"))
                         {
-                            string[] array4 = text2.ToUpper().Replace(".BIN", "").Replace("WP10_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                            string[] wp10VersionParts = firmwareFileName.ToUpper().Replace(".BIN", "").Replace("WP10_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                             {
                                 '.'
                             });
 
-                            if (int.TryParse(array4[0], out var num10))
+                            if (int.TryParse(wp10VersionParts[0], out var wp10Major))
                             {
-                                versionNumbersFromCurrentUI.WP10.Major = num10;
+                                versionNumbersFromCurrentUI.WP10.Major = wp10Major;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WP10 firmware major version";
                             }
-                            if (int.TryParse(array4[1], out var num11))
+                            if (int.TryParse(wp10VersionParts[1], out var wp10Minor))
                             {
-                                versionNumbersFromCurrentUI.WP10.Minor = num11;
+                                versionNumbersFromCurrentUI.WP10.Minor = wp10Minor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WP10 firmware minor version";
                             }
-                            if (int.TryParse(array4[2], out var num12))
+                            if (int.TryParse(wp10VersionParts[2], out var wp10Build))
                             {
-                                versionNumbersFromCurrentUI.WP10.Build = num12;
+                                versionNumbersFromCurrentUI.WP10.Build = wp10Build;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WP10 firmware build version";
                             }
                         }
-                        else if (text2.ToUpper().Contains("WPBT_RELEASE"))
+                        else if (firmwareFileName.ToUpper().Contains("WPBT_RELEASE"))
                         {
-                            string[] array5 = text2.ToUpper().Replace(".BIN", "").Replace("WPBT_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                            string[] wpbtVersionParts = firmwareFileName.ToUpper().Replace(".BIN", "").Replace("WPBT_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                             {
                                 '.'
                             });
 
-                            if (int.TryParse(array5[0], out var num13))
+                            if (int.TryParse(wpbtVersionParts[0], out var wpbtMajor))
                             {
-                                versionNumbersFromCurrentUI.WPBT.Major = num13;
+                                versionNumbersFromCurrentUI.WPBT.Major = wpbtMajor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WPBT firmware major version";
                             }
-                            if (int.TryParse(array5[1], out var num14))
+                            if (int.TryParse(wpbtVersionParts[1], out var wpbtMinor))
                             {
-                                versionNumbersFromCurrentUI.WPBT.Minor = num14;
+                                versionNumbersFromCurrentUI.WPBT.Minor = wpbtMinor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WPBT firmware minor version";
                             }
-                            if (int.TryParse(array5[2], out var num15))
+                            if (int.TryParse(wpbtVersionParts[2], out var wpbtBuild))
                             {
-                                versionNumbersFromCurrentUI.WPBT.Build = num15;
+                                versionNumbersFromCurrentUI.WPBT.Build = wpbtBuild;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WPBT firmware build version";
                             }
                         }
-                        else if (text2.ToUpper().Contains("ZMPS_RELEASE"))
+                        else if (firmwareFileName.ToUpper().Contains("ZMPS_RELEASE"))
                         {
-                            string[] array6 = text2.ToUpper().Replace(".BIN", "").Replace("ZMPS_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                            string[] zmpsVersionParts = firmwareFileName.ToUpper().Replace(".BIN", "").Replace("ZMPS_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                             {
                                 '.'
                             });
 
-                            if (int.TryParse(array6[0], out var num16))
+                            if (int.TryParse(zmpsVersionParts[0], out var zmpsMajor))
                             {
-                                versionNumbersFromCurrentUI.ZMPS.Major = num16;
+                                versionNumbersFromCurrentUI.ZMPS.Major = zmpsMajor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing ZMPS firmware major version";
                             }
-                            if (int.TryParse(array6[1], out var num17))
+                            if (int.TryParse(zmpsVersionParts[1], out var zmpsMinor))
                             {
-                                versionNumbersFromCurrentUI.ZMPS.Minor = num17;
+                                versionNumbersFromCurrentUI.ZMPS.Minor = zmpsMinor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing ZMPS firmware minor version";
                             }
-                            if (int.TryParse(array6[2], out var num18))
+                            if (int.TryParse(zmpsVersionParts[2], out var zmpsBuild))
                             {
-                                versionNumbersFromCurrentUI.ZMPS.Build = num18;
+                                versionNumbersFromCurrentUI.ZMPS.Build = zmpsBuild;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing ZMPS firmware build version";
                             }
                         }
-                        else if (text2.ToUpper().Contains("PAGINGSTATION_RELEASE"))
+                        else if (firmwareFileName.ToUpper().Contains("PAGINGSTATION_RELEASE"))
                         {
-                            string[] array7 = text2.ToUpper().Replace(".BIN", "").Replace("PAGINGSTATION_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                            string[] pagingStationVersionParts = firmwareFileName.ToUpper().Replace(".BIN", "").Replace("PAGINGSTATION_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                             {
                                 '.'
                             });
 
-                            if (int.TryParse(array7[0], out var num19))
+                            if (int.TryParse(pagingStationVersionParts[0], out var pagingStationMajor))
                             {
-                                versionNumbersFromCurrentUI.ZMPS.Major = num19;
+                                versionNumbersFromCurrentUI.ZMPS.Major = pagingStationMajor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing PAGINGSTATION firmware major version";
                             }
-                            if (int.TryParse(array7[1], out var num20))
+                            if (int.TryParse(pagingStationVersionParts[1], out var pagingStationMinor))
                             {
-                                versionNumbersFromCurrentUI.ZMPS.Minor = num20;
+                                versionNumbersFromCurrentUI.ZMPS.Minor = pagingStationMinor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing PAGINGSTATION firmware minor version";
                             }
-                            if (int.TryParse(array7[2], out var num21))
+                            if (int.TryParse(pagingStationVersionParts[2], out var pagingStationBuild))
                             {
-                                versionNumbersFromCurrentUI.ZMPS.Build = num21;
+                                versionNumbersFromCurrentUI.ZMPS.Build = pagingStationBuild;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing PAGINGSTATION firmware build version";
                             }
                         }
-                        else if (text2.ToUpper().Contains("ISCP_RELEASE"))
+                        else if (firmwareFileName.ToUpper().Contains("ISCP_RELEASE"))
                         {
-                            string[] array8 = text2.ToUpper().Replace(".BIN", "").Replace("ISCP_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                            string[] iscpVersionParts = firmwareFileName.ToUpper().Replace(".BIN", "").Replace("ISCP_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                             {
                                 '.'
                             });
 
-                            if (int.TryParse(array8[0], out var num22))
+                            if (int.TryParse(iscpVersionParts[0], out var iscpMajor))
                             {
-                                versionNumbersFromCurrentUI.ISCP.Major = num22;
+                                versionNumbersFromCurrentUI.ISCP.Major = iscpMajor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing ISCP firmware major version";
                             }
-                            if (int.TryParse(array8[1], out var num23))
+                            if (int.TryParse(iscpVersionParts[1], out var iscpMinor))
                             {
-                                versionNumbersFromCurrentUI.ISCP.Minor = num23;
+                                versionNumbersFromCurrentUI.ISCP.Minor = iscpMinor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing ISCP firmware minor version";
                             }
-                            if (int.TryParse(array8[2], out var num24))
+                            if (int.TryParse(iscpVersionParts[2], out var iscpBuild))
                             {
-                                versionNumbersFromCurrentUI.ISCP.Build = num24;
+                                versionNumbersFromCurrentUI.ISCP.Build = iscpBuild;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing ISCP firmware build version";
                             }
                         }
-                        else if (text2.ToUpper().Contains("WP4X_RELEASE"))
+                        else if (firmwareFileName.ToUpper().Contains("WP4X_RELEASE"))
                         {
-                            string[] array9 = text2.ToUpper().Replace(".BIN", "").Replace("WP4X_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                            string[] wp4xVersionParts = firmwareFileName.ToUpper().Replace(".BIN", "").Replace("WP4X_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                             {
                                 '.'
                             });
-                            if (int.TryParse(array9[0], out var num25))
+                            if (int.TryParse(wp4xVersionParts[0], out var wp4xMajor))
                             {
-                                versionNumbersFromCurrentUI.WP4S_WP4S_EU_WP4M_WP4M_EU.Major = num25;
+                                versionNumbersFromCurrentUI.WP4S_WP4S_EU_WP4M_WP4M_EU.Major = wp4xMajor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WP4S_WP4S_EU_WP4M_WP4M_EU firmware major version";
                             }
-                            if (int.TryParse(array9[1], out var num26))
+                            if (int.TryParse(wp4xVersionParts[1], out var wp4xMinor))
                             {
-                                versionNumbersFromCurrentUI.WP4S_WP4S_EU_WP4M_WP4M_EU.Minor = num26;
+                                versionNumbersFromCurrentUI.WP4S_WP4S_EU_WP4M_WP4M_EU.Minor = wp4xMinor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WP4S_WP4S_EU_WP4M_WP4M_EU firmware minor version";
                             }
-                            if (int.TryParse(array9[2], out var num27))
+                            if (int.TryParse(wp4xVersionParts[2], out var wp4xBuild))
                             {
-                                versionNumbersFromCurrentUI.WP4S_WP4S_EU_WP4M_WP4M_EU.Build = num27;
+                                versionNumbersFromCurrentUI.WP4S_WP4S_EU_WP4M_WP4M_EU.Build = wp4xBuild;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WP4S_WP4S_EU_WP4M_WP4M_EU firmware build version";
                             }
                         }
-                        else if (text2.ToUpper().Contains("WPXR_EU_RELEASE"))
+                        else if (firmwareFileName.ToUpper().Contains("WPXR_EU_RELEASE"))
                         {
-                            string[] array10 = text2.ToUpper().Replace(".BIN", "").Replace("WPXR_EU_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                            string[] wpxrEuVersionParts = firmwareFileName.ToUpper().Replace(".BIN", "").Replace("WPXR_EU_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                             {
                                 '.'
                             });
 
-                            if (int.TryParse(array10[0], out var num28))
+                            if (int.TryParse(wpxrEuVersionParts[0], out var wpxrEuMajor))
                             {
-                                versionNumbersFromCurrentUI.WP4R_WPVOL_EU.Major = num28;
+                                versionNumbersFromCurrentUI.WP4R_WPVOL_EU.Major = wpxrEuMajor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WP4R_WPVOL_EU firmware major version";
                             }
-                            if (int.TryParse(array10[1], out var num29))
+                            if (int.TryParse(wpxrEuVersionParts[1], out var wpxrEuMinor))
                             {
-                                versionNumbersFromCurrentUI.WP4R_WPVOL_EU.Minor = num29;
+                                versionNumbersFromCurrentUI.WP4R_WPVOL_EU.Minor = wpxrEuMinor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WP4R_WPVOL_EU firmware minor version";
                             }
-                            if (int.TryParse(array10[2], out var num30))
+                            if (int.TryParse(wpxrEuVersionParts[2], out var wpxrEuBuild))
                             {
-                                versionNumbersFromCurrentUI.WP4R_WPVOL_EU.Build = num30;
+                                versionNumbersFromCurrentUI.WP4R_WPVOL_EU.Build = wpxrEuBuild;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WP4R_WPVOL_EU firmware build version";
                             }
                         }
-                        else if (text2.ToUpper().Contains("WPBT_EU_RELEASE"))
+                        else if (firmwareFileName.ToUpper().Contains("WPBT_EU_RELEASE"))
                         {
-                            string[] array11 = text2.ToUpper().Replace(".BIN", "").Replace("WPBT_EU_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
+                            string[] wpbtEuVersionParts = firmwareFileName.ToUpper().Replace(".BIN", "").Replace("WPBT_EU_RELEASE_V", "").Replace("_", ".").Trim().Split(new char[]
                             {
                                 '.'
                             });
 
-                            if (int.TryParse(array11[0], out var num31))
+                            if (int.TryParse(wpbtEuVersionParts[0], out var wpbtEuMajor))
                             {
-                                versionNumbersFromCurrentUI.WPBT_EU.Major = num31;
+                                versionNumbersFromCurrentUI.WPBT_EU.Major = wpbtEuMajor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WPBT_EU firmware major version";
                             }
-                            if (int.TryParse(array11[1], out var num32))
+                            if (int.TryParse(wpbtEuVersionParts[1], out var wpbtEuMinor))
                             {
-                                versionNumbersFromCurrentUI.WPBT_EU.Minor = num32;
+                                versionNumbersFromCurrentUI.WPBT_EU.Minor = wpbtEuMinor;
                             }
                             else
                             {
                                 return "ERROR: Failed in parsing WPBT_EU firmware minor version";
                             }
-                            if (int.TryParse(array11[2], out var num33))
+                            if (int.TryParse(wpbtEuVersionParts[2], out var wpbtEuBuild))
                             {
-                                versionNumbersFromCurrentUI.WPBT_EU.Build = num33;
+                                versionNumbersFromCurrentUI.WPBT_EU.Build = wpbtEuBuild;
                             }
                             else
                             {
