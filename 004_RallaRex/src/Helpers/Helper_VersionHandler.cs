@@ -971,23 +971,23 @@ namespace RallaRex.Helpers
         /// </summary>
         private static bool VersionController_PerformBackupAndFirmwareUpdateForVersion_1_0_0_Firmware()
         {
-            string text = ((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL.ToString();
-            string text2 = "";
-            Repository.RepoConfig.VersionNumbers versionNumbers = new Repository.RepoConfig.VersionNumbers();
-            Repository.RepoConfig.VersionNumbers versionNumbers2 = new Repository.RepoConfig.VersionNumbers();
+            string zonemixModelName = ((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL.ToString();
+            string errorText = "";
+            Repository.RepoConfig.VersionNumbers versionNumbers_ExistingZoneMix = new Repository.RepoConfig.VersionNumbers();
+            Repository.RepoConfig.VersionNumbers versionNumbers_CurrentUI = new Repository.RepoConfig.VersionNumbers();
 
             // the firmwre is currently V1.0.0, we cannot use get device versino app command in this detected firmware. However
             // we can skip this operation and update to V<APP>.<MAJOR>.<MINOR>.<BUILD>
-            if ((text2 = Helper_VersionHandler.VersionController_GetVersionNumbersFromExistingZonemix(ref versionNumbers)) != string.Empty)
+            if ((errorText = Helper_VersionHandler.VersionController_GetVersionNumbersFromExistingZonemix(ref versionNumbers_ExistingZoneMix)) != string.Empty)
             {
-                MainWindowHelper.Helper_Popup_ShowAlertMessage(text2, "Error", PromptAlertWindowButtonEnum.Cancel);
+                MainWindowHelper.Helper_Popup_ShowAlertMessage(errorText, "Error", PromptAlertWindowButtonEnum.Cancel);
                 return false;
             }
-            if ((text2 = Helper_VersionHandler.VersionController_GetVersionNumbersFromCurrentUI(ref versionNumbers2)) != string.Empty)
+            if ((errorText = Helper_VersionHandler.VersionController_GetVersionNumbersFromCurrentUI(ref versionNumbers_CurrentUI)) != string.Empty)
             {
                 MainWindowHelper.Helper_Popup_ShowAlertMessage(string.Concat(new string[]
                 {
-                    text2,
+                    errorText,
                     "\nPlease download and re-install the Zonemix Control Software again. Current version is V",
                     Assembly.GetExecutingAssembly().GetName().Version.Major.ToString(),
                     ".",
@@ -999,104 +999,104 @@ namespace RallaRex.Helpers
             }
 
             // re-assign 
-            Helper_VersionHandler.Helper_NormaliseVersionsReplaceMinusOneWithZero(ref versionNumbers, ref versionNumbers2);
+            Helper_VersionHandler.Helper_NormaliseVersionsReplaceMinusOneWithZero(ref versionNumbers_ExistingZoneMix, ref versionNumbers_CurrentUI);
 
             // inform version details
             Helper_VersionHandler.infoPopupWindow.InfoWindow_PrintMessage("ZONEMIX system update starting...");
             Helper_VersionHandler.infoPopupWindow.InfoWindow_PrintMessage("-----------------------------------------------------------------------");
-            Helper_VersionHandler.infoPopupWindow.InfoWindow_PrintMessage("ZONEMIX Control Software \tV: " + versionNumbers2.UIVersion.Major.ToString() + "." + versionNumbers2.UIVersion.Minor.ToString() + "." + versionNumbers2.UIVersion.Build.ToString());
+            Helper_VersionHandler.infoPopupWindow.InfoWindow_PrintMessage("ZONEMIX Control Software \tV: " + versionNumbers_CurrentUI.UIVersion.Major.ToString() + "." + versionNumbers_CurrentUI.UIVersion.Minor.ToString() + "." + versionNumbers_CurrentUI.UIVersion.Build.ToString());
             Helper_VersionHandler.infoPopupWindow.InfoWindow_PrintMessage("Firmware Version\t\t\tCurrent\t\tNew");
             Helper_VersionHandler.infoPopupWindow.InfoWindow_PrintMessage(string.Concat(new string[]
             {
                 "ZONEMIX Firmware\t\tV: ",
-                versionNumbers.FirmwareVersion.Major.ToString(),
+                versionNumbers_ExistingZoneMix.FirmwareVersion.Major.ToString(),
                 ".",
-                versionNumbers.FirmwareVersion.Minor.ToString(),
+                versionNumbers_ExistingZoneMix.FirmwareVersion.Minor.ToString(),
                 ".",
-                versionNumbers.FirmwareVersion.Build.ToString(),
+                versionNumbers_ExistingZoneMix.FirmwareVersion.Build.ToString(),
                 "\t\t",
-                versionNumbers2.FirmwareVersion.Major.ToString(),
+                versionNumbers_CurrentUI.FirmwareVersion.Major.ToString(),
                 ".",
-                versionNumbers2.FirmwareVersion.Minor.ToString(),
+                versionNumbers_CurrentUI.FirmwareVersion.Minor.ToString(),
                 ".",
-                versionNumbers2.FirmwareVersion.Build.ToString()
+                versionNumbers_CurrentUI.FirmwareVersion.Build.ToString()
             }));
             Helper_VersionHandler.infoPopupWindow.InfoWindow_PrintMessage(string.Concat(new string[]
             {
                 "WP10 Firmware \t\t\tV: ",
-                versionNumbers.WP10.Major.ToString(),
+                versionNumbers_ExistingZoneMix.WP10.Major.ToString(),
                 ".",
-                versionNumbers.WP10.Minor.ToString(),
+                versionNumbers_ExistingZoneMix.WP10.Minor.ToString(),
                 ".",
-                versionNumbers.WP10.Build.ToString(),
+                versionNumbers_ExistingZoneMix.WP10.Build.ToString(),
                 "\t\t",
-                versionNumbers2.WP10.Major.ToString(),
+                versionNumbers_CurrentUI.WP10.Major.ToString(),
                 ".",
-                versionNumbers2.WP10.Minor.ToString(),
+                versionNumbers_CurrentUI.WP10.Minor.ToString(),
                 ".",
-                versionNumbers2.WP10.Build.ToString()
+                versionNumbers_CurrentUI.WP10.Build.ToString()
             }));
             Helper_VersionHandler.infoPopupWindow.InfoWindow_PrintMessage(string.Concat(new string[]
             {
                 "WP4R Firmware \t\t\tV: ",
-                versionNumbers.WP4R_WPVOL.Major.ToString(),
+                versionNumbers_ExistingZoneMix.WP4R_WPVOL.Major.ToString(),
                 ".",
-                versionNumbers.WP4R_WPVOL.Minor.ToString(),
+                versionNumbers_ExistingZoneMix.WP4R_WPVOL.Minor.ToString(),
                 ".",
-                versionNumbers.WP4R_WPVOL.Build.ToString(),
+                versionNumbers_ExistingZoneMix.WP4R_WPVOL.Build.ToString(),
                 "\t\t",
-                versionNumbers2.WP4R_WPVOL.Major.ToString(),
+                versionNumbers_CurrentUI.WP4R_WPVOL.Major.ToString(),
                 ".",
-                versionNumbers2.WP4R_WPVOL.Minor.ToString(),
+                versionNumbers_CurrentUI.WP4R_WPVOL.Minor.ToString(),
                 ".",
-                versionNumbers2.WP4R_WPVOL.Build.ToString()
+                versionNumbers_CurrentUI.WP4R_WPVOL.Build.ToString()
             }));
             Helper_VersionHandler.infoPopupWindow.InfoWindow_PrintMessage(string.Concat(new string[]
             {
                 "WPBT Firmware \t\t\tV: ",
-                versionNumbers.WPBT.Major.ToString(),
+                versionNumbers_ExistingZoneMix.WPBT.Major.ToString(),
                 ".",
-                versionNumbers.WPBT.Minor.ToString(),
+                versionNumbers_ExistingZoneMix.WPBT.Minor.ToString(),
                 ".",
-                versionNumbers.WPBT.Build.ToString(),
+                versionNumbers_ExistingZoneMix.WPBT.Build.ToString(),
                 "\t\t",
-                versionNumbers2.WPBT.Major.ToString(),
+                versionNumbers_CurrentUI.WPBT.Major.ToString(),
                 ".",
-                versionNumbers2.WPBT.Minor.ToString(),
+                versionNumbers_CurrentUI.WPBT.Minor.ToString(),
                 ".",
-                versionNumbers2.WPBT.Build.ToString()
+                versionNumbers_CurrentUI.WPBT.Build.ToString()
             }));
             Helper_VersionHandler.infoPopupWindow.InfoWindow_PrintMessage(string.Concat(new string[]
             {
                 "ZMPS Firmware \t\t\tV: ",
-                versionNumbers.ZMPS.Major.ToString(),
+                versionNumbers_ExistingZoneMix.ZMPS.Major.ToString(),
                 ".",
-                versionNumbers.ZMPS.Minor.ToString(),
+                versionNumbers_ExistingZoneMix.ZMPS.Minor.ToString(),
                 ".",
-                versionNumbers.ZMPS.Build.ToString(),
+                versionNumbers_ExistingZoneMix.ZMPS.Build.ToString(),
                 "\t\t",
-                versionNumbers2.ZMPS.Major.ToString(),
+                versionNumbers_CurrentUI.ZMPS.Major.ToString(),
                 ".",
-                versionNumbers2.ZMPS.Minor.ToString(),
+                versionNumbers_CurrentUI.ZMPS.Minor.ToString(),
                 ".",
-                versionNumbers2.ZMPS.Build.ToString()
+                versionNumbers_CurrentUI.ZMPS.Build.ToString()
             }));
-            if (versionNumbers.ISCP.Major != -1 || versionNumbers2.ISCP.Major != -1)
+            if (versionNumbers_ExistingZoneMix.ISCP.Major != -1 || versionNumbers_CurrentUI.ISCP.Major != -1)
             {
                 Helper_VersionHandler.infoPopupWindow.InfoWindow_PrintMessage(string.Concat(new string[]
                 {
                     "ISCP Firmware \t\tV: ",
-                    versionNumbers.ISCP.Major.ToString(),
+                    versionNumbers_ExistingZoneMix.ISCP.Major.ToString(),
                     ".",
-                    versionNumbers.ISCP.Minor.ToString(),
+                    versionNumbers_ExistingZoneMix.ISCP.Minor.ToString(),
                     ".",
-                    versionNumbers.ISCP.Build.ToString(),
+                    versionNumbers_ExistingZoneMix.ISCP.Build.ToString(),
                     "\t\t",
-                    versionNumbers2.ISCP.Major.ToString(),
+                    versionNumbers_CurrentUI.ISCP.Major.ToString(),
                     ".",
-                    versionNumbers2.ISCP.Minor.ToString(),
+                    versionNumbers_CurrentUI.ISCP.Minor.ToString(),
                     ".",
-                    versionNumbers2.ISCP.Build.ToString()
+                    versionNumbers_CurrentUI.ISCP.Build.ToString()
                 }));
             }
 
@@ -1121,7 +1121,7 @@ namespace RallaRex.Helpers
             }
 
             // only for Zonemix Pro, we need to save stereolink
-            List<bool> list = new List<bool>();
+            List<bool> stereoLinkSettings = new List<bool>();
             if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4)
             {
                 // get all the stereolink setting and store it and set all those value to false
@@ -1130,11 +1130,11 @@ namespace RallaRex.Helpers
                     // get the stereolink value and store it into a list
                     if (((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ReturnSingleLineReply("get preset" + (i + 1).ToString() + " in1 stereolink").ToLower().Contains("false"))
                     {
-                        list.Add(false);
+                        stereoLinkSettings.Add(false);
                     }
                     else
                     {
-                        list.Add(true);
+                        stereoLinkSettings.Add(true);
                     }
                     // set stereolink to false because this will overwrite preset configuration and we do not want this
                     if (((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ReturnSingleLineReply("set preset" + (i + 1).ToString() + " in1 stereolink false").ToLower().Contains("error"))
@@ -1215,7 +1215,7 @@ namespace RallaRex.Helpers
                 // write back the stereolink settings stored earlier
                 for (int j = 0; j < 10; j++)
                 {
-                    if (((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ReturnSingleLineReply("set preset" + (j + 1).ToString() + " in1 stereolink " + list[j].ToString().ToLower()).ToLower().Contains("error"))
+                    if (((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ReturnSingleLineReply("set preset" + (j + 1).ToString() + " in1 stereolink " + stereoLinkSettings[j].ToString().ToLower()).ToLower().Contains("error"))
                     {
                         // A failed write is only reported and the loop goes on. The preset keeps
                         // whatever the reset left, which the message calls true.
