@@ -1445,20 +1445,20 @@ namespace RallaRex.Helpers
         public static string VersionController_GetFirmwareDiskImageFilepathAndName()
         {
             string result = string.Empty;
-            foreach (string text in Directory.GetFiles(Helper_ApplicationPathHandler.GET_Path_InstallationFirmwareFolderName()))
+            foreach (string firmwareFilePath in Directory.GetFiles(Helper_ApplicationPathHandler.GET_Path_InstallationFirmwareFolderName()))
             {
                 // Every model other than ZONEMIX4 uses the Zonemix8 image.
                 if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4)
                 {
-                    if (text.Contains("Zonemix4_DiskImage"))
+                    if (firmwareFilePath.Contains("Zonemix4_DiskImage"))
                     {
-                        result = text;
+                        result = firmwareFilePath;
                         break;
                     }
                 }
-                else if (text.Contains("Zonemix8_DiskImage"))
+                else if (firmwareFilePath.Contains("Zonemix8_DiskImage"))
                 {
-                    result = text;
+                    result = firmwareFilePath;
                     break;
                 }
             }
