@@ -1473,29 +1473,30 @@ namespace RallaRex.Helpers
         /// </summary>
         public static bool VersionController_PerformVersionCheckAndAction(bool flag_ForceUpdateSystem)
         {
-            // Named by role: result is the return value, flag means a full firmware update should
-            // run, and flag2 means the bundled firmware is newer than the device.
+            // Named by role: result is the return value, isFirmwareUpdateNeeded means a full
+            // firmware update should run, and isBundledFirmwareNewer means the bundled firmware is
+            // newer than the device.
             bool result = true;
-            bool flag = false;
-            string text = "";
-            bool flag2 = false;
+            bool isFirmwareUpdateNeeded = false;
+            string errorText = "";
+            bool isBundledFirmwareNewer = false;
             Repository.RepoConfig.VersionNumbers versionNumbers_ExistingZoneMix = new Repository.RepoConfig.VersionNumbers();
             Repository.RepoConfig.VersionNumbers versionNumbers_CurrentUI = new Repository.RepoConfig.VersionNumbers();
             try
             {
                 // an error with V1.0.0 firmware is ignored as this firmware cannot report accessory versions
-                if ((text = Helper_VersionHandler.VersionController_GetVersionNumbersFromExistingZonemix(ref versionNumbers_ExistingZoneMix)) != string.Empty && versionNumbers_ExistingZoneMix.FirmwareVersion.Major != 1)
+                if ((errorText = Helper_VersionHandler.VersionController_GetVersionNumbersFromExistingZonemix(ref versionNumbers_ExistingZoneMix)) != string.Empty && versionNumbers_ExistingZoneMix.FirmwareVersion.Major != 1)
                 {
                     // compatible UI version not available
                     Helper_VersionHandler.VersionController_GetVersionNumbersFromCurrentUI(ref versionNumbers_CurrentUI);
                     string message = "";
 
                     // compatible version cannot be found
-                    if (text.Contains("Cannot find the compatible UIVersion"))
+                    if (errorText.Contains("Cannot find the compatible UIVersion"))
                     {
                         message = message + "This version of ZONEMIX Control Software (V" + versionNumbers_CurrentUI.UIVersion.Major.ToString() + "." + versionNumbers_CurrentUI.UIVersion.Minor.ToString() + "." + versionNumbers_CurrentUI.UIVersion.Build.ToString() + ") is not \ncompatible with the ZONEMIX firmware detected.\n\n";
                         message += "Please download the latest version of ZONEMIX Control Software\n from the GardaTra website.";
-                        MainWindowHelper.Helper_Popup_ShowAlertMessage(message, "Attention", PromptAlertWindowButtonEnum.Continue, text);
+                        MainWindowHelper.Helper_Popup_ShowAlertMessage(message, "Attention", PromptAlertWindowButtonEnum.Continue, errorText);
                         result = false;
 
                         // A forced update overrides the incompatibility block, and the later
@@ -1510,7 +1511,7 @@ namespace RallaRex.Helpers
                         // This test depends on the wording of the ERROR strings from the device
                         // query. A message naming an accessory token or "Failed to access" lands
                         // here, so changing those strings changes which prompt appears.
-                        if (text.Contains("Failed to access") || text.Contains("WP4R") || text.Contains("WPVOL") || text.Contains("WP10") || text.Contains("WPBT"))
+                        if (errorText.Contains("Failed to access") || errorText.Contains("WP4R") || errorText.Contains("WPVOL") || errorText.Contains("WP10") || errorText.Contains("WPBT"))
                         {
                             // different version control firmware detected
                             message = message + "Your ZONEMIX is running firmware that works only with V" + versionNumbers_ExistingZoneMix.UIVersion.Major + "." + versionNumbers_ExistingZoneMix.UIVersion.Minor + "." + versionNumbers_ExistingZoneMix.UIVersion.Build + "\n";
@@ -1519,7 +1520,7 @@ namespace RallaRex.Helpers
                             message = message + "• Update the ZONEMIX firmware to match the current V" + versionNumbers_CurrentUI.UIVersion.Major + "." + versionNumbers_CurrentUI.UIVersion.Minor + "." + versionNumbers_CurrentUI.UIVersion.Build + " software.\n\n";
                             message += "Before updating, make sure to back up your settings — they may be erased during the update.";
                         }
-                        else if (text.Contains("ZMPS") || text.Contains("PAGINGSTATION"))
+                        else if (errorText.Contains("ZMPS") || errorText.Contains("PAGINGSTATION"))
                         {
                             // the paging station firmware is not compatible with this software
                             message = message + "This ZONEMIX Control Software version (V" + versionNumbers_CurrentUI.UIVersion.Major.ToString() + "." + versionNumbers_CurrentUI.UIVersion.Minor.ToString() + "." + versionNumbers_CurrentUI.UIVersion.Build.ToString() + ") is newer and\n incompatible with the ZONEMIX firmware detected.\n\n";
@@ -1529,18 +1530,18 @@ namespace RallaRex.Helpers
                         else
                         {
                             // unexpected firmware architecture
-                            message = message + "Your existing ZONEMIX firmware must be updated to ensure operation of the system.\nClick Continue to proceed or Cancel to go back.\n\nNote: " + text.Replace("ERROR: ", "");
+                            message = message + "Your existing ZONEMIX firmware must be updated to ensure operation of the system.\nClick Continue to proceed or Cancel to go back.\n\nNote: " + errorText.Replace("ERROR: ", "");
                         }
 
                         // prompt to update
-                        if (MainWindowHelper.Helper_Popup_ShowPromptMessage(message, "Attention", PromptPopupWindowButtonEnum.UpdateCancel, text))
+                        if (MainWindowHelper.Helper_Popup_ShowPromptMessage(message, "Attention", PromptPopupWindowButtonEnum.UpdateCancel, errorText))
                         {
-                            flag = true;
+                            isFirmwareUpdateNeeded = true;
                             result = true;
                         }
                         else
                         {
-                            flag = false;
+                            isFirmwareUpdateNeeded = false;
                             result = false;
                         }
                     }
@@ -1549,9 +1550,9 @@ namespace RallaRex.Helpers
                 {
                     // The device query succeeded, or reported firmware 1.x. The bundled images
                     // must parse, or nothing can be compared.
-                    if ((text = Helper_VersionHandler.VersionController_GetVersionNumbersFromCurrentUI(ref versionNumbers_CurrentUI)) != string.Empty)
+                    if ((errorText = Helper_VersionHandler.VersionController_GetVersionNumbersFromCurrentUI(ref versionNumbers_CurrentUI)) != string.Empty)
                     {
-                        MainWindowHelper.Helper_Popup_ShowAlertMessage("Please download and re-install the Zonemix Control Software again. Current version is V" + Assembly.GetExecutingAssembly().GetName().Version.Major.ToString() + "." + Assembly.GetExecutingAssembly().GetName().Version.Minor.ToString() + "." + Assembly.GetExecutingAssembly().GetName().Version.Build.ToString() + "\n\nNote: " + text.Replace("ERROR: ", ""), "Attention", PromptAlertWindowButtonEnum.Continue);
+                        MainWindowHelper.Helper_Popup_ShowAlertMessage("Please download and re-install the Zonemix Control Software again. Current version is V" + Assembly.GetExecutingAssembly().GetName().Version.Major.ToString() + "." + Assembly.GetExecutingAssembly().GetName().Version.Minor.ToString() + "." + Assembly.GetExecutingAssembly().GetName().Version.Build.ToString() + "\n\nNote: " + errorText.Replace("ERROR: ", ""), "Attention", PromptAlertWindowButtonEnum.Continue);
                         result = false;
                     }
                     else
@@ -1597,99 +1598,99 @@ namespace RallaRex.Helpers
                         else
                         {
                             // compares versions
-                            List<Repository.RepoConfig.VersionNumbers> list = new List<Repository.RepoConfig.VersionNumbers>();
-                            foreach (Repository.RepoConfig.VersionNumbers versionNumbers in Helper_VersionHandler.versionNumbers_MasterList)
+                            List<Repository.RepoConfig.VersionNumbers> sameUIMajorEntries = new List<Repository.RepoConfig.VersionNumbers>();
+                            foreach (Repository.RepoConfig.VersionNumbers masterListEntry in Helper_VersionHandler.versionNumbers_MasterList)
                             {
-                                if (versionNumbers_CurrentUI.UIVersion.Major == versionNumbers.UIVersion.Major)
+                                if (versionNumbers_CurrentUI.UIVersion.Major == masterListEntry.UIVersion.Major)
                                 {
-                                    list.Add(versionNumbers);
+                                    sameUIMajorEntries.Add(masterListEntry);
                                 }
                             }
-                            if (list.Count == 0)
+                            if (sameUIMajorEntries.Count == 0)
                             {
-                                flag = true;
+                                isFirmwareUpdateNeeded = true;
                                 result = true;
                             }
                             else
                             {
-                                List<Repository.RepoConfig.VersionNumbers> list2 = new List<Repository.RepoConfig.VersionNumbers>();
+                                List<Repository.RepoConfig.VersionNumbers> sameFirmwareMajorEntries = new List<Repository.RepoConfig.VersionNumbers>();
                                 List<Repository.RepoConfig.VersionNumbers> list3 = new List<Repository.RepoConfig.VersionNumbers>();
-                                foreach (Repository.RepoConfig.VersionNumbers versionNumbers2 in list)
+                                foreach (Repository.RepoConfig.VersionNumbers sameUIMajorEntry in sameUIMajorEntries)
                                 {
-                                    if (versionNumbers_ExistingZoneMix.FirmwareVersion.Major == versionNumbers2.FirmwareVersion.Major)
+                                    if (versionNumbers_ExistingZoneMix.FirmwareVersion.Major == sameUIMajorEntry.FirmwareVersion.Major)
                                     {
-                                        list2.Add(versionNumbers2);
+                                        sameFirmwareMajorEntries.Add(sameUIMajorEntry);
                                     }
                                 }
 
-                                if (list2.Count == 0)
+                                if (sameFirmwareMajorEntries.Count == 0)
                                 {
-                                    flag = true;
+                                    isFirmwareUpdateNeeded = true;
                                     result = true;
                                 }
                                 else
                                 {
                                     // A field-by-field comparison of the device firmware with the
-                                    // bundled firmware. flag2 is true only when the bundled one is
-                                    // strictly newer, so for device 2.3.4 against bundle 2.4.0
-                                    // flag2 is true. Equal versions or a newer device leave it
-                                    // false.
+                                    // bundled firmware. isBundledFirmwareNewer is true only when the
+                                    // bundled one is strictly newer, so for device 2.3.4 against
+                                    // bundle 2.4.0 isBundledFirmwareNewer is true. Equal versions or a
+                                    // newer device leave it false.
                                     if (versionNumbers_ExistingZoneMix.FirmwareVersion.Major > versionNumbers_CurrentUI.FirmwareVersion.Major)
                                     {
-                                        flag2 = false;
+                                        isBundledFirmwareNewer = false;
                                     }
                                     else
                                     {
                                         if (versionNumbers_ExistingZoneMix.FirmwareVersion.Major < versionNumbers_CurrentUI.FirmwareVersion.Major)
                                         {
-                                            flag2 = true;
+                                            isBundledFirmwareNewer = true;
                                         }
                                         else
                                         {
                                             if (versionNumbers_ExistingZoneMix.FirmwareVersion.Minor > versionNumbers_CurrentUI.FirmwareVersion.Minor)
                                             {
-                                                flag2 = false;
+                                                isBundledFirmwareNewer = false;
                                             }
                                             else
                                             {
                                                 if (versionNumbers_ExistingZoneMix.FirmwareVersion.Minor < versionNumbers_CurrentUI.FirmwareVersion.Minor)
                                                 {
-                                                    flag2 = true;
+                                                    isBundledFirmwareNewer = true;
                                                 }
                                                 else
                                                 {
                                                     if (versionNumbers_ExistingZoneMix.FirmwareVersion.Build > versionNumbers_CurrentUI.FirmwareVersion.Build)
                                                     {
-                                                        flag2 = false;
+                                                        isBundledFirmwareNewer = false;
                                                     }
                                                     else
                                                     {
                                                         if (versionNumbers_ExistingZoneMix.FirmwareVersion.Build < versionNumbers_CurrentUI.FirmwareVersion.Build)
                                                         {
-                                                            flag2 = true;
+                                                            isBundledFirmwareNewer = true;
                                                         }
                                                         else
                                                         {
-                                                            flag2 = false;
+                                                            isBundledFirmwareNewer = false;
                                                         }
                                                     }
                                                 }
                                             }
                                         }
                                     }
-                                    if (flag2)
+                                    if (isBundledFirmwareNewer)
                                     {
                                         // Normalised before building the prompt, so unset fields
                                         // show as 0 rather than -1.
                                         Helper_VersionHandler.Helper_NormaliseVersionsReplaceMinusOneWithZero(ref versionNumbers_ExistingZoneMix, ref versionNumbers_CurrentUI);
 
-                                        string text2 = "There is an update available!\nDo you want to update your ZONEMIX firmwares?\n";
-                                        text2 += "\n===================================\n";
-                                        text2 += "Current configuration";
-                                        text2 += "\n===================================\n";
-                                        text2 = string.Concat(new string[]
+                                        string updatePromptMessage = "There is an update available!\nDo you want to update your ZONEMIX firmwares?\n";
+                                        updatePromptMessage += "\n===================================\n";
+                                        updatePromptMessage += "Current configuration";
+                                        updatePromptMessage += "\n===================================\n";
+                                        updatePromptMessage = string.Concat(new string[]
                                         {
-                                            text2,
+                                            updatePromptMessage,
                                             "ZONEMIX version\t\t: V",
                                             versionNumbers_ExistingZoneMix.FirmwareVersion.Major.ToString(),
                                             ".",
@@ -1698,9 +1699,9 @@ namespace RallaRex.Helpers
                                             versionNumbers_ExistingZoneMix.FirmwareVersion.Build.ToString(),
                                             "\n"
                                         });
-                                        text2 = string.Concat(new string[]
+                                        updatePromptMessage = string.Concat(new string[]
                                         {
-                                            text2,
+                                            updatePromptMessage,
                                             "WP4R version\t\t: V",
                                             versionNumbers_ExistingZoneMix.WP4R_WPVOL.Major.ToString(),
                                             ".",
@@ -1711,9 +1712,9 @@ namespace RallaRex.Helpers
                                         });
                                         // WPVOL repeats the WP4R numbers because both share one
                                         // field.
-                                        text2 = string.Concat(new string[]
+                                        updatePromptMessage = string.Concat(new string[]
                                         {
-                                            text2,
+                                            updatePromptMessage,
                                             "WPVOL version\t\t: V",
                                             versionNumbers_ExistingZoneMix.WP4R_WPVOL.Major.ToString(),
                                             ".",
@@ -1722,9 +1723,9 @@ namespace RallaRex.Helpers
                                             versionNumbers_ExistingZoneMix.WP4R_WPVOL.Build.ToString(),
                                             "\n"
                                         });
-                                        text2 = string.Concat(new string[]
+                                        updatePromptMessage = string.Concat(new string[]
                                         {
-                                            text2,
+                                            updatePromptMessage,
                                             "WP10 version\t\t: V",
                                             versionNumbers_ExistingZoneMix.WP10.Major.ToString(),
                                             ".",
@@ -1733,9 +1734,9 @@ namespace RallaRex.Helpers
                                             versionNumbers_ExistingZoneMix.WP10.Build.ToString(),
                                             "\n"
                                         });
-                                        text2 = string.Concat(new string[]
+                                        updatePromptMessage = string.Concat(new string[]
                                         {
-                                            text2,
+                                            updatePromptMessage,
                                             "WPBT version\t\t: V",
                                             versionNumbers_ExistingZoneMix.WPBT.Major.ToString(),
                                             ".",
@@ -1744,9 +1745,9 @@ namespace RallaRex.Helpers
                                             versionNumbers_ExistingZoneMix.WPBT.Build.ToString(),
                                             "\n"
                                         });
-                                        text2 = string.Concat(new string[]
+                                        updatePromptMessage = string.Concat(new string[]
                                         {
-                                            text2,
+                                            updatePromptMessage,
                                             "ZMPS version\t\t: V",
                                             versionNumbers_ExistingZoneMix.ZMPS.Major.ToString(),
                                             ".",
@@ -1759,10 +1760,10 @@ namespace RallaRex.Helpers
                                         // here.
                                         if (versionNumbers_ExistingZoneMix.ISCP.Major != -1)
                                         {
-                                            text2 += "ISCP version\t\t: V";
-                                            text2 = string.Concat(new string[]
+                                            updatePromptMessage += "ISCP version\t\t: V";
+                                            updatePromptMessage = string.Concat(new string[]
                                             {
-                                                text2,
+                                                updatePromptMessage,
                                                 versionNumbers_ExistingZoneMix.ISCP.Major.ToString(),
                                                 ".",
                                                 versionNumbers_ExistingZoneMix.ISCP.Minor.ToString(),
@@ -1771,12 +1772,12 @@ namespace RallaRex.Helpers
                                                 "\n"
                                             });
                                         }
-                                        text2 += "\n===================================\n";
-                                        text2 += "New configuration";
-                                        text2 += "\n===================================\n";
-                                        text2 = string.Concat(new string[]
+                                        updatePromptMessage += "\n===================================\n";
+                                        updatePromptMessage += "New configuration";
+                                        updatePromptMessage += "\n===================================\n";
+                                        updatePromptMessage = string.Concat(new string[]
                                         {
-                                            text2,
+                                            updatePromptMessage,
                                             "ZONEMIX version\t\t: V",
                                             versionNumbers_CurrentUI.FirmwareVersion.Major.ToString(),
                                             ".",
@@ -1785,9 +1786,9 @@ namespace RallaRex.Helpers
                                             versionNumbers_CurrentUI.FirmwareVersion.Build.ToString(),
                                             "\n"
                                         });
-                                        text2 = string.Concat(new string[]
+                                        updatePromptMessage = string.Concat(new string[]
                                         {
-                                            text2,
+                                            updatePromptMessage,
                                             "WP4R version\t\t: V",
                                             versionNumbers_CurrentUI.WP4R_WPVOL.Major.ToString(),
                                             ".",
@@ -1796,9 +1797,9 @@ namespace RallaRex.Helpers
                                             versionNumbers_CurrentUI.WP4R_WPVOL.Build.ToString(),
                                             "\n"
                                         });
-                                        text2 = string.Concat(new string[]
+                                        updatePromptMessage = string.Concat(new string[]
                                         {
-                                            text2,
+                                            updatePromptMessage,
                                             "WPVOL version\t\t: V",
                                             versionNumbers_CurrentUI.WP4R_WPVOL.Major.ToString(),
                                             ".",
@@ -1807,9 +1808,9 @@ namespace RallaRex.Helpers
                                             versionNumbers_CurrentUI.WP4R_WPVOL.Build.ToString(),
                                             "\n"
                                         });
-                                        text2 = string.Concat(new string[]
+                                        updatePromptMessage = string.Concat(new string[]
                                         {
-                                            text2,
+                                            updatePromptMessage,
                                             "WP10 version\t\t: V",
                                             versionNumbers_CurrentUI.WP10.Major.ToString(),
                                             ".",
@@ -1818,9 +1819,9 @@ namespace RallaRex.Helpers
                                             versionNumbers_CurrentUI.WP10.Build.ToString(),
                                             "\n"
                                         });
-                                        text2 = string.Concat(new string[]
+                                        updatePromptMessage = string.Concat(new string[]
                                         {
-                                            text2,
+                                            updatePromptMessage,
                                             "WPBT version\t\t: V",
                                             versionNumbers_CurrentUI.WPBT.Major.ToString(),
                                             ".",
@@ -1829,9 +1830,9 @@ namespace RallaRex.Helpers
                                             versionNumbers_CurrentUI.WPBT.Build.ToString(),
                                             "\n"
                                         });
-                                        text2 = string.Concat(new string[]
+                                        updatePromptMessage = string.Concat(new string[]
                                         {
-                                            text2,
+                                            updatePromptMessage,
                                             "ZMPS version\t\t: V",
                                             versionNumbers_CurrentUI.ZMPS.Major.ToString(),
                                             ".",
@@ -1842,10 +1843,10 @@ namespace RallaRex.Helpers
                                         });
                                         if (versionNumbers_CurrentUI.ISCP.Major != -1)
                                         {
-                                            text2 += "ISCP version\t\t: V";
-                                            text2 = string.Concat(new string[]
+                                            updatePromptMessage += "ISCP version\t\t: V";
+                                            updatePromptMessage = string.Concat(new string[]
                                             {
-                                                text2,
+                                                updatePromptMessage,
                                                 versionNumbers_CurrentUI.ISCP.Major.ToString(),
                                                 ".",
                                                 versionNumbers_CurrentUI.ISCP.Minor.ToString(),
@@ -1858,9 +1859,9 @@ namespace RallaRex.Helpers
                                         // check global user preferences flag if we need to prompt this update
                                         if (Helper_LocalConfigurationHandler.Get_FlagPromptZonemixFirmwareUpdate())
                                         {
-                                            if (MainWindowHelper.Helper_Popup_ShowPromptMessage(text2, "Update Available!", PromptPopupWindowButtonEnum.YesNo))
+                                            if (MainWindowHelper.Helper_Popup_ShowPromptMessage(updatePromptMessage, "Update Available!", PromptPopupWindowButtonEnum.YesNo))
                                             {
-                                                flag = true;
+                                                isFirmwareUpdateNeeded = true;
                                             }
                                             else
                                             {
@@ -1899,9 +1900,9 @@ namespace RallaRex.Helpers
             // A forced update always runs the full update, whatever the comparison said.
             if (flag_ForceUpdateSystem)
             {
-                flag = true;
+                isFirmwareUpdateNeeded = true;
             }
-            if (flag)
+            if (isFirmwareUpdateNeeded)
             {
                 // Reuses the static progress window while it is loaded. A closed WPF window cannot
                 // be shown again, so a new one is made in that case.
@@ -2150,23 +2151,23 @@ namespace RallaRex.Helpers
                     Helper_VersionHandler.infoPopupWindow.Close();
                 }
             }
-            else if (!flag && !flag2)
+            else if (!isFirmwareUpdateNeeded && !isBundledFirmwareNewer)
             {
                 try
                 {
                     // the main firmware is up to date, check whether the accessory firmwares need an update
-                    Helper_VersionHandler.VersionUpdateTypeEnum versionUpdateTypeEnum = Helper_VersionHandler.Helper_CheckWP10VersionCompatibility(ref versionNumbers_ExistingZoneMix, ref versionNumbers_CurrentUI);
-                    Helper_VersionHandler.VersionUpdateTypeEnum versionUpdateTypeEnum2 = Helper_VersionHandler.Helper_CheckWP4R_WPVOLVersionCompatibility(ref versionNumbers_ExistingZoneMix, ref versionNumbers_CurrentUI);
-                    Helper_VersionHandler.VersionUpdateTypeEnum versionUpdateTypeEnum3 = Helper_VersionHandler.Helper_CheckWPBTVersionCompatibility(ref versionNumbers_ExistingZoneMix, ref versionNumbers_CurrentUI);
-                    Helper_VersionHandler.VersionUpdateTypeEnum versionUpdateTypeEnum4 = Helper_VersionHandler.Helper_CheckZMPSVersionCompatibility(ref versionNumbers_ExistingZoneMix, ref versionNumbers_CurrentUI);
-                    Helper_VersionHandler.VersionUpdateTypeEnum versionUpdateTypeEnum5 = Helper_VersionHandler.Helper_CheckISCPVersionCompatibility(ref versionNumbers_ExistingZoneMix, ref versionNumbers_CurrentUI);
-                    string text3 = "";
-                    List<string> list4 = new List<string>();
+                    Helper_VersionHandler.VersionUpdateTypeEnum wp10UpdateType = Helper_VersionHandler.Helper_CheckWP10VersionCompatibility(ref versionNumbers_ExistingZoneMix, ref versionNumbers_CurrentUI);
+                    Helper_VersionHandler.VersionUpdateTypeEnum wp4rWpvolUpdateType = Helper_VersionHandler.Helper_CheckWP4R_WPVOLVersionCompatibility(ref versionNumbers_ExistingZoneMix, ref versionNumbers_CurrentUI);
+                    Helper_VersionHandler.VersionUpdateTypeEnum wpbtUpdateType = Helper_VersionHandler.Helper_CheckWPBTVersionCompatibility(ref versionNumbers_ExistingZoneMix, ref versionNumbers_CurrentUI);
+                    Helper_VersionHandler.VersionUpdateTypeEnum zmpsUpdateType = Helper_VersionHandler.Helper_CheckZMPSVersionCompatibility(ref versionNumbers_ExistingZoneMix, ref versionNumbers_CurrentUI);
+                    Helper_VersionHandler.VersionUpdateTypeEnum iscpUpdateType = Helper_VersionHandler.Helper_CheckISCPVersionCompatibility(ref versionNumbers_ExistingZoneMix, ref versionNumbers_CurrentUI);
+                    string unsupportedMessage = "";
+                    List<string> unsupportedFirmwareLines = new List<string>();
 
                     // versions installed are more than the avaialble UI
-                    if (versionUpdateTypeEnum == Helper_VersionHandler.VersionUpdateTypeEnum.Unsupported)
+                    if (wp10UpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Unsupported)
                     {
-                        list4.Add(string.Format("WP10 Firmware: Currently V{0}.{1}.{2}. Supported: V{3}.{4}.{5}\n", new object[]
+                        unsupportedFirmwareLines.Add(string.Format("WP10 Firmware: Currently V{0}.{1}.{2}. Supported: V{3}.{4}.{5}\n", new object[]
                         {
                             versionNumbers_ExistingZoneMix.WP10.Major,
                             versionNumbers_ExistingZoneMix.WP10.Minor,
@@ -2177,9 +2178,9 @@ namespace RallaRex.Helpers
                         }));
                     }
 
-                    if (versionUpdateTypeEnum2 == Helper_VersionHandler.VersionUpdateTypeEnum.Unsupported)
+                    if (wp4rWpvolUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Unsupported)
                     {
-                        list4.Add(string.Format("WP4R Firmware: Currently V{0}.{1}.{2}. Supported: V{3}.{4}.{5}\n", new object[]
+                        unsupportedFirmwareLines.Add(string.Format("WP4R Firmware: Currently V{0}.{1}.{2}. Supported: V{3}.{4}.{5}\n", new object[]
                         {
                             versionNumbers_ExistingZoneMix.WP4R_WPVOL.Major,
                             versionNumbers_ExistingZoneMix.WP4R_WPVOL.Minor,
@@ -2188,7 +2189,7 @@ namespace RallaRex.Helpers
                             versionNumbers_CurrentUI.WP4R_WPVOL.Minor,
                             versionNumbers_CurrentUI.WP4R_WPVOL.Build
                         }));
-                        list4.Add(string.Format("WPVOL Firmware: Currently V{0}.{1}.{2}. Supported: V{3}.{4}.{5}\n", new object[]
+                        unsupportedFirmwareLines.Add(string.Format("WPVOL Firmware: Currently V{0}.{1}.{2}. Supported: V{3}.{4}.{5}\n", new object[]
                         {
                             versionNumbers_ExistingZoneMix.WP4R_WPVOL.Major,
                             versionNumbers_ExistingZoneMix.WP4R_WPVOL.Minor,
@@ -2199,9 +2200,9 @@ namespace RallaRex.Helpers
                         }));
                     }
 
-                    if (versionUpdateTypeEnum3 == Helper_VersionHandler.VersionUpdateTypeEnum.Unsupported)
+                    if (wpbtUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Unsupported)
                     {
-                        list4.Add(string.Format("WPBT Firmware: Currently V{0}.{1}.{2}. Supported: V{3}.{4}.{5}\n", new object[]
+                        unsupportedFirmwareLines.Add(string.Format("WPBT Firmware: Currently V{0}.{1}.{2}. Supported: V{3}.{4}.{5}\n", new object[]
                         {
                             versionNumbers_ExistingZoneMix.WPBT.Major,
                             versionNumbers_ExistingZoneMix.WPBT.Minor,
@@ -2211,9 +2212,9 @@ namespace RallaRex.Helpers
                             versionNumbers_CurrentUI.WPBT.Build
                         }));
                     }
-                    if (versionUpdateTypeEnum4 == Helper_VersionHandler.VersionUpdateTypeEnum.Unsupported)
+                    if (zmpsUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Unsupported)
                     {
-                        list4.Add(string.Format("PAGINGSTATION Firmware: Currently V{0}.{1}.{2}. Supported: V{3}.{4}.{5}\n", new object[]
+                        unsupportedFirmwareLines.Add(string.Format("PAGINGSTATION Firmware: Currently V{0}.{1}.{2}. Supported: V{3}.{4}.{5}\n", new object[]
                         {
                             versionNumbers_ExistingZoneMix.ZMPS.Major,
                             versionNumbers_ExistingZoneMix.ZMPS.Minor,
@@ -2224,9 +2225,9 @@ namespace RallaRex.Helpers
                         }));
                     }
 
-                    if (versionUpdateTypeEnum5 == Helper_VersionHandler.VersionUpdateTypeEnum.Unsupported)
+                    if (iscpUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Unsupported)
                     {
-                        list4.Add(string.Format("ISCP Firmware: Currently V{0}.{1}.{2}. Supported: V{3}.{4}.{5}\n", new object[]
+                        unsupportedFirmwareLines.Add(string.Format("ISCP Firmware: Currently V{0}.{1}.{2}. Supported: V{3}.{4}.{5}\n", new object[]
                         {
                             versionNumbers_ExistingZoneMix.ISCP.Major,
                             versionNumbers_ExistingZoneMix.ISCP.Minor,
@@ -2238,21 +2239,21 @@ namespace RallaRex.Helpers
                     }
                     // If any accessory on the device is newer than the bundle, the update is
                     // blocked and false is returned, even when other accessories could be updated.
-                    if (list4.Count > 0)
+                    if (unsupportedFirmwareLines.Count > 0)
                     {
-                        text3 = "The following system firmware is higher than the supported version:\n\n";
-                        using (List<string>.Enumerator enumerator3 = list4.GetEnumerator())
+                        unsupportedMessage = "The following system firmware is higher than the supported version:\n\n";
+                        using (List<string>.Enumerator unsupportedLineEnumerator = unsupportedFirmwareLines.GetEnumerator())
                         {
-                            while (enumerator3.MoveNext())
+                            while (unsupportedLineEnumerator.MoveNext())
                             {
-                                string str = enumerator3.Current;
-                                text3 += str;
+                                string unsupportedLine = unsupportedLineEnumerator.Current;
+                                unsupportedMessage += unsupportedLine;
                             }
                         }
-                        text3 += "\nPlease download the latest version of ZONEMIX Control Software from the GardaTra website.";
+                        unsupportedMessage += "\nPlease download the latest version of ZONEMIX Control Software from the GardaTra website.";
                         MainWindowHelper.Helper_Popup_ShowAlertMessage(string.Concat(new string[]
                         {
-                            text3,
+                            unsupportedMessage,
                             "\n\nCurrent software version is V",
                             Assembly.GetExecutingAssembly().GetName().Version.Major.ToString(),
                             ".",
@@ -2264,13 +2265,13 @@ namespace RallaRex.Helpers
                     }
                     else
                     {
-                        string text4 = "";
-                        List<string> list5 = new List<string>();
+                        string updateRequiredMessage = "";
+                        List<string> updateRequiredLines = new List<string>();
 
                         // current UI version is more than the available firmware versions
-                        if (versionUpdateTypeEnum == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || versionUpdateTypeEnum == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
+                        if (wp10UpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || wp10UpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
                         {
-                            list5.Add(string.Format("WP10 Firmware: Currently V{0}.{1}.{2}. Update to: V{3}.{4}.{5}\n", new object[]
+                            updateRequiredLines.Add(string.Format("WP10 Firmware: Currently V{0}.{1}.{2}. Update to: V{3}.{4}.{5}\n", new object[]
                             {
                                 versionNumbers_ExistingZoneMix.WP10.Major,
                                 versionNumbers_ExistingZoneMix.WP10.Minor,
@@ -2281,9 +2282,9 @@ namespace RallaRex.Helpers
                             }));
                         }
 
-                        if (versionUpdateTypeEnum2 == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || versionUpdateTypeEnum2 == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
+                        if (wp4rWpvolUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || wp4rWpvolUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
                         {
-                            list5.Add(string.Format("WP4R Firmware: Currently V{0}.{1}.{2}. Update to: V{3}.{4}.{5}\n", new object[]
+                            updateRequiredLines.Add(string.Format("WP4R Firmware: Currently V{0}.{1}.{2}. Update to: V{3}.{4}.{5}\n", new object[]
                             {
                                 versionNumbers_ExistingZoneMix.WP4R_WPVOL.Major,
                                 versionNumbers_ExistingZoneMix.WP4R_WPVOL.Minor,
@@ -2292,7 +2293,7 @@ namespace RallaRex.Helpers
                                 versionNumbers_CurrentUI.WP4R_WPVOL.Minor,
                                 versionNumbers_CurrentUI.WP4R_WPVOL.Build
                             }));
-                            list5.Add(string.Format("WPVOL Firmware: Currently V{0}.{1}.{2}. Update to: V{3}.{4}.{5}\n", new object[]
+                            updateRequiredLines.Add(string.Format("WPVOL Firmware: Currently V{0}.{1}.{2}. Update to: V{3}.{4}.{5}\n", new object[]
                             {
                                 versionNumbers_ExistingZoneMix.WP4R_WPVOL.Major,
                                 versionNumbers_ExistingZoneMix.WP4R_WPVOL.Minor,
@@ -2303,9 +2304,9 @@ namespace RallaRex.Helpers
                             }));
                         }
 
-                        if (versionUpdateTypeEnum3 == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || versionUpdateTypeEnum3 == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
+                        if (wpbtUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || wpbtUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
                         {
-                            list5.Add(string.Format("WPBT Firmware: Currently V{0}.{1}.{2}. Update to: V{3}.{4}.{5}\n", new object[]
+                            updateRequiredLines.Add(string.Format("WPBT Firmware: Currently V{0}.{1}.{2}. Update to: V{3}.{4}.{5}\n", new object[]
                             {
                                 versionNumbers_ExistingZoneMix.WPBT.Major,
                                 versionNumbers_ExistingZoneMix.WPBT.Minor,
@@ -2315,9 +2316,9 @@ namespace RallaRex.Helpers
                                 versionNumbers_CurrentUI.WPBT.Build
                             }));
                         }
-                        if (versionUpdateTypeEnum4 == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || versionUpdateTypeEnum4 == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
+                        if (zmpsUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || zmpsUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
                         {
-                            list5.Add(string.Format("PAGINGSTATION Firmware: Currently V{0}.{1}.{2}. Update to: V{3}.{4}.{5}\n", new object[]
+                            updateRequiredLines.Add(string.Format("PAGINGSTATION Firmware: Currently V{0}.{1}.{2}. Update to: V{3}.{4}.{5}\n", new object[]
                             {
                                 versionNumbers_ExistingZoneMix.ZMPS.Major,
                                 versionNumbers_ExistingZoneMix.ZMPS.Minor,
@@ -2327,9 +2328,9 @@ namespace RallaRex.Helpers
                                 versionNumbers_CurrentUI.ZMPS.Build
                             }));
                         }
-                        if (versionUpdateTypeEnum5 == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || versionUpdateTypeEnum5 == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
+                        if (iscpUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || iscpUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
                         {
-                            list5.Add(string.Format("ISCP Firmware: Currently V{0}.{1}.{2}. Update to: V{3}.{4}.{5}\n", new object[]
+                            updateRequiredLines.Add(string.Format("ISCP Firmware: Currently V{0}.{1}.{2}. Update to: V{3}.{4}.{5}\n", new object[]
                             {
                                 versionNumbers_ExistingZoneMix.ISCP.Major,
                                 versionNumbers_ExistingZoneMix.ISCP.Minor,
@@ -2339,46 +2340,46 @@ namespace RallaRex.Helpers
                                 versionNumbers_CurrentUI.ISCP.Build
                             }));
                         }
-                        if (list5.Count > 0)
+                        if (updateRequiredLines.Count > 0)
                         {
-                            text4 = "The following system firmware must be updated.\n\n";
-                            using (List<string>.Enumerator enumerator5 = list5.GetEnumerator())
+                            updateRequiredMessage = "The following system firmware must be updated.\n\n";
+                            using (List<string>.Enumerator updateRequiredLineEnumerator = updateRequiredLines.GetEnumerator())
                             {
-                                while (enumerator5.MoveNext())
+                                while (updateRequiredLineEnumerator.MoveNext())
                                 {
-                                    string str2 = enumerator5.Current;
-                                    text4 += str2;
+                                    string updateRequiredLine = updateRequiredLineEnumerator.Current;
+                                    updateRequiredMessage += updateRequiredLine;
                                 }
                             }
-                            text4 += "\nPress UPDATE to reprogram the ZONEMIX to be compatible with this software.\n";
+                            updateRequiredMessage += "\nPress UPDATE to reprogram the ZONEMIX to be compatible with this software.\n";
 
                             // The ISCP line may be listed, but no accessory update is sent for it
                             // below.
-                            if (MainWindowHelper.Helper_Popup_ShowPromptMessage(text4, "Attention", PromptPopupWindowButtonEnum.UpdateCancel, text))
+                            if (MainWindowHelper.Helper_Popup_ShowPromptMessage(updateRequiredMessage, "Attention", PromptPopupWindowButtonEnum.UpdateCancel, errorText))
                             {
-                                List<string> list6 = new List<string>();
-                                if (versionUpdateTypeEnum == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || versionUpdateTypeEnum == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
+                                List<string> accessoryErrors = new List<string>();
+                                if (wp10UpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || wp10UpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
                                 {
                                     // The return strings of Helper_UpdateAccessoryFirmware are
                                     // collected and reported once all updates have run.
-                                    list6.Add(Helper_VersionHandler.Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel.WP10));
+                                    accessoryErrors.Add(Helper_VersionHandler.Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel.WP10));
                                 }
-                                if (versionUpdateTypeEnum2 == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || versionUpdateTypeEnum2 == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
+                                if (wp4rWpvolUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || wp4rWpvolUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
                                 {
-                                    list6.Add(Helper_VersionHandler.Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel.WP4R));
+                                    accessoryErrors.Add(Helper_VersionHandler.Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel.WP4R));
                                 }
-                                if (versionUpdateTypeEnum3 == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || versionUpdateTypeEnum3 == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
+                                if (wpbtUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || wpbtUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
                                 {
-                                    list6.Add(Helper_VersionHandler.Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel.WPBT));
+                                    accessoryErrors.Add(Helper_VersionHandler.Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel.WPBT));
                                 }
-                                if (versionUpdateTypeEnum4 == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || versionUpdateTypeEnum4 == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
+                                if (zmpsUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory || zmpsUpdateType == Helper_VersionHandler.VersionUpdateTypeEnum.Optional)
                                 {
-                                    list6.Add(Helper_VersionHandler.Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel.ZMPS));
+                                    accessoryErrors.Add(Helper_VersionHandler.Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel.ZMPS));
                                 }
-                                list6.RemoveAll(string.IsNullOrEmpty);
-                                if (list6.Count > 0)
+                                accessoryErrors.RemoveAll(string.IsNullOrEmpty);
+                                if (accessoryErrors.Count > 0)
                                 {
-                                    MainWindowHelper.Helper_Popup_ShowAlertMessage(string.Join("\n", list6), "Error", PromptAlertWindowButtonEnum.OK);
+                                    MainWindowHelper.Helper_Popup_ShowAlertMessage(string.Join("\n", accessoryErrors), "Error", PromptAlertWindowButtonEnum.OK);
                                     result = false;
                                 }
                             }
