@@ -2407,9 +2407,9 @@ namespace RallaRex.Helpers
         /// </summary>
         public static Helper_VersionHandler.VersionUpdateTypeEnum Helper_CheckWP10VersionCompatibility(ref Repository.RepoConfig.VersionNumbers versionNumbers_ExistingZoneMix, ref Repository.RepoConfig.VersionNumbers versionNumbers_CurrentUI)
         {
-            bool flag = false;
-            bool flag2 = false;
-            bool flag3 = false;
+            bool isDeviceVersionNewer = false;
+            bool isMajorVersionOlder = false;
+            bool isMinorOrBuildOlder = false;
             Helper_VersionHandler.VersionUpdateTypeEnum result = Helper_VersionHandler.VersionUpdateTypeEnum.NoUpdateRequired;
             if (versionNumbers_ExistingZoneMix.WP10.Major == versionNumbers_CurrentUI.WP10.Major)
             {
@@ -2419,44 +2419,44 @@ namespace RallaRex.Helpers
                     {
                         if (versionNumbers_ExistingZoneMix.WP10.Build > versionNumbers_CurrentUI.WP10.Build)
                         {
-                            flag = true;
+                            isDeviceVersionNewer = true;
                         }
                         else
                         {
-                            flag3 = true;
+                            isMinorOrBuildOlder = true;
                         }
                     }
                 }
                 else if (versionNumbers_ExistingZoneMix.WP10.Minor > versionNumbers_CurrentUI.WP10.Minor)
                 {
-                    flag = true;
+                    isDeviceVersionNewer = true;
                 }
                 else
                 {
-                    flag3 = true;
+                    isMinorOrBuildOlder = true;
                 }
             }
             else if (versionNumbers_ExistingZoneMix.WP10.Major > versionNumbers_CurrentUI.WP10.Major)
             {
-                flag = true;
+                isDeviceVersionNewer = true;
             }
             else
             {
-                flag2 = true;
+                isMajorVersionOlder = true;
             }
-            if (flag)
+            if (isDeviceVersionNewer)
             {
                 result = Helper_VersionHandler.VersionUpdateTypeEnum.Unsupported;
             }
             else
             {
-                if (flag2)
+                if (isMajorVersionOlder)
                 {
                     result = Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory;
                 }
                 else
                 {
-                    if (flag3)
+                    if (isMinorOrBuildOlder)
                     {
                         result = Helper_VersionHandler.VersionUpdateTypeEnum.Optional;
                     }
@@ -2474,9 +2474,9 @@ namespace RallaRex.Helpers
         /// </summary>
         public static Helper_VersionHandler.VersionUpdateTypeEnum Helper_CheckWP4R_WPVOLVersionCompatibility(ref Repository.RepoConfig.VersionNumbers versionNumbers_ExistingZoneMix, ref Repository.RepoConfig.VersionNumbers versionNumbers_CurrentUI)
         {
-            bool flag = false;
-            bool flag2 = false;
-            bool flag3 = false;
+            bool isDeviceVersionNewer = false;
+            bool isMajorVersionOlder = false;
+            bool isMinorOrBuildOlder = false;
             Helper_VersionHandler.VersionUpdateTypeEnum result = Helper_VersionHandler.VersionUpdateTypeEnum.NoUpdateRequired;
             if (versionNumbers_ExistingZoneMix.WP4R_WPVOL.Major == versionNumbers_CurrentUI.WP4R_WPVOL.Major)
             {
@@ -2486,11 +2486,11 @@ namespace RallaRex.Helpers
                     {
                         if (versionNumbers_ExistingZoneMix.WP4R_WPVOL.Build > versionNumbers_CurrentUI.WP4R_WPVOL.Build)
                         {
-                            flag = true;
+                            isDeviceVersionNewer = true;
                         }
                         else
                         {
-                            flag3 = true;
+                            isMinorOrBuildOlder = true;
                         }
                     }
                 }
@@ -2498,11 +2498,11 @@ namespace RallaRex.Helpers
                 {
                     if (versionNumbers_ExistingZoneMix.WP4R_WPVOL.Minor > versionNumbers_CurrentUI.WP4R_WPVOL.Minor)
                     {
-                        flag = true;
+                        isDeviceVersionNewer = true;
                     }
                     else
                     {
-                        flag3 = true;
+                        isMinorOrBuildOlder = true;
                     }
                 }
             }
@@ -2510,26 +2510,26 @@ namespace RallaRex.Helpers
             {
                 if (versionNumbers_ExistingZoneMix.WP4R_WPVOL.Major > versionNumbers_CurrentUI.WP4R_WPVOL.Major)
                 {
-                    flag = true;
+                    isDeviceVersionNewer = true;
                 }
                 else
                 {
-                    flag2 = true;
+                    isMajorVersionOlder = true;
                 }
             }
-            if (flag)
+            if (isDeviceVersionNewer)
             {
                 result = Helper_VersionHandler.VersionUpdateTypeEnum.Unsupported;
             }
             else
             {
-                if (flag2)
+                if (isMajorVersionOlder)
                 {
                     result = Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory;
                 }
                 else
                 {
-                    if (flag3)
+                    if (isMinorOrBuildOlder)
                     {
                         result = Helper_VersionHandler.VersionUpdateTypeEnum.Optional;
                     }
@@ -2547,9 +2547,9 @@ namespace RallaRex.Helpers
         /// </summary>
         public static Helper_VersionHandler.VersionUpdateTypeEnum Helper_CheckWPBTVersionCompatibility(ref Repository.RepoConfig.VersionNumbers versionNumbers_ExistingZoneMix, ref Repository.RepoConfig.VersionNumbers versionNumbers_CurrentUI)
         {
-            bool flag = false;
-            bool flag2 = false;
-            bool flag3 = false;
+            bool isDeviceVersionNewer = false;
+            bool isMajorVersionOlder = false;
+            bool isMinorOrBuildOlder = false;
             Helper_VersionHandler.VersionUpdateTypeEnum result = Helper_VersionHandler.VersionUpdateTypeEnum.NoUpdateRequired;
             if (versionNumbers_ExistingZoneMix.WPBT.Major == versionNumbers_CurrentUI.WPBT.Major)
             {
@@ -2559,11 +2559,11 @@ namespace RallaRex.Helpers
                     {
                         if (versionNumbers_ExistingZoneMix.WPBT.Build > versionNumbers_CurrentUI.WPBT.Build)
                         {
-                            flag = true;
+                            isDeviceVersionNewer = true;
                         }
                         else
                         {
-                            flag3 = true;
+                            isMinorOrBuildOlder = true;
                         }
                     }
                 }
@@ -2571,11 +2571,11 @@ namespace RallaRex.Helpers
                 {
                     if (versionNumbers_ExistingZoneMix.WPBT.Minor > versionNumbers_CurrentUI.WPBT.Minor)
                     {
-                        flag = true;
+                        isDeviceVersionNewer = true;
                     }
                     else
                     {
-                        flag3 = true;
+                        isMinorOrBuildOlder = true;
                     }
                 }
             }
@@ -2583,26 +2583,26 @@ namespace RallaRex.Helpers
             {
                 if (versionNumbers_ExistingZoneMix.WPBT.Major > versionNumbers_CurrentUI.WPBT.Major)
                 {
-                    flag = true;
+                    isDeviceVersionNewer = true;
                 }
                 else
                 {
-                    flag2 = true;
+                    isMajorVersionOlder = true;
                 }
             }
-            if (flag)
+            if (isDeviceVersionNewer)
             {
                 result = Helper_VersionHandler.VersionUpdateTypeEnum.Unsupported;
             }
             else
             {
-                if (flag2)
+                if (isMajorVersionOlder)
                 {
                     result = Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory;
                 }
                 else
                 {
-                    if (flag3)
+                    if (isMinorOrBuildOlder)
                     {
                         result = Helper_VersionHandler.VersionUpdateTypeEnum.Optional;
                     }
@@ -2621,9 +2621,9 @@ namespace RallaRex.Helpers
         /// </summary>
         public static Helper_VersionHandler.VersionUpdateTypeEnum Helper_CheckZMPSVersionCompatibility(ref Repository.RepoConfig.VersionNumbers versionNumbers_ExistingZoneMix, ref Repository.RepoConfig.VersionNumbers versionNumbers_CurrentUI)
         {
-            bool flag = false;
-            bool flag2 = false;
-            bool flag3 = false;
+            bool isDeviceVersionNewer = false;
+            bool isMajorVersionOlder = false;
+            bool isMinorOrBuildOlder = false;
             Helper_VersionHandler.VersionUpdateTypeEnum result = Helper_VersionHandler.VersionUpdateTypeEnum.NoUpdateRequired;
             if (versionNumbers_ExistingZoneMix.ZMPS.Major == versionNumbers_CurrentUI.ZMPS.Major)
             {
@@ -2633,47 +2633,47 @@ namespace RallaRex.Helpers
                     {
                         if (versionNumbers_ExistingZoneMix.ZMPS.Build > versionNumbers_CurrentUI.ZMPS.Build)
                         {
-                            flag = true;
+                            isDeviceVersionNewer = true;
                         }
                         else
                         {
-                            flag3 = true;
+                            isMinorOrBuildOlder = true;
                         }
                     }
                 }
                 else if (versionNumbers_ExistingZoneMix.ZMPS.Minor > versionNumbers_CurrentUI.ZMPS.Minor)
                 {
-                    flag = true;
+                    isDeviceVersionNewer = true;
                 }
                 else
                 {
-                    flag3 = true;
+                    isMinorOrBuildOlder = true;
                 }
             }
             else
             {
                 if (versionNumbers_ExistingZoneMix.ZMPS.Major > versionNumbers_CurrentUI.ZMPS.Major)
                 {
-                    flag = true;
+                    isDeviceVersionNewer = true;
                 }
                 else
                 {
-                    flag2 = true;
+                    isMajorVersionOlder = true;
                 }
             }
-            if (flag)
+            if (isDeviceVersionNewer)
             {
                 result = Helper_VersionHandler.VersionUpdateTypeEnum.Unsupported;
             }
             else
             {
-                if (flag2)
+                if (isMajorVersionOlder)
                 {
                     result = Helper_VersionHandler.VersionUpdateTypeEnum.Compulsory;
                 }
                 else
                 {
-                    if (flag3)
+                    if (isMinorOrBuildOlder)
                     {
                         result = Helper_VersionHandler.VersionUpdateTypeEnum.Optional;
                     }
