@@ -2855,40 +2855,40 @@ namespace RallaRex.Helpers
         /// </summary>
         private static string Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel accessoryModelName)
         {
-            string text = "";
-            if ((text = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("fs D:")) == string.Empty)
+            string consoleReply = "";
+            if ((consoleReply = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("fs D:")) == string.Empty)
             {
                 return "ERROR: Failed to access D: to get version number";
             }
-            if ((text = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("fs cd D:/fw")) == string.Empty)
+            if ((consoleReply = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("fs cd D:/fw")) == string.Empty)
             {
                 return "ERROR: Failed to access firmware folder";
             }
-            if ((text = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("fs dir")) == string.Empty)
+            if ((consoleReply = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("fs dir")) == string.Empty)
             {
                 return "ERROR: Failed to access firmware folder contents";
             }
-            string text2 = "";
-            string[] array = Regex.Split(text, "\r\n");
-            if (array.Length != 0)
+            string deviceImageFileName = "";
+            string[] firmwareFolderLines = Regex.Split(consoleReply, "\r\n");
+            if (firmwareFolderLines.Length != 0)
             {
-                foreach (string text3 in array)
+                foreach (string firmwareFolderLine in firmwareFolderLines)
                 {
-                    if (text3.ToLower().Contains(".bin"))
+                    if (firmwareFolderLine.ToLower().Contains(".bin"))
                     {
                         // ZMPS is matched by the PAGINGSTATION token, because that is the file
                         // name the images use. Other models match their enum name.
                         if (accessoryModelName == Helper_VersionHandler.AccessoryFirmwareModel.ZMPS)
                         {
-                            if (text3.ToUpper().Contains("PAGINGSTATION"))
+                            if (firmwareFolderLine.ToUpper().Contains("PAGINGSTATION"))
                             {
                                 // If several listing lines match, the last one is the one deleted.
-                                text2 = text3.ToUpper().Replace("<DIR>", "").Trim();
+                                deviceImageFileName = firmwareFolderLine.ToUpper().Replace("<DIR>", "").Trim();
                             }
                         }
-                        else if (text3.ToUpper().Contains(accessoryModelName.ToString().ToUpper()))
+                        else if (firmwareFolderLine.ToUpper().Contains(accessoryModelName.ToString().ToUpper()))
                         {
-                            text2 = text3.ToUpper().Replace("<DIR>", "").Trim();
+                            deviceImageFileName = firmwareFolderLine.ToUpper().Replace("<DIR>", "").Trim();
                         }
                     }
                 }
@@ -2899,61 +2899,61 @@ namespace RallaRex.Helpers
             }
 
             // firmware image delete first
-            if ((text = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("fs del_f " + text2)) == string.Empty)
+            if ((consoleReply = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("fs del_f " + deviceImageFileName)) == string.Empty)
             {
                 Console.WriteLine("ERROR: Failed to delete " + accessoryModelName.ToString().ToUpper() + " firmware. File maybe not exist.");
             }
 
             // copy firmware
             // collect the matching accessory firmware images from the installation folder
-            List<string> list = new List<string>(Directory.GetFiles(Helper_ApplicationPathHandler.GET_Path_InstallationFirmwareFolderName(), "*.bin"));
+            List<string> accessoryFirmwareFilePaths = new List<string>(Directory.GetFiles(Helper_ApplicationPathHandler.GET_Path_InstallationFirmwareFolderName(), "*.bin"));
             // Iterates over a copy so that entries can be removed from the list during the loop.
-            foreach (string text3 in list.ToList<string>())
+            foreach (string installationFilePath in accessoryFirmwareFilePaths.ToList<string>())
             {
-                string fileName = Path.GetFileName(text3);
+                string fileName = Path.GetFileName(installationFilePath);
                 // ensure this is the correct variable architecture firmware (remove uncessart ones)
                 if (accessoryModelName == Helper_VersionHandler.AccessoryFirmwareModel.ZMPS)
                 {
                     if (!fileName.ToUpper().Contains("PAGINGSTATION"))
                     {
-                        list.Remove(text3);
+                        accessoryFirmwareFilePaths.Remove(installationFilePath);
                     }
                 }
                 else if (!fileName.ToUpper().Contains(accessoryModelName.ToString().ToUpper()))
                 {
-                    list.Remove(text3);
+                    accessoryFirmwareFilePaths.Remove(installationFilePath);
                 }
             }
             // Stops before any upload when the installation folder has no image for this model.
-            if (list.Count == 0)
+            if (accessoryFirmwareFilePaths.Count == 0)
             {
                 return "ERROR: Wallpanels firmware does not exist. Please re-install the software again.";
             }
             // assign temporary variable
-            string[] array2 = list.ToArray();
+            string[] filePathsToSend = accessoryFirmwareFilePaths.ToArray();
             ((MainWindow)Application.Current.MainWindow).ProgressStart("Updating " + accessoryModelName.ToString().ToUpper() + " firmware image");
-            for (int j = 0; j < array2.Length; j++)
+            for (int j = 0; j < filePathsToSend.Length; j++)
             {
-                string fileName2 = Path.GetFileName(array2[j]);
-                string text4 = array2[j];
+                string sourceFileName = Path.GetFileName(filePathsToSend[j]);
+                string sourceFilePath = filePathsToSend[j];
                 // The target is the device accessory folder plus the same file name, so the device
                 // gets the installation file name.
-                string text5 = Helper_FirmwarePathHandler.GET_Path_AccessoryFirmwareFolderPath() + fileName2;
+                string targetFilePath = Helper_FirmwarePathHandler.GET_Path_AccessoryFirmwareFolderPath() + sourceFileName;
                 if (((MainWindow)Application.Current.MainWindow).COMMSMODE == CommsModeEnum.SERIAL)
                 {
-                    ((MainWindow)Application.Current.MainWindow).Helper_FileSystem_XMODEM_SendSingleFile(text5, text4, false, false, true);
+                    ((MainWindow)Application.Current.MainWindow).Helper_FileSystem_XMODEM_SendSingleFile(targetFilePath, sourceFilePath, false, false, true);
                 }
                 else
                 {
                     // The asynchronous call is not awaited. The 100 ms wait below only spaces out
                     // the sends and does not confirm that they finished.
-                    Helper_NetworkCommsHandler.NetworkComms_HttpPOST_SendASingleFileToFwFileSystemAsync(text5, text4);
+                    Helper_NetworkCommsHandler.NetworkComms_HttpPOST_SendASingleFileToFwFileSystemAsync(targetFilePath, sourceFilePath);
                 }
                 MainWindowHelper.Helper_WaitForXMilliSeconds(100, true, "Processing...");
             }
 
             // check if we are able to write correctly
-            if ((text = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("do CheckFwVersions")) == string.Empty)
+            if ((consoleReply = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("do CheckFwVersions")) == string.Empty)
             {
                 MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed in command do CheckFwVersions", "Attention", PromptAlertWindowButtonEnum.Continue);
             }
