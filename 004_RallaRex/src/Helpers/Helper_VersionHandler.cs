@@ -2969,7 +2969,7 @@ namespace RallaRex.Helpers
         /// </summary>
         private static bool Helper_XmodemSender(string filePath, string fileName, int progressCount, int progressTotal)
         {
-            float num = 0f;
+            float totalProgress = 0f;
             // result starts false and no path sets it to true, so this method returns false even
             // after a complete transfer.
             bool result = false;
@@ -2978,7 +2978,7 @@ namespace RallaRex.Helpers
                 return result;
             }
 
-            string text = "";
+            string deviceReply = "";
             Stopwatch stopwatch = new Stopwatch();
             try
             {
@@ -2987,73 +2987,73 @@ namespace RallaRex.Helpers
                     FileInfo fileInfo = new FileInfo(filePath);
                     Console.WriteLine("Xmodem FileSize is: " + fileInfo.Length.ToString());
 
-                    if ((text = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("xmodem set filename D:\\fw\\" + fileName)) == string.Empty)
+                    if ((deviceReply = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("xmodem set filename D:\\fw\\" + fileName)) == string.Empty)
                     {
                         MainWindowHelper.Helper_Popup_ShowAlertMessage("There was an issue when initiating transmission to device. Please try again.", "Error", PromptAlertWindowButtonEnum.OK);
                         return false;
                     }
 
                     // for the actual bytes, the xmodem 1024 bit format will round up to the closest 1024 bit block
-                    if ((text = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("xmodem set filesize " + fileInfo.Length.ToString())) == string.Empty)
+                    if ((deviceReply = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_Console("xmodem set filesize " + fileInfo.Length.ToString())) == string.Empty)
                     {
                         MainWindowHelper.Helper_Popup_ShowAlertMessage("There was an issue when initiating transmission to device. Please try again.", "Error", PromptAlertWindowButtonEnum.OK);
                         return false;
                     }
 
-                    byte[] array = File.ReadAllBytes(filePath);
+                    byte[] fileBytes = File.ReadAllBytes(filePath);
                     // Files of 512000 bytes or more are rejected as invalid.
-                    if (array.Length < 512000)
+                    if (fileBytes.Length < 512000)
                     {
                         XMODEM_FullDotNET xmodem_FullDotNET = new XMODEM_FullDotNET(((MainWindow)Application.Current.MainWindow).MainWindow_GetComPort(), XMODEM_FullDotNET.Variants.XModem1K, 26, 4);
                         ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_NoReadReply("xmodem u f");
                         // Polls up to 5 times, 200 ms apart, for the device to announce that it is
                         // ready. That gives about one second before the start is declared failed.
-                        int num2 = 5;
-                        while (num2-- > 0)
+                        int readyPollsLeft = 5;
+                        while (readyPollsLeft-- > 0)
                         {
                             MainWindowHelper.Helper_WaitForXMilliSeconds(200, true, "Processing...");
-                            text += ((MainWindow)Application.Current.MainWindow).MainWindow_ReadComms_ReadLine();
-                            if (text.Contains("Start XMODEM file send now"))
+                            deviceReply += ((MainWindow)Application.Current.MainWindow).MainWindow_ReadComms_ReadLine();
+                            if (deviceReply.Contains("Start XMODEM file send now"))
                             {
                                 break;
                             }
                         }
-                        if (text.Length > 0 && text.Contains("Start XMODEM file send now"))
+                        if (deviceReply.Length > 0 && deviceReply.Contains("Start XMODEM file send now"))
                         {
                             xmodem_FullDotNET.Send(null);
                             // do not slice the message into 128 bytes because XMODEM1K needs 1024 bits
-                            foreach (byte[] array2 in Slice.Slices<byte>(array, 1024, false))
+                            foreach (byte[] fileSlice in Slice.Slices<byte>(fileBytes, 1024, false))
                             {
-                                xmodem_FullDotNET.AddToOutboundPacket(array2);
+                                xmodem_FullDotNET.AddToOutboundPacket(fileSlice);
                                 float progress = (float)progressCount / (float)progressTotal * 100f;
                                 // The percentage for this file is scaled by the file count and
                                 // offset by the finished files. For example, half of file 1 of 4
                                 // (progressCount 1) gives 50/4 + 25 = 37.5. The term is integer
                                 // arithmetic, so it truncates before the add.
-                                num = xmodem_FullDotNET.TotalUserDataBytesSent * 100 / array.Length / progressTotal + progress;
-                                ((MainWindow)Application.Current.MainWindow).ProgressUpdate((int)num);
+                                totalProgress = xmodem_FullDotNET.TotalUserDataBytesSent * 100 / fileBytes.Length / progressTotal + progress;
+                                ((MainWindow)Application.Current.MainWindow).ProgressUpdate((int)totalProgress);
                             }
                             xmodem_FullDotNET.EndFile();
-                            int num3 = 0;
-                            text = "";
-                            bool flag = true;
+                            int readExceptionCount = 0;
+                            deviceReply = "";
+                            bool isWaitingForCompletion = true;
                             stopwatch.Restart();
                             // Waits up to 3 seconds for "Transfer completed". A timeout by itself
                             // is not treated as a failure. Only a short byte count or an ERROR
                             // reply is.
-                            while (flag)
+                            while (isWaitingForCompletion)
                             {
                                 try
                                 {
                                     MainWindowHelper.Helper_WaitForXMilliSeconds(10, true, "Processing...");
-                                    text += ((MainWindow)Application.Current.MainWindow).MainWindow_ReadComms_ReadLine();
-                                    if (text != "")
+                                    deviceReply += ((MainWindow)Application.Current.MainWindow).MainWindow_ReadComms_ReadLine();
+                                    if (deviceReply != "")
                                     {
-                                        Console.Write("response = " + text + "\r\n");
+                                        Console.Write("response = " + deviceReply + "\r\n");
                                     }
-                                    if (text.Contains("Transfer completed"))
+                                    if (deviceReply.Contains("Transfer completed"))
                                     {
-                                        flag = false;
+                                        isWaitingForCompletion = false;
                                         break;
                                     }
                                     MainWindowHelper.Helper_WaitForXMilliSeconds(10, true, "Processing...");
@@ -3061,24 +3061,24 @@ namespace RallaRex.Helpers
                                 catch (Exception ex)
                                 {
                                     Console.WriteLine("exception = " + ex.Message + "\r\n");
-                                    num3++;
+                                    readExceptionCount++;
                                     // More than three read exceptions mark the transfer as an
                                     // error.
-                                    if (num3 > 3)
+                                    if (readExceptionCount > 3)
                                     {
-                                        text = "ERROR";
-                                        flag = false;
+                                        deviceReply = "ERROR";
+                                        isWaitingForCompletion = false;
                                         break;
                                     }
                                 }
                                 if (stopwatch.ElapsedMilliseconds > 3000L)
                                 {
-                                    flag = false;
+                                    isWaitingForCompletion = false;
                                     break;
                                 }
                             }
                             stopwatch.Stop();
-                            if (xmodem_FullDotNET.TotalUserDataBytesSent != array.Length || text.Contains("ERROR"))
+                            if (xmodem_FullDotNET.TotalUserDataBytesSent != fileBytes.Length || deviceReply.Contains("ERROR"))
                             {
                                 MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to complete xmodem transfer of default image " + fileName, "Error", PromptAlertWindowButtonEnum.OK);
                                 result = false;
