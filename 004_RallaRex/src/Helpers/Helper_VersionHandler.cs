@@ -3122,23 +3122,23 @@ namespace RallaRex.Helpers
         /// </summary>
         private static bool Helper_WaitForXSeconds(int seconds)
         {
-            bool flag = false;
-            DateTime d = System.DateTime.Now;
+            bool isSecondElapsed = false;
+            DateTime secondStartTime = System.DateTime.Now;
             ((MainWindow)Application.Current.MainWindow).ProgressStart("Please wait..");
-            for (double num = 0.0; num < (double)seconds; num += 1.0)
+            for (double secondsWaited = 0.0; secondsWaited < (double)seconds; secondsWaited += 1.0)
             {
-                int num2 = (int)((num + 1.0) / (double)seconds * 100.0);
-                ((MainWindow)Application.Current.MainWindow).ProgressUpdate(num2);
-                d = System.DateTime.Now;
-                flag = false;
-                while (!flag)
+                int progressPercent = (int)((secondsWaited + 1.0) / (double)seconds * 100.0);
+                ((MainWindow)Application.Current.MainWindow).ProgressUpdate(progressPercent);
+                secondStartTime = System.DateTime.Now;
+                isSecondElapsed = false;
+                while (!isSecondElapsed)
                 {
                     // TimeSpan.Seconds is the seconds part of the interval, not the total, but
                     // each wait here stays well under a minute.
-                    if ((System.DateTime.Now - d).Seconds >= 1)
+                    if ((System.DateTime.Now - secondStartTime).Seconds >= 1)
                     {
-                        d = System.DateTime.Now;
-                        flag = true;
+                        secondStartTime = System.DateTime.Now;
+                        isSecondElapsed = true;
                         Console.WriteLine("Wait one second elapsed..");
                     }
 
