@@ -3159,45 +3159,45 @@ namespace RallaRex.Helpers
         {
             versionA = versionA.ToString();
             versionB = versionB.ToString();
-            int num = versionA.Count((char f) => f == '.');
-            int num2 = versionB.Count((char f) => f == '.');
-            if (num != 2)
+            int dotCountA = versionA.Count((char f) => f == '.');
+            int dotCountB = versionB.Count((char f) => f == '.');
+            if (dotCountA != 2)
             {
                 return 9;
             }
-            if (num2 != 2)
+            if (dotCountB != 2)
             {
                 return -9;
             }
-            List<int> list = new List<int>(Array.ConvertAll<string, int>(versionA.Split(new char[]
+            List<int> versionAParts = new List<int>(Array.ConvertAll<string, int>(versionA.Split(new char[]
             {
                 '.'
             }), new Converter<string, int>(int.Parse)));
-            List<int> list2 = new List<int>(Array.ConvertAll<string, int>(versionB.Split(new char[]
+            List<int> versionBParts = new List<int>(Array.ConvertAll<string, int>(versionB.Split(new char[]
             {
                 '.'
             }), new Converter<string, int>(int.Parse)));
-            if (list[0] > list2[0])
+            if (versionAParts[0] > versionBParts[0])
             {
                 return 1;
             }
-            if (list[0] < list2[0])
+            if (versionAParts[0] < versionBParts[0])
             {
                 return -1;
             }
-            if (list[1] > list2[1])
+            if (versionAParts[1] > versionBParts[1])
             {
                 return 1;
             }
-            if (list[1] < list2[1])
+            if (versionAParts[1] < versionBParts[1])
             {
                 return -1;
             }
-            if (list[2] > list2[2])
+            if (versionAParts[2] > versionBParts[2])
             {
                 return 1;
             }
-            if (list[2] < list2[2])
+            if (versionAParts[2] < versionBParts[2])
             {
                 return -1;
             }
