@@ -99,13 +99,13 @@ namespace RallaRex.Helpers
                 bool isFirmwareInMasterList = false;
 
                 // search against master list with firmware versions retrieved
-                foreach (RallaRex.Repository.RepoConfig.VersionNumbers versionNumbers in Helper_VersionHandler.versionNumbers_MasterList)
+                foreach (RallaRex.Repository.RepoConfig.VersionNumbers masterListEntry in Helper_VersionHandler.versionNumbers_MasterList)
                 {
-                    if (versionNumbersWithinExistingZoneMix.FirmwareVersion.Major == versionNumbers.FirmwareVersion.Major && versionNumbersWithinExistingZoneMix.FirmwareVersion.Minor == versionNumbers.FirmwareVersion.Minor && versionNumbersWithinExistingZoneMix.FirmwareVersion.Build == versionNumbers.FirmwareVersion.Build)
+                    if (versionNumbersWithinExistingZoneMix.FirmwareVersion.Major == masterListEntry.FirmwareVersion.Major && versionNumbersWithinExistingZoneMix.FirmwareVersion.Minor == masterListEntry.FirmwareVersion.Minor && versionNumbersWithinExistingZoneMix.FirmwareVersion.Build == masterListEntry.FirmwareVersion.Build)
                     {
-                        versionNumbersWithinExistingZoneMix.UIVersion.Major = versionNumbers.UIVersion.Major;
-                        versionNumbersWithinExistingZoneMix.UIVersion.Minor = versionNumbers.UIVersion.Minor;
-                        versionNumbersWithinExistingZoneMix.UIVersion.Build = versionNumbers.UIVersion.Build;
+                        versionNumbersWithinExistingZoneMix.UIVersion.Major = masterListEntry.UIVersion.Major;
+                        versionNumbersWithinExistingZoneMix.UIVersion.Minor = masterListEntry.UIVersion.Minor;
+                        versionNumbersWithinExistingZoneMix.UIVersion.Build = masterListEntry.UIVersion.Build;
                         isFirmwareInMasterList = true;
                         break;
                     }
