@@ -1614,7 +1614,6 @@ namespace RallaRex.Helpers
                             else
                             {
                                 List<Repository.RepoConfig.VersionNumbers> sameFirmwareMajorEntries = new List<Repository.RepoConfig.VersionNumbers>();
-                                List<Repository.RepoConfig.VersionNumbers> list3 = new List<Repository.RepoConfig.VersionNumbers>();
                                 foreach (Repository.RepoConfig.VersionNumbers sameUIMajorEntry in sameUIMajorEntries)
                                 {
                                     if (versionNumbers_ExistingZoneMix.FirmwareVersion.Major == sameUIMajorEntry.FirmwareVersion.Major)
