@@ -107,10 +107,6 @@ namespace RallaRex.Helpers
                             {
                                 // Error
                                 Console.WriteLine("ERROR: " + status);
-                                if (retryCount == 100)
-                                {
-                                    MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to factory default security. ERROR: " + status, "Error", PromptAlertWindowButtonEnum.Close);
-                                }
                             }
                             else if ( ((MainWindow)Application.Current.MainWindow).TestDeviceApplicationConnection() == true)
                             {
@@ -126,9 +122,9 @@ namespace RallaRex.Helpers
                         }
                         retryCount++;
                     }
-                    if ((retryCount > 100) && string.IsNullOrEmpty(status))
+                    if (retryCount > 100)
                     {
-                        MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to factory default security. Could not reconnect to device.", "Error", PromptAlertWindowButtonEnum.Close);
+                        MainWindowHelper.Helper_Popup_ShowAlertMessage(string.IsNullOrEmpty(status) ? "Failed to factory default security. Could not reconnect to device." : "Failed to factory default security. ERROR: " + status, "Error", PromptAlertWindowButtonEnum.Close);
                     }
                 } // End Loop watchdog (to check for connection)
             }
