@@ -34,8 +34,7 @@ namespace RallaRex.Helpers
             logfile.FileName = Helper_ApplicationPathHandler.GET_Path_AppRoamingLogsFolderPath() + ((MainWindow)System.Windows.Application.Current.MainWindow).ZONEMIXMODEL.ToString() + "_" + Repository.RepoHandler_Get.RepoGet_device_version_serial() + "_DEBUG_" + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".log";
             logfile.Layout = "${date} | ${callsite} | ${message} | ${exception}";
             
-            // Size-based archiving is disabled (-1); only 5
-            // archives are kept.
+            // Size-based archiving is disabled (-1); only 5 archives are kept.
             logfile.ArchiveAboveSize = -1;
             logfile.MaxArchiveFiles = 5; // Max 5 Archived logfiles
             logfile.ArchiveEvery = FileArchivePeriod.Day;
