@@ -453,6 +453,8 @@ namespace RallaRex.Usercontrols
                         ((MainWindow)(Application.Current.MainWindow)).StopLocalUpdater();
                         ((MainWindow)(Application.Current.MainWindow)).StopUpdater();
 
+                        try
+                        {
                         MainWindowHelper.Helper_Popup_ShowAlertMessage("This accessory's firmware version is not compatible and will be updated.", "Attention", PromptAlertWindowButtonEnum.Continue);
 
                         // After reflashing, the settings are read back into the UI before the
@@ -464,13 +466,15 @@ namespace RallaRex.Usercontrols
                         string errorMessageExtended = Helper_AccessoryFunctionHelpers.Helper_ExportAndUploadAccessoryConfigurationToZipFile(true);
                         if (errorMessageExtended.Contains("ERROR"))
                         {
-                            ((MainWindow)(Application.Current.MainWindow)).StartLocalUpdater();
-                            ((MainWindow)(Application.Current.MainWindow)).StartUpdater();
                             throw new Exception("Failed to save zip configurations.\nError was: " + errorMessageExtended.Replace("ERROR: ", ""));
                         }
 
+                        }
+                        finally
+                        {
                         ((MainWindow)(Application.Current.MainWindow)).StartLocalUpdater();
                         ((MainWindow)(Application.Current.MainWindow)).StartUpdater();
+                        }
                     }
                     else
                     {
