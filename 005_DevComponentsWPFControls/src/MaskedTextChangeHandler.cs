@@ -152,7 +152,8 @@ namespace DevComponents.WPF.Controls
                     break;
                 case Key.Back:
                     inputText = string.Empty;
-                    if (selectionLength == 0)
+                    // Without a mask, PreviewTextChange leaves Backspace to the text box.
+                    if (selectionLength == 0 && MaskProvider != null)
                     {
                         // Backspace with no selection steps back to the nearest edit position,
                         // skipping literals, and clears that one character.
