@@ -156,9 +156,10 @@ namespace DevComponents.WPF.Controls
                     if (selectionLength == 0 && MaskProvider != null)
                     {
                         // Backspace with no selection steps back to the nearest edit position,
-                        // skipping literals, and clears that one character.
+                        // skipping literals, and clears that one character; with no edit position
+                        // before the caret nothing is cleared.
+                        selectionLength = MaskProvider.FindEditPositionFrom(caretIndex - 1, false) == MaskedTextProvider.InvalidIndex ? 0 : 1;
                         caretIndex = FindCaretIndexFrom(caretIndex - 1, false);
-                        selectionLength = 1;
                     }
                     break;
                 default:
