@@ -338,9 +338,9 @@ namespace DevComponents.WPF.Controls
 
                 result = true;
                 ++textPosition;
-                ++caretIndex;
-                // The returned caret follows the provider's actual position, which may skip past
-                // literals, not just the count of characters.
+                caretIndex = testPosition + 1;
+                // The next character and the returned caret follow the provider's actual position,
+                // which may skip past literals, not just the count of characters.
                 caret = testPosition + 1;
             }   // while
 
