@@ -346,6 +346,7 @@ namespace DevComponents.WPF.Controls
 
             // Any part of the selection not covered by the input is cleared one position at a
             // time, first by writing a prompt and then by removing the character.
+            selectionLength = anchorIndex - caretIndex;
             while (processed && selectionLength > 0)
             {
                 MaskedTextResultHint hint;
