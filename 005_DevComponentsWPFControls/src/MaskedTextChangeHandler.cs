@@ -258,7 +258,15 @@ namespace DevComponents.WPF.Controls
         private void HandleAllowPromptAsImputChanged(bool allow)
         {
             if (_MaskProvider != null && _MaskProvider.AllowPromptAsInput != allow)
+            {
+                // The provider cannot change this setting in place, so it is rebuilt and the old
+                // provider's raw text is reapplied, as when the mask changes.
+                var text = _MaskProvider.ToString(false, false);
                 _MaskProvider = null;
+
+                var position = 0;
+                UpdateMaskText(text, ref position, 0);
+            }
         }
 
         private int FindCaretIndexFrom(int position, bool forward)
