@@ -1066,7 +1066,7 @@ namespace DevComponents.WpfEditors.Primitives
         #region Public properties
 
         /// <summary>
-        /// Gets or sets the values of the nested date/time groups, or the group's own value when it has none.
+        /// Gets or sets the values of the nested date/time groups, or the group's own value when it has none. An empty group reads as DateTime.MinValue.
         /// </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -1082,14 +1082,14 @@ namespace DevComponents.WpfEditors.Primitives
                         var group = item as DateTimeGroup;
                         if (group != null)
                         {
-                            list.Add(group.Value.Value);
+                            list.Add(group.Value.GetValueOrDefault());
                         }
                     }
 
                     return list.ToArray();
                 }
 
-                return new DateTime[] { Value.Value };
+                return new DateTime[] { Value.GetValueOrDefault() };
             }
             // A null or empty array is ignored. With nested groups, values are handed out in item
             // order, and extra groups or extra values are left untouched.
