@@ -30,9 +30,11 @@ namespace RallaRex {
 
         /// <summary>
         /// Number box for input 1 in the active zone mix. It moves the slider and then saves the
-        /// value as channel index 0.
+        /// value as channel index 0. A cleared box changes nothing.
         /// </summary>
         private void UpDown_vol_mixoutXin1_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXin1.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXin1.ValueChanged -= this.Slider_vol_mixoutXin1_ValueChanged;
 
@@ -50,6 +52,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_mixoutXin2_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXin2.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXin2.ValueChanged -= this.Slider_vol_mixoutXin2_ValueChanged;
 
@@ -65,6 +69,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_mixoutXin3_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXin3.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXin3.ValueChanged -= this.Slider_vol_mixoutXin3_ValueChanged;
 
@@ -80,6 +86,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_mixoutXin4_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXin4.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXin4.ValueChanged -= this.Slider_vol_mixoutXin4_ValueChanged;
 
@@ -95,6 +103,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_mixoutXin5_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXin5.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXin5.ValueChanged -= this.Slider_vol_mixoutXin5_ValueChanged;
 
@@ -110,6 +120,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_mixoutXin6_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXin6.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXin6.ValueChanged -= this.Slider_vol_mixoutXin6_ValueChanged;
 
@@ -128,6 +140,8 @@ namespace RallaRex {
         /// Boxes 11 to 18 map to channel indexes 10 to 17.
         /// </summary>
         private void UpDown_vol_mixoutXin11_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXin11.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXin11.ValueChanged -= this.Slider_vol_mixoutXin11_ValueChanged;
 
@@ -143,6 +157,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_mixoutXin12_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXin12.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXin12.ValueChanged -= this.Slider_vol_mixoutXin12_ValueChanged;
 
@@ -158,6 +174,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_mixoutXin13_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXin13.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXin13.ValueChanged -= this.Slider_vol_mixoutXin13_ValueChanged;
 
@@ -173,6 +191,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_mixoutXin14_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXin14.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXin14.ValueChanged -= this.Slider_vol_mixoutXin14_ValueChanged;
 
@@ -188,6 +208,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_mixoutXin15_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXin15.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXin15.ValueChanged -= this.Slider_vol_mixoutXin15_ValueChanged;
 
@@ -203,6 +225,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_mixoutXin16_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXin16.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXin16.ValueChanged -= this.Slider_vol_mixoutXin16_ValueChanged;
 
@@ -218,6 +242,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_mixoutXin17_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXin17.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXin17.ValueChanged -= this.Slider_vol_mixoutXin17_ValueChanged;
 
@@ -233,6 +259,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_mixoutXin18_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXin18.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXin18.ValueChanged -= this.Slider_vol_mixoutXin18_ValueChanged;
 
@@ -252,6 +280,8 @@ namespace RallaRex {
         /// numbered inputs 6 and 11.
         /// </summary>
         private void upDown_vol_mixoutXinPaging_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXinPaging.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXinPaging.ValueChanged -= this.Slider_vol_mixoutXinPaging_ValueChanged;
 
@@ -267,6 +297,8 @@ namespace RallaRex {
         }
 
         private void upDown_vol_mixoutXinTone_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXinTone.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXinTone.ValueChanged -= this.Slider_vol_mixoutXinTone_ValueChanged;
 
@@ -282,6 +314,8 @@ namespace RallaRex {
         }
 
         private void upDown_vol_mixoutXinMessage_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXinMessage.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXinMessage.ValueChanged -= this.Slider_vol_mixoutXinMessage_ValueChanged;
 
@@ -297,6 +331,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_mixoutXinNoiseGen_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXinNoiseGen.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXinNoiseGen.ValueChanged -= this.Slider_vol_mixoutXinNoiseGen_ValueChanged;
 
@@ -315,6 +351,8 @@ namespace RallaRex {
         /// This box saves to channel index 0, the same channel as input 1.
         /// </summary>
         private void UpDown_vol_mixoutXin1_2_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_mixoutXin1_2.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_mixoutXin1_2.ValueChanged -= this.Slider_vol_mixoutXin1_2_ValueChanged;
 
@@ -338,6 +376,7 @@ namespace RallaRex {
             // The control's Tag must hold an integer channel index. Without a Tag, or with
             // non-numeric text, this throws before anything is saved.
             var channelNumber = int.Parse(voltageMin.Tag.ToString());
+            if (!voltageMin.Value.HasValue) return;
 
             // Limits the level to the range -96 to 12. Assigning Value re-enters this handler, so
             // the clamped value goes through the same checks again.
@@ -386,6 +425,7 @@ namespace RallaRex {
         private void UpDown_volmax_mixoutXinY_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
             var voltageMax = (DoubleUpDown) sender;
             var channelNumber = int.Parse(voltageMax.Tag.ToString());
+            if (!voltageMax.Value.HasValue) return;
 
             if (voltageMax.Value < -96) {
                 voltageMax.Value = -96;
@@ -428,6 +468,7 @@ namespace RallaRex {
         private void UpDown_volmin_outX_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
             var voltageMin = (DoubleUpDown) sender;
             var channelNumber = int.Parse(voltageMin.Tag.ToString());
+            if (!voltageMin.Value.HasValue) return;
 
             // The same -96 to 12 limit applies to output levels. The re-entered handler applies
             // the remaining checks.
@@ -464,6 +505,7 @@ namespace RallaRex {
         private void UpDown_volmax_outX_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
             var voltageMax = (DoubleUpDown) sender;
             var channelNumber = int.Parse(voltageMax.Tag.ToString());
+            if (!voltageMax.Value.HasValue) return;
 
             // Values outside -96 to 12 are pulled back to the limit before the gap check.
             if (voltageMax.Value < -96) {
@@ -500,6 +542,8 @@ namespace RallaRex {
         /// the same unhook, set, rehook order as the mix boxes.
         /// </summary>
         private void UpDown_vol_out1_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_out1.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_out1.ValueChanged -= this.Slider_vol_out1_ValueChanged;
 
@@ -515,6 +559,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_out2_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_out2.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_out2.ValueChanged -= this.Slider_vol_out2_ValueChanged;
 
@@ -530,6 +576,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_out3_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_out3.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_out3.ValueChanged -= this.Slider_vol_out3_ValueChanged;
 
@@ -545,6 +593,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_out4_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_out4.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_out4.ValueChanged -= this.Slider_vol_out4_ValueChanged;
 
@@ -560,6 +610,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_out5_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_out5.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_out5.ValueChanged -= this.Slider_vol_out5_ValueChanged;
 
@@ -575,6 +627,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_out6_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_out6.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_out6.ValueChanged -= this.Slider_vol_out6_ValueChanged;
 
@@ -590,6 +644,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_out7_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_out7.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_out7.ValueChanged -= this.Slider_vol_out7_ValueChanged;
 
@@ -605,6 +661,8 @@ namespace RallaRex {
         }
 
         private void UpDown_vol_out8_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            if (!this.UpDown_vol_out8.Value.HasValue) return;
+
             // Remove the event handler to prevent it responding to the source update
             this.slider_vol_out8.ValueChanged -= this.Slider_vol_out8_ValueChanged;
 
