@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows;
 
 namespace RallaRex.Repository
@@ -822,9 +823,7 @@ namespace RallaRex.Repository
             command.section = "device";
             command.group = "rtc";
             command.param = "tz_offset";
-            // The float uses the current culture's formatting, so the decimal separator depends on
-            // the locale.
-            command.value = timezone.ToString();
+            command.value = timezone.ToString(CultureInfo.InvariantCulture);
 
             bool b = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessSet(command);
 
@@ -1789,7 +1788,7 @@ namespace RallaRex.Repository
             command.group = "in" + (inputIndex + 1);
             command.param = "filter" + (filterIndex + 1);
             command.sub = "gain";
-            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.input_in[inputIndex] == 1 ? gain.ToString("0.0") : "[" + gain.ToString("0.0") + "," + gain.ToString("0.0") + "]";
+            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.input_in[inputIndex] == 1 ? gain.ToString("0.0", CultureInfo.InvariantCulture) : "[" + gain.ToString("0.0", CultureInfo.InvariantCulture) + "," + gain.ToString("0.0", CultureInfo.InvariantCulture) + "]";
 
             bool b = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessSet(command);
 
@@ -1810,7 +1809,7 @@ namespace RallaRex.Repository
             command.group = "in" + (inputIndex + 1);
             command.param = "filter" + (filterIndex + 1);
             command.sub = "q";
-            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.input_in[inputIndex] == 1 ? q.ToString("0.00") : "[" + q.ToString("0.00") + "," + q.ToString("0.00") + "]";
+            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.input_in[inputIndex] == 1 ? q.ToString("0.00", CultureInfo.InvariantCulture) : "[" + q.ToString("0.00", CultureInfo.InvariantCulture) + "," + q.ToString("0.00", CultureInfo.InvariantCulture) + "]";
 
             bool b = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessSet(command);
 
@@ -1906,7 +1905,7 @@ namespace RallaRex.Repository
             command.section = "active";
             command.group = "mixout" + (outputIndex + 1) + "in" + (inputIndex + 1);
             command.param = "vol";
-            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.mixoutXin[outputIndex, inputIndex] == 1 ? vol.ToString("0.0") : "[" + vol.ToString("0.0") + "," + vol.ToString("0.0") + "]";
+            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.mixoutXin[outputIndex, inputIndex] == 1 ? vol.ToString("0.0", CultureInfo.InvariantCulture) : "[" + vol.ToString("0.0", CultureInfo.InvariantCulture) + "," + vol.ToString("0.0", CultureInfo.InvariantCulture) + "]";
 
             bool b = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessSet(command);
 
@@ -1938,7 +1937,7 @@ namespace RallaRex.Repository
             command.section = "active";
             command.group = "mixout" + (outputIndex + 1) + "in" + (inputIndex + 1);
             command.param = "volmin";
-            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.mixoutXin[outputIndex, inputIndex] == 1 ? volmin.ToString("0.0") : "[" + volmin.ToString("0.0") + "," + volmin.ToString("0.0") + "]";
+            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.mixoutXin[outputIndex, inputIndex] == 1 ? volmin.ToString("0.0", CultureInfo.InvariantCulture) : "[" + volmin.ToString("0.0", CultureInfo.InvariantCulture) + "," + volmin.ToString("0.0", CultureInfo.InvariantCulture) + "]";
 
             bool b = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessSet(command);
 
@@ -1984,7 +1983,7 @@ namespace RallaRex.Repository
             command.section = "active";
             command.group = "mixout" + (outputIndex + 1) + "in" + (inputIndex + 1);
             command.param = "volmax";
-            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.mixoutXin[outputIndex, inputIndex] == 1 ? volmax.ToString("0.0") : "[" + volmax.ToString("0.0") + "," + volmax.ToString("0.0") + "]";
+            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.mixoutXin[outputIndex, inputIndex] == 1 ? volmax.ToString("0.0", CultureInfo.InvariantCulture) : "[" + volmax.ToString("0.0", CultureInfo.InvariantCulture) + "," + volmax.ToString("0.0", CultureInfo.InvariantCulture) + "]";
 
             bool b = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessSet(command);
 
@@ -2117,7 +2116,7 @@ namespace RallaRex.Repository
             command.section = "active";
             command.group = "out" + (outputIndex + 1);
             command.param = "vol";
-            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? vol.ToString("0.0") : "[" + vol.ToString("0.0") + "," + vol.ToString("0.0") + "]";
+            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? vol.ToString("0.0", CultureInfo.InvariantCulture) : "[" + vol.ToString("0.0", CultureInfo.InvariantCulture) + "," + vol.ToString("0.0", CultureInfo.InvariantCulture) + "]";
 
             bool b = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessSet(command);
 
@@ -2148,7 +2147,7 @@ namespace RallaRex.Repository
             command.section = "active";
             command.group = "out" + (outputIndex + 1);
             command.param = "volmax";
-            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? volmax.ToString("0.0") : "[" + volmax.ToString("0.0") + "," + volmax.ToString("0.0") + "]";
+            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? volmax.ToString("0.0", CultureInfo.InvariantCulture) : "[" + volmax.ToString("0.0", CultureInfo.InvariantCulture) + "," + volmax.ToString("0.0", CultureInfo.InvariantCulture) + "]";
 
             bool b = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessSet(command);
 
@@ -2195,7 +2194,7 @@ namespace RallaRex.Repository
             command.section = "active";
             command.group = "out" + (outputIndex + 1);
             command.param = "volmin";
-            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? volmin.ToString("0.0") : "[" + volmin.ToString("0.0") + "," + volmin.ToString("0.0") + "]";
+            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? volmin.ToString("0.0", CultureInfo.InvariantCulture) : "[" + volmin.ToString("0.0", CultureInfo.InvariantCulture) + "," + volmin.ToString("0.0", CultureInfo.InvariantCulture) + "]";
 
             bool b = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessSet(command);
 
@@ -2294,7 +2293,7 @@ namespace RallaRex.Repository
             command.group = "out" + (outputIndex + 1);
             command.param = "filter" + (filterIndex + 1);
             command.sub = "gain";
-            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? gain.ToString("0.0") : "[" + gain.ToString("0.0") + "," + gain.ToString("0.0") + "]";
+            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? gain.ToString("0.0", CultureInfo.InvariantCulture) : "[" + gain.ToString("0.0", CultureInfo.InvariantCulture) + "," + gain.ToString("0.0", CultureInfo.InvariantCulture) + "]";
 
             bool b = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessSet(command);
 
@@ -2315,7 +2314,7 @@ namespace RallaRex.Repository
             command.group = "out" + (outputIndex + 1);
             command.param = "filter" + (filterIndex + 1);
             command.sub = "q";
-            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? q.ToString("0.00") : "[" + q.ToString("0.00") + "," + q.ToString("0.00") + "]";
+            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? q.ToString("0.00", CultureInfo.InvariantCulture) : "[" + q.ToString("0.00", CultureInfo.InvariantCulture) + "," + q.ToString("0.00", CultureInfo.InvariantCulture) + "]";
 
             bool b = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessSet(command);
 
@@ -2399,7 +2398,7 @@ namespace RallaRex.Repository
             command.group = "out" + (outputIndex + 1);
             command.param = "compressor";
             command.sub = "threshold";
-            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? threshold.ToString("0.0") : "[" + threshold.ToString("0.0") + "," + threshold.ToString("0.0") + "]";
+            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? threshold.ToString("0.0", CultureInfo.InvariantCulture) : "[" + threshold.ToString("0.0", CultureInfo.InvariantCulture) + "," + threshold.ToString("0.0", CultureInfo.InvariantCulture) + "]";
 
             bool b = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessSet(command);
 
@@ -2420,7 +2419,7 @@ namespace RallaRex.Repository
             command.group = "out" + (outputIndex + 1);
             command.param = "compressor";
             command.sub = "makeup";
-            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? makeup.ToString("0.0") : "[" + makeup.ToString("0.0") + "," + makeup.ToString("0.0") + "]";
+            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? makeup.ToString("0.0", CultureInfo.InvariantCulture) : "[" + makeup.ToString("0.0", CultureInfo.InvariantCulture) + "," + makeup.ToString("0.0", CultureInfo.InvariantCulture) + "]";
 
             bool b = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessSet(command);
 
@@ -2441,7 +2440,7 @@ namespace RallaRex.Repository
             command.group = "out" + (outputIndex + 1);
             command.param = "compressor";
             command.sub = "ratio";
-            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? ratio.ToString("0.0") : "[" + ratio.ToString("0.0") + "," + ratio.ToString("0.0") + "]";
+            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? ratio.ToString("0.0", CultureInfo.InvariantCulture) : "[" + ratio.ToString("0.0", CultureInfo.InvariantCulture) + "," + ratio.ToString("0.0", CultureInfo.InvariantCulture) + "]";
 
             bool b = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessSet(command);
 
@@ -2583,7 +2582,7 @@ namespace RallaRex.Repository
             command.sub = "time";
             // Because time is an int, the "0.0" format always gives a trailing ".0", e.g. 12
             // becomes "12.0".
-            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? time.ToString("0.0") : "[" + time.ToString("0.0") + "," + time.ToString("0.0") + "]";
+            command.value = ((MainWindow)Application.Current.MainWindow).ActiveRepo.mapper.output_out[outputIndex] == 1 ? time.ToString("0.0", CultureInfo.InvariantCulture) : "[" + time.ToString("0.0", CultureInfo.InvariantCulture) + "," + time.ToString("0.0", CultureInfo.InvariantCulture) + "]";
 
             bool b = ((MainWindow)Application.Current.MainWindow).MainWindow_SendCommand_ProcessSet(command);
 
