@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -213,8 +214,6 @@ namespace RallaRex.Scheduler
             if (button_AdjustVolume_Selector_Out5.Style == (Style)Resources["ButtonZoneEnableActiveStyle"]) { index = 4; };
             if (button_AdjustVolume_Selector_Out6.Style == (Style)Resources["ButtonZoneEnableActiveStyle"]) { index = 5; };
             if (button_AdjustVolume_Selector_Out7.Style == (Style)Resources["ButtonZoneEnableActiveStyle"]) { index = 6; };
-            // The value is formatted with the current culture, so a locale with a decimal comma
-            // writes "-2,5" into the command string.
             if (button_AdjustVolume_Selector_Out8.Style == (Style)Resources["ButtonZoneEnableActiveStyle"]) { index = 7; };
 
 
@@ -222,8 +221,8 @@ namespace RallaRex.Scheduler
             {
                 // The ZONEMIX4 takes a bracketed pair of equal values, e.g. "set active out2 vol
                 // [-10,-10]"; other models take a single value, e.g. "set active out2 vol -10".
-                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format("set active out{0} vol [{1},{2}]", index + 1, (float)upDown_AdjustVolume_OutVol.Value.Value, (float)upDown_AdjustVolume_OutVol.Value.Value));
-                else commandList.Add(string.Format("set active out{0} vol {1}", index + 1, (float)upDown_AdjustVolume_OutVol.Value.Value));
+                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active out{0} vol [{1},{2}]", index + 1, (float)upDown_AdjustVolume_OutVol.Value.Value, (float)upDown_AdjustVolume_OutVol.Value.Value));
+                else commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active out{0} vol {1}", index + 1, (float)upDown_AdjustVolume_OutVol.Value.Value));
             }
 
             CheckBox[] checkBox_MixOutXIn =
@@ -259,17 +258,17 @@ namespace RallaRex.Scheduler
                     // 10 plus the output number, so Local on output 3 becomes "mixout3in13".
                     if (i == checkBox_MixOutXIn.Length - 2) //GUI returns a Local selection as value 7, so translate this to 10 plus the output number.
                     {
-                        if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format("set active mixout{0}in{1} vol [{2},{3}]", index + 1, 10 + (index + 1), (float)upDown_MixOutXIn[i].Value.Value, (float)upDown_MixOutXIn[i].Value.Value));
-                        else commandList.Add(string.Format("set active mixout{0}in{1} vol {2}", index + 1, 10 + (index + 1), (float)upDown_MixOutXIn[i].Value.Value));
+                        if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active mixout{0}in{1} vol [{2},{3}]", index + 1, 10 + (index + 1), (float)upDown_MixOutXIn[i].Value.Value, (float)upDown_MixOutXIn[i].Value.Value));
+                        else commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active mixout{0}in{1} vol {2}", index + 1, 10 + (index + 1), (float)upDown_MixOutXIn[i].Value.Value));
                     }
                     else if (i == checkBox_MixOutXIn.Length - 1) //GUI returns a Message selection with value 8, so translate this to 9. 
                     {
-                        commandList.Add(string.Format("set active mixout{0}in{1} vol {2}", index + 1, 9, (float)upDown_MixOutXIn[i].Value.Value));
+                        commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active mixout{0}in{1} vol {2}", index + 1, 9, (float)upDown_MixOutXIn[i].Value.Value));
                     }
                     else
                     {
-                        if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format("set active mixout{0}in{1} vol [{2},{3}]", index + 1, i + 1, (float)upDown_MixOutXIn[i].Value.Value, (float)upDown_MixOutXIn[i].Value.Value));
-                        else commandList.Add(string.Format("set active mixout{0}in{1} vol {2}", index + 1, i + 1, (float)upDown_MixOutXIn[i].Value.Value));
+                        if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active mixout{0}in{1} vol [{2},{3}]", index + 1, i + 1, (float)upDown_MixOutXIn[i].Value.Value, (float)upDown_MixOutXIn[i].Value.Value));
+                        else commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active mixout{0}in{1} vol {2}", index + 1, i + 1, (float)upDown_MixOutXIn[i].Value.Value));
                     }
 
                 }
