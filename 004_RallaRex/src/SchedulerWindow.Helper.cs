@@ -24,6 +24,7 @@ using System.Windows.Automation.Peers;
 using System.Windows.Documents.Serialization;
 using NLog.Targets;
 using System.Text;
+using System.Globalization;
 using System.Drawing;
 using Cursors = System.Windows.Input.Cursors;
 using DataFormats = System.Windows.Forms.DataFormats;
@@ -256,7 +257,7 @@ namespace RallaRex
                     {
                         // The date and the time are joined by a comma. Every event line then
                         // splits into four fields: date, time, type and name.
-                        string startTime = schedulerEvent.StartTime.ToString("dd/MM/yyyy,HH:mm:ss");
+                        string startTime = schedulerEvent.StartTime.ToString("dd/MM/yyyy,HH:mm:ss", CultureInfo.InvariantCulture);
 
                         if (schedulerEvent.Task_Name != "")
                         {
@@ -281,7 +282,7 @@ namespace RallaRex
                             // A day plan expands into one line per task. Each line carries that
                             // task's own time, not the time of the day event.
                             foreach (AlmaTask almaTask in dayTasks)
-                                flatFile.Append(schedulerEvent.StartTime.ToString("dd/MM/yyyy") + "," + almaTask.time.ToString("HH:mm:ss") + ",day," + schedulerEvent.DayGroupName + "," + almaTask.almaComand + "\r\n");
+                                flatFile.Append(schedulerEvent.StartTime.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + "," + almaTask.time.ToString("HH:mm:ss", CultureInfo.InvariantCulture) + ",day," + schedulerEvent.DayGroupName + "," + almaTask.almaComand + "\r\n");
                         }
                     }
                 }
@@ -308,8 +309,8 @@ namespace RallaRex
                         // DateTime on the current date, so only its time of day carries meaning.
                         string[] fields = line.Split(',');
                         LineEntry lineEntry = new LineEntry();
-                        lineEntry.StartTime = DateTime.Parse(fields[1]);
-                        lineEntry.StartDate = DateTime.Parse(fields[0]);
+                        lineEntry.StartTime = DateTime.ParseExact(fields[1], "HH:mm:ss", CultureInfo.InvariantCulture);
+                        lineEntry.StartDate = DateTime.ParseExact(fields[0], "dd/MM/yyyy", CultureInfo.InvariantCulture);
 
                         if (fields[2] == "task")
                             lineEntry.Type = TaskType.TASK;
@@ -453,7 +454,7 @@ namespace RallaRex
                         almaTasks.Sort();
 
                         foreach (AlmaTask almaTask in almaTasks)
-                            dayFile.Append(almaTask.time.ToString("HH:mm:ss") + "," + almaTask.taskType + "," + almaTask.almaComand.ToString() + "\r\n");
+                            dayFile.Append(almaTask.time.ToString("HH:mm:ss", CultureInfo.InvariantCulture) + "," + almaTask.taskType + "," + almaTask.almaComand.ToString() + "\r\n");
 
                         File.WriteAllText(Helper_ApplicationPathHandler.GET_Path_AppRoamingSchedulerFirmwareConfigurationFolderPath() + dayFileName, dayFile.ToString());
                         QueueSchedulerFile(Helper_ApplicationPathHandler.GET_Path_AppRoamingSchedulerFirmwareConfigurationFolderPath() + dayFileName, Helper_FirmwarePathHandler.GET_Path_SchedulerFolderPath() + dayFileName);
@@ -470,7 +471,7 @@ namespace RallaRex
                 try
                 {
                     foreach (DayEntry dayEntry in dayEntries)
-                        total.Append(dayEntry.StartDate.ToString("dd/MM/yyyy") + "," + dayEntry.DayNumber.ToString() + ".day\r\n");
+                        total.Append(dayEntry.StartDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + "," + dayEntry.DayNumber.ToString() + ".day\r\n");
                 }
                 catch (Exception ex)
                 {
