@@ -335,10 +335,10 @@ namespace RallaRex
                     // suffix rules for the action match those of the active branch.
                     RepoHandler_Save.RepoSave_device_gpi_inactiveconfigX(rasposition, functionIndex);
 
-                    if (functionIndex == "rt") RepoHandler_Save.RepoSave_device_gpi_activeactionX(rasposition, menuItem.Header.ToString() + ".tsk"); // playing a task, save off the item handle so we can find it
-                    if (functionIndex == "rg") RepoHandler_Save.RepoSave_device_gpi_activeactionX(rasposition, menuItem.Header.ToString() + ".grp"); // playing a group, save off the item handle so we can find it
-                    if (functionIndex == "rp") RepoHandler_Save.RepoSave_device_gpi_activeactionX(rasposition, gpiGPOValue); // playing random, just save off the user defined value to play
-                    if (functionIndex == "sa") RepoHandler_Save.RepoSave_device_gpi_activeactionX(rasposition, menuItem.Header.ToString() + ".day"); // playing the daypart, save off the item handle so we can find it
+                    if (functionIndex == "rt") RepoHandler_Save.RepoSave_device_gpi_inactiveactionX(rasposition, menuItem.Header.ToString() + ".tsk"); // playing a task, save off the item handle so we can find it
+                    if (functionIndex == "rg") RepoHandler_Save.RepoSave_device_gpi_inactiveactionX(rasposition, menuItem.Header.ToString() + ".grp"); // playing a group, save off the item handle so we can find it
+                    if (functionIndex == "rp") RepoHandler_Save.RepoSave_device_gpi_inactiveactionX(rasposition, gpiGPOValue); // playing random, just save off the user defined value to play
+                    if (functionIndex == "sa") RepoHandler_Save.RepoSave_device_gpi_inactiveactionX(rasposition, menuItem.Header.ToString() + ".day"); // playing the daypart, save off the item handle so we can find it
 
                 } else
                 {
