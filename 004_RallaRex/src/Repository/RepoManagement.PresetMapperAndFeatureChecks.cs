@@ -407,8 +407,8 @@ namespace RallaRex.Repository
         }
 
         /// <summary>
-        /// Returns true only when the helper returns 1 for the device version compared with
-        /// "5.1.0".
+        /// Returns true when the helper returns 0 or 1 for the device version compared with
+        /// "5.1.0", so 5.1.0 itself counts as supported.
         /// </summary>
         public static bool IsDLSSupported()
         {
@@ -418,7 +418,7 @@ namespace RallaRex.Repository
                        RepoHandler_Get.RepoGet_device_version_app()[1] +
                        "." +
                        RepoHandler_Get.RepoGet_device_version_app()[2],
-                       "5.1.0") == 1) // v5.1 is the minimum required FW version to support DLS
+                       "5.1.0") is 0 or 1) // v5.1 is the minimum required FW version to support DLS
             {
                 return true;
             }
