@@ -24,8 +24,8 @@ namespace RallaRex {
         /// <summary>
         /// Sends a wildcard delete for every device file ending in the given extension, then polls
         /// replies until the device reports SUCCESS. Returns true only on SUCCESS. Any unexpected
-        /// line or read exception shows an alert and returns false. The info popup is closed on
-        /// every exit path.
+        /// line, read exception or 60 seconds without progress shows an alert and returns false.
+        /// The info popup is closed on every exit path.
         /// </summary>
         public bool Helper_DeleteWithStatusWildcard(string extension) {
 
@@ -67,9 +67,10 @@ namespace RallaRex {
             // Handle UI events
             MainWindowHelper.Helper_UI_AllowUIToUpdate();
 
-            // There is no iteration limit or timeout here. The loop ends only on a SUCCESS line,
-            // an unrecognised line or a read exception, so a silent port keeps it spinning for as
-            // long as empty reads come back.
+            // The loop ends on a SUCCESS line, an unrecognised line or a read exception. Empty,
+            // "not found" and "File(s) deleted" lines are waited on for at most 60 seconds after
+            // the last "Deleting" line; after that they take the unrecognised-line path.
+            DateTime lastDeleting = DateTime.Now;
             while (true) {
                 // Wait for delete file status to respond, loop until all files have been deleted
                 MainWindowHelper.Helper_WaitForXMilliSeconds(100, true, "Processing...");
@@ -82,12 +83,13 @@ namespace RallaRex {
                         return true;
                     } else if (ComPortResponse.Contains("Deleting")) {
                         // Keep showing deleting file
+                        lastDeleting = DateTime.Now;
                         MainWindowRef.InfoPopupSubWindow.InfoWindow_PrintMessage(ComPortResponse);
 
                         // Handle UI events
                         MainWindowHelper.Helper_UI_AllowUIToUpdate();
                     }
-                    else if (ComPortResponse.Contains("File(s) deleted") || ComPortResponse.Contains("not found") || ComPortResponse == "")
+                    else if ((ComPortResponse.Contains("File(s) deleted") || ComPortResponse.Contains("not found") || ComPortResponse == "") && (DateTime.Now - lastDeleting).TotalSeconds < 60)
                     {
                         // Wait until this line has been cleared
                     }
