@@ -81,17 +81,16 @@ namespace RallaRex.Usercontrols
                         }
                         else if (configList[i].Contains("PIN="))
                         {
-                            // The PIN goes through a double and back to text, so the box shows the
-                            // number's form rather than the raw text. "0123" shows "123", and
-                            // anything unparseable shows "0".
+                            // The PIN is shown as the device's text, so "0123" keeps its leading
+                            // zero. Anything that does not parse as a number shows "0".
                             tempString = configList[i].Substring(configList[i].IndexOf("=") + 1, configList[i].Length - (configList[i].IndexOf("=") + 1));
                             double tempIntegerValue = 0;
 
                             if (double.TryParse(tempString, out tempIntegerValue) == false)
                             {
-                                tempIntegerValue = 0;
+                                tempString = "0";
                             }
-                            textbox_bluetoothPIN_WPBT_EU.Text = tempIntegerValue.ToString();
+                            textbox_bluetoothPIN_WPBT_EU.Text = tempString;
                         }
                         else if (configList[i].Contains("PAIRING_TIMEOUT_ENABLED="))
                         {
