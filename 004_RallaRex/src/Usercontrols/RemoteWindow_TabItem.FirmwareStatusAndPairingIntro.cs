@@ -732,15 +732,14 @@ namespace RallaRex.Usercontrols
 
                             double value;
 
-                            // The PIN is parsed as a double and written back with ToString.
-                            // Unparseable text shows 0, and leading zeros are lost, so "0123"
-                            // shows as 123.
+                            // The PIN is shown as the device's text, so "0123" keeps its leading
+                            // zero. Unparseable text shows 0.
                             if (!double.TryParse(recievedSubstringFromMessage, out value))
                             {
-                                value = 0;
+                                recievedSubstringFromMessage = "0";
                             }
 
-                            textbox_bluetoothPIN.Text = value.ToString();
+                            textbox_bluetoothPIN.Text = recievedSubstringFromMessage;
                         }
                         else if (commands[h].Contains("PAIRING_TIMEOUT_ENABLED="))
                         {
