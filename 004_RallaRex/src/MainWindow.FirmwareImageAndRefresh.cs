@@ -2,6 +2,7 @@ namespace RallaRex
 {
     using Helpers;
     using System;
+    using System.Globalization;
     using System.IO;
     using System.IO.Compression;
     using System.Linq;
@@ -42,7 +43,7 @@ namespace RallaRex
                 }
                 else if (typeof(float[]).IsAssignableFrom(typeOfTheObject))
                 {
-                    outputString = ((float[])value)[((int)elementSelect) - 1].ToString().ToLower();
+                    outputString = ((float[])value)[((int)elementSelect) - 1].ToString(CultureInfo.InvariantCulture).ToLower();
                 }
                 else
                 {
@@ -81,7 +82,7 @@ namespace RallaRex
                 else if (typeof(float[]).IsAssignableFrom(typeOfTheObject))
                 {
                     float[] temp = value as float[];
-                    outputString = String.Join(",", temp);
+                    outputString = String.Join(",", temp.Select(f => f.ToString(CultureInfo.InvariantCulture)));
                     outputString = '[' + outputString.ToString() + ']';
                 }
                 else
@@ -125,7 +126,7 @@ namespace RallaRex
                 }
                 else if (typeof(float[]).IsAssignableFrom(typeOfTheObject))
                 {
-                    outputString = ((float[])value)[((int)elementSelect) - 1].ToString().ToLower();
+                    outputString = ((float[])value)[((int)elementSelect) - 1].ToString(CultureInfo.InvariantCulture).ToLower();
                 }
                 else
                 {
@@ -161,7 +162,7 @@ namespace RallaRex
                 else if (typeof(float[]).IsAssignableFrom(typeOfTheObject))
                 {
                     float[] temp = value as float[];
-                    outputString = String.Join(",", temp);
+                    outputString = String.Join(",", temp.Select(f => f.ToString(CultureInfo.InvariantCulture)));
                     outputString = '[' + outputString.ToString() + ']';
                 }
                 else
