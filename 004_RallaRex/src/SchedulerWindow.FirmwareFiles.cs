@@ -3,6 +3,7 @@ namespace RallaRex {
     using static RallaRex.Repository.RepoConfig;
     using System.Windows.Markup;
     using System;
+    using System.Globalization;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.IO;
@@ -302,7 +303,7 @@ namespace RallaRex {
                             if (generatedtask.almaComand.Length > 0) {
                                 // The "HH:mm:ss" format is 24-hour time of day, so the date part
                                 // of Common_StartTime is not written.
-                                string StringToImport = taskProperties.Common_StartTime.ToString("HH:mm:ss") + ",day," + generatedtask.almaComand.ToString() + "\r\n";
+                                string StringToImport = taskProperties.Common_StartTime.ToString("HH:mm:ss", CultureInfo.InvariantCulture) + ",day," + generatedtask.almaComand.ToString() + "\r\n";
                                 importContent.Append(StringToImport);
                             }
                         }
@@ -314,7 +315,7 @@ namespace RallaRex {
                                 taskGroupCharCount = CharCount;
                             }
                             if (generatedtask.almaComand.Length > 0) {
-                                string StringToImport = taskProperties.Common_StartTime.ToString("HH:mm:ss") + ",day," + generatedtask.almaComand.ToString() + "\r\n";
+                                string StringToImport = taskProperties.Common_StartTime.ToString("HH:mm:ss", CultureInfo.InvariantCulture) + ",day," + generatedtask.almaComand.ToString() + "\r\n";
                                 importContent.Append(StringToImport);
                             }
                         }
