@@ -32,20 +32,18 @@ namespace RallaRex {
             webClient.Headers.Add("Destination", "root-fs");
             webClient.Headers.Add("Source", "up.html");
 
-            // The file bytes are turned into a string with the client's encoding and turned back
-            // into bytes below. Bytes come through unchanged only if that encoding maps every byte
-            // to one character and back.
-            string component1 = webClient.Encoding.GetString(file);
             // The body holds a single part named "file", followed by the closing boundary with its
             // trailing "--". Each header line ends in CRLF and a blank line comes before the
             // content, as multipart/form-data requires.
-            string formItem = $"--{formDataBoundary}\r\n" +
+            string formItemHead = $"--{formDataBoundary}\r\n" +
               $"Content-Disposition: form-data; name=\"file\"; filename=\"{filename}\"\r\n" +
-              $"Content-Type: {contentType}\r\n\r\n" +
-              $"{component1}\r\n" +
+              $"Content-Type: {contentType}\r\n\r\n";
+            string formItemTail = $"\r\n" +
               $"--{formDataBoundary}--\r\n";
 
-            byte[] formData = webClient.Encoding.GetBytes(formItem);
+            // Only the header and closing text go through the client's encoding. The file bytes
+            // are placed between them as they are.
+            byte[] formData = webClient.Encoding.GetBytes(formItemHead).Concat(file).Concat(webClient.Encoding.GetBytes(formItemTail)).ToArray();
 
             webClient.UploadProgressChanged += UploadProgressCallback;
 
