@@ -46,12 +46,25 @@ namespace RallaRex {
             byte[] formData = webClient.Encoding.GetBytes(formItemHead).Concat(file).Concat(webClient.Encoding.GetBytes(formItemTail)).ToArray();
 
             webClient.UploadProgressChanged += UploadProgressCallback;
+            webClient.UploadDataCompleted += UploadCompletedCallback;
 
             Uri url = new Uri(uri);
             // The upload is asynchronous, so this method returns before the transfer ends.
-            // Progress and completion reach the window only through UploadProgressCallback.
+            // Progress reaches the window through UploadProgressCallback, and a failed transfer
+            // through UploadCompletedCallback.
             webClient.UploadDataAsync(url, formData);
 
+        }
+
+        //##### COMPLETION #####
+        private void UploadCompletedCallback(object sender, UploadDataCompletedEventArgs e) {
+
+            // A device that cannot be reached or rejects the upload ends the progress state and
+            // shows the error.
+            if (e.Error != null) {
+                ProgressStop();
+                MainWindowHelper.Helper_Popup_ShowAlertMessage($"Could not upload file. Original error: {e.Error.Message}", "Error", PromptAlertWindowButtonEnum.OK);
+            }
         }
 
         //##### PROGRESS #####
