@@ -83,6 +83,9 @@ namespace RallaRex {
             if (e.ProgressPercentage != 50) {
                 ProgressUpdate(e.ProgressPercentage * 2); //update status bar
             } else {
+                // More events at 50 percent follow while the response is awaited, so the handler
+                // is unhooked and the reconnect below runs once per upload.
+                ((WebClient)sender).UploadProgressChanged -= UploadProgressCallback;
                 // The wait is three seconds with a "Processing..." status, run before the connect
                 // button is clicked again so the window reconnects to the device.
                 MainWindowHelper.Helper_WaitForXMilliSeconds(3000, true, "Processing...");
