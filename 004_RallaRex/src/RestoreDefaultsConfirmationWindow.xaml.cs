@@ -299,9 +299,13 @@ namespace RallaRex
                 }
                 else //MainWindow.DEVICECOMMS_Enum.NETWORK
                 {
-                    // This call's result is not checked, so a failed network upload does not stop
-                    // the loop.
-                    Helper_NetworkCommsHandler.NetworkComms_HttpPOST_SendASingleFileToFwFileSystemAsync(transmissionTargetPathFw, filePath);
+                    // The call returns once the upload has ended. A failed network upload stops
+                    // the restore, as the other required steps do.
+                    if (Helper_NetworkCommsHandler.NetworkComms_HttpPOST_SendASingleFileToFwFileSystemAsync(transmissionTargetPathFw, filePath).Contains("ERROR"))
+                    {
+                        MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to restore default image " + fileName, "Attention", PromptAlertWindowButtonEnum.OK);
+                        return false;
+                    }
                 }
             }
 
