@@ -2850,7 +2850,8 @@ namespace RallaRex.Helpers
         /// <summary>
         /// Replaces one accessory image on the device. It lists D:/fw, deletes the current image,
         /// uploads every matching installation file and asks the device to recheck versions. It
-        /// returns an empty string, or an ERROR string when a step before the upload fails.
+        /// returns an empty string, or an ERROR string when a step before the upload or a network
+        /// upload fails.
         /// </summary>
         private static string Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel accessoryModelName)
         {
@@ -2944,9 +2945,13 @@ namespace RallaRex.Helpers
                 }
                 else
                 {
-                    // The asynchronous call is not awaited. The 100 ms wait below only spaces out
-                    // the sends and does not confirm that they finished.
-                    Helper_NetworkCommsHandler.NetworkComms_HttpPOST_SendASingleFileToFwFileSystemAsync(targetFilePath, sourceFilePath);
+                    // The call returns once the upload has ended. A failed upload stops the update
+                    // with an ERROR string, and the 100 ms wait below only spaces out the sends.
+                    if (Helper_NetworkCommsHandler.NetworkComms_HttpPOST_SendASingleFileToFwFileSystemAsync(targetFilePath, sourceFilePath).Contains("ERROR"))
+                    {
+                        ((MainWindow)Application.Current.MainWindow).ProgressStop();
+                        return "ERROR: Failed to send " + accessoryModelName.ToString().ToUpper() + " firmware " + sourceFileName;
+                    }
                 }
                 MainWindowHelper.Helper_WaitForXMilliSeconds(100, true, "Processing...");
             }
