@@ -295,7 +295,11 @@ namespace RallaRex
                 // over HTTP.
                 if ((Application.Current.MainWindow as MainWindow).COMMSMODE == RepoConfig.CommsModeEnum.SERIAL)
                 {
-                    (Application.Current.MainWindow as MainWindow).Helper_FileSystem_XMODEM_SendSingleFile(transmissionTargetPathFw, filePath, false, false, true);
+                    if (!(Application.Current.MainWindow as MainWindow).Helper_FileSystem_XMODEM_SendSingleFile(transmissionTargetPathFw, filePath, false, false, true))
+                    {
+                        MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to restore default image " + fileName, "Attention", PromptAlertWindowButtonEnum.OK);
+                        return false;
+                    }
                 }
                 else //MainWindow.DEVICECOMMS_Enum.NETWORK
                 {

@@ -2850,8 +2850,8 @@ namespace RallaRex.Helpers
         /// <summary>
         /// Replaces one accessory image on the device. It lists D:/fw, deletes the current image,
         /// uploads every matching installation file and asks the device to recheck versions. It
-        /// returns an empty string, or an ERROR string when a step before the upload or a network
-        /// upload fails.
+        /// returns an empty string, or an ERROR string when a step before the upload or an upload
+        /// fails.
         /// </summary>
         private static string Helper_UpdateAccessoryFirmware(Helper_VersionHandler.AccessoryFirmwareModel accessoryModelName)
         {
@@ -2941,7 +2941,11 @@ namespace RallaRex.Helpers
                 string targetFilePath = Helper_FirmwarePathHandler.GET_Path_AccessoryFirmwareFolderPath() + sourceFileName;
                 if (((MainWindow)Application.Current.MainWindow).COMMSMODE == CommsModeEnum.SERIAL)
                 {
-                    ((MainWindow)Application.Current.MainWindow).Helper_FileSystem_XMODEM_SendSingleFile(targetFilePath, sourceFilePath, false, false, true);
+                    if (!((MainWindow)Application.Current.MainWindow).Helper_FileSystem_XMODEM_SendSingleFile(targetFilePath, sourceFilePath, false, false, true))
+                    {
+                        ((MainWindow)Application.Current.MainWindow).ProgressStop();
+                        return "ERROR: Failed to send " + accessoryModelName.ToString().ToUpper() + " firmware " + sourceFileName;
+                    }
                 }
                 else
                 {
