@@ -165,7 +165,8 @@ namespace RallaRex
         private void UpDown_contrast_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
             // Contrast is stored as an int, so a fractional spinner value is cut toward zero: 12.7
-            // saves as 12. The cast throws if Value is null.
+            // saves as 12. A cleared spinner saves nothing.
+            if (!upDown_contrast.Value.HasValue) return;
             Repository.RepoHandler_Save.RepoSave_device_frontpanel_display_contrast((int)upDown_contrast.Value);
         }
 
