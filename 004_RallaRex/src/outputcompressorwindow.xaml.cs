@@ -177,6 +177,7 @@ namespace RallaRex
 
         private void UpDown_threshold_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!upDown_threshold.Value.HasValue) return;
             //
             // Write value to repository.
             RepoHandler_Save.RepoSave_active_outX_compressor_threshold(outputIndex, (float)upDown_threshold.Value);
@@ -188,6 +189,7 @@ namespace RallaRex
 
         private void UpDown_ratio_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!upDown_ratio.Value.HasValue) return;
             //
             // Write value to repository.
             RepoHandler_Save.RepoSave_active_outX_compressor_ratio(outputIndex, (float)upDown_ratio.Value);
@@ -199,6 +201,7 @@ namespace RallaRex
 
         private void UpDown_knee_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!upDown_knee.Value.HasValue) return;
             //
             // Write value to repository.
             RepoHandler_Save.RepoSave_active_outX_compressor_knee(outputIndex, (int)upDown_knee.Value);
@@ -214,6 +217,7 @@ namespace RallaRex
         /// </summary>
         private void UpDown_attack_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!upDown_attack.Value.HasValue) return;
             //
             // Write value to repository.
             RepoHandler_Save.RepoSave_active_outX_compressor_attack(outputIndex, (int)upDown_attack.Value);
@@ -221,6 +225,7 @@ namespace RallaRex
 
         private void UpDown_hold_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!upDown_hold.Value.HasValue) return;
             //
             // Write value to repository.
             RepoHandler_Save.RepoSave_active_outX_compressor_hold(outputIndex, (int)upDown_hold.Value);
@@ -228,6 +233,7 @@ namespace RallaRex
 
         private void UpDown_release_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!upDown_release.Value.HasValue) return;
             //
             // Write value to repository.
             RepoHandler_Save.RepoSave_active_outX_compressor_release(outputIndex, (int)upDown_release.Value);
@@ -235,6 +241,7 @@ namespace RallaRex
 
         private void UpDown_makeup_Changed(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!upDown_makeup.Value.HasValue) return;
             //
             // Write value to repository.
             RepoHandler_Save.RepoSave_active_outX_compressor_makeup(outputIndex, (float)upDown_makeup.Value);
