@@ -122,9 +122,12 @@ namespace RallaRex
         private void Button_OK_Click(object sender, RoutedEventArgs e)
         {
             // Timeout is rebuilt as seconds from the three spinners, e.g. 1 h, 2 min, 5 s gives
-            // (1*60 + 2)*60 + 5 = 3725. Casting a blank spinner's null Value to int throws, so
-            // each field must hold a number. timeout_cache is the 10-second floor written back
-            // when the total is too short.
+            // (1*60 + 2)*60 + 5 = 3725. Nothing is saved unless all three spinners hold a number.
+            // timeout_cache is the 10-second floor written back when the total is too short.
+            if (!upDown_hours.Value.HasValue || !upDown_mins.Value.HasValue || !upDown_secs.Value.HasValue)
+            {
+                return;
+            }
             int timeout_cache = 10, timeout_s,
                 hours = (int)upDown_hours.Value;
             hours *= 60;
