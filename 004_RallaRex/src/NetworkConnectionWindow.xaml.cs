@@ -375,6 +375,13 @@ namespace RallaRex {
                 upDown_gateway_4.Value = 0;
             }
 
+            // Nothing is saved unless every octet up-down holds a value.
+            if (!upDown_ipaddr_1.Value.HasValue || !upDown_ipaddr_2.Value.HasValue || !upDown_ipaddr_3.Value.HasValue || !upDown_ipaddr_4.Value.HasValue ||
+                !upDown_subnet_1.Value.HasValue || !upDown_subnet_2.Value.HasValue || !upDown_subnet_3.Value.HasValue || !upDown_subnet_4.Value.HasValue ||
+                !upDown_gateway_1.Value.HasValue || !upDown_gateway_2.Value.HasValue || !upDown_gateway_3.Value.HasValue || !upDown_gateway_4.Value.HasValue) {
+                return;
+            }
+
             // Static mode is recorded before the three address arrays are saved. Each array is
             // saved in octet order, first to fourth.
             RepoHandler_Save.RepoSave_device_network_dhcp(false);
