@@ -1023,6 +1023,7 @@ namespace RallaRex.Scheduler
                             newAppointment.StartTime = newAppointment.StartTime.AddDays(1);
                     }
 
+                    if (!upDown_SchedulerRepeat_WeeklyInterval.Value.HasValue) return false;
                     newAppointment.Recurrence.Weekly.RepeatInterval = (int)upDown_SchedulerRepeat_WeeklyInterval.Value;
 
                     if (radioButton_CommonRecurrence_endAtDate.IsChecked == true)
@@ -1046,6 +1047,7 @@ namespace RallaRex.Scheduler
                         // across all checked days, minus one. For example, 4 weeks with Mon, Wed
                         // and Fri checked gives 4 * 3 - 1 = 11. Helper_SetupEditMode reverses this
                         // as (11 + 1) / 3 = 4, so the two formulas must change together.
+                        if (!upDown_OccurenceRepeat.Value.HasValue) return false;
                         newAppointment.Recurrence.RangeNumberOfOccurrences = ((int)upDown_OccurenceRepeat.Value * totalActive)-1;
                     }
                     else if (radioButton_CommonRecurrence_noEndDate.IsChecked == true)
@@ -1059,6 +1061,7 @@ namespace RallaRex.Scheduler
 
                     if (radioButton_dateTimeInput_Day.IsChecked == true) // By day number (default)
                     {
+                        if (!upDown_schedulerRepeat_Monthly_ByDay_Day.Value.HasValue || !upDown_schedulerRepeat_Monthly_ByDay_Month.Value.HasValue) return false;
                         int totalCount = DateTime.DaysInMonth(newAppointment.StartTime.Year, newAppointment.StartTime.Month);
 
                         //Check if the starting day is still allowed to run (e.g., 10th of the month, but event starts on 15th. Next scheduled date is 10th of the following month
@@ -1085,6 +1088,7 @@ namespace RallaRex.Scheduler
                     }
                     else if (radioButton_dateTimeInput_Month.IsChecked == true) // By X week of Y month
                     {
+                        if (!upDown_SchedulerRepeat_MonthlyInterval.Value.HasValue) return false;
                         // These strings must match scheduler_monthlyPeriodMode and
                         // scheduler_monthlyDayMode exactly. Text that matches none of them leaves
                         // the library's existing value in place.
@@ -1169,6 +1173,7 @@ namespace RallaRex.Scheduler
                         // A monthly count is stored as occurrences minus one, with no day
                         // multiplier. For example, 6 months is stored as 5. Line 818 adds the one
                         // back when editing.
+                        if (!upDown_OccurenceRepeat.Value.HasValue) return false;
                         newAppointment.Recurrence.RangeNumberOfOccurrences = (int)upDown_OccurenceRepeat.Value-1;
                     }
                     if (radioButton_CommonRecurrence_noEndDate.IsChecked == true)
