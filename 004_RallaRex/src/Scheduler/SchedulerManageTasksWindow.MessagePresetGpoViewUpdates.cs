@@ -561,20 +561,19 @@ namespace RallaRex.Scheduler
             // or unused zones count if their buttons carry the active style.
             tempVolume.Output_Selected = (int)temp_enum;
 
-            // A numeric field left empty has a null Value, and the cast to double then throws.
-            // Each up-down control must hold a value before this runs.
-            tempVolume.OutVol = (float)((double)upDown_AdjustVolume_OutVol.Value);
+            // A numeric field left empty keeps the volume the selected task already holds.
+            tempVolume.OutVol = (float)(upDown_AdjustVolume_OutVol.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.OutVol);
             // A check box with IsChecked set to null, its third state, makes this bool cast throw.
             tempVolume.OutVolOvrd = (bool)checkBox_AdjustVolume_Override_Out.IsChecked;
 
-            tempVolume.MixIn1Vol = (float)((double)upDown_AdjustVolume_MixOutXIn1.Value);
-            tempVolume.MixIn2Vol = (float)((double)upDown_AdjustVolume_MixOutXIn2.Value);
-            tempVolume.MixIn3Vol = (float)((double)upDown_AdjustVolume_MixOutXIn3.Value);
-            tempVolume.MixIn4Vol = (float)((double)upDown_AdjustVolume_MixOutXIn4.Value);
-            tempVolume.MixIn5Vol = (float)((double)upDown_AdjustVolume_MixOutXIn5.Value);
-            tempVolume.MixIn6Vol = (float)((double)upDown_AdjustVolume_MixOutXIn6.Value);
-            tempVolume.MixInLocalVol = (float)((double)upDown_AdjustVolume_MixOutXInLocal.Value);
-            tempVolume.MixInMessageVol = (float)((double)upDown_AdjustVolume_MixOutXInMessage.Value);
+            tempVolume.MixIn1Vol = (float)(upDown_AdjustVolume_MixOutXIn1.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.MixIn1Vol);
+            tempVolume.MixIn2Vol = (float)(upDown_AdjustVolume_MixOutXIn2.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.MixIn2Vol);
+            tempVolume.MixIn3Vol = (float)(upDown_AdjustVolume_MixOutXIn3.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.MixIn3Vol);
+            tempVolume.MixIn4Vol = (float)(upDown_AdjustVolume_MixOutXIn4.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.MixIn4Vol);
+            tempVolume.MixIn5Vol = (float)(upDown_AdjustVolume_MixOutXIn5.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.MixIn5Vol);
+            tempVolume.MixIn6Vol = (float)(upDown_AdjustVolume_MixOutXIn6.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.MixIn6Vol);
+            tempVolume.MixInLocalVol = (float)(upDown_AdjustVolume_MixOutXInLocal.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.MixInLocalVol);
+            tempVolume.MixInMessageVol = (float)(upDown_AdjustVolume_MixOutXInMessage.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.MixInMessageVol);
 
             tempVolume.MixIn1VolOvrd = (bool)checkBox_AdjustVolume_Override_MixOutXIn1.IsChecked;
             tempVolume.MixIn2VolOvrd = (bool)checkBox_AdjustVolume_Override_MixOutXIn2.IsChecked;
