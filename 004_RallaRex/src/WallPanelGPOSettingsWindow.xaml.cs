@@ -145,8 +145,9 @@ namespace RallaRex
 
         /// <summary>
         /// A function picked from an output's menu is saved first. For any function other than
-        /// None, the current toggle state and pulse duration are also saved for that output. The
-        /// first save that fails shows an alert and stops the remaining writes.
+        /// None, the current toggle state and pulse duration (unless its stepper is cleared) are
+        /// also saved for that output. The first save that fails shows an alert and stops the
+        /// remaining writes.
         /// </summary>
         private void MenuItemClicked(object sender, RoutedEventArgs e)
         {
@@ -192,20 +193,20 @@ namespace RallaRex
                     if (this.toggle_gpo1_state.IsChecked == true) { if (!RepoHandler_Save.RepoSave_device_gpo_activelogicX(function_selection_param, "high")) { MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to active mode.", "Error", PromptAlertWindowButtonEnum.OK); return; } }
                     else { if (!RepoHandler_Save.RepoSave_device_gpo_activelogicX(function_selection_param, "low")) { MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to active mode.", "Error", PromptAlertWindowButtonEnum.OK); return; } }
                     // Value is a double, and the cast truncates it; for example, 2.7 is stored as
-                    // 2.
-                    if (!RepoHandler_Save.RepoSave_device_gpo_durationX(function_selection_param, (int)this.stepper_gpo1_pulse.Value)) { MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to duration.", "Error", PromptAlertWindowButtonEnum.OK); return; }
+                    // 2. A cleared stepper holds no value, so no duration is saved for it.
+                    if (this.stepper_gpo1_pulse.Value.HasValue && !RepoHandler_Save.RepoSave_device_gpo_durationX(function_selection_param, (int)this.stepper_gpo1_pulse.Value)) { MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to duration.", "Error", PromptAlertWindowButtonEnum.OK); return; }
                 }
                 if (function_selection_param == 1)
                 {
                     if (this.toggle_gpo2_state.IsChecked == true) { if (!RepoHandler_Save.RepoSave_device_gpo_activelogicX(function_selection_param, "high")) { MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to active mode.", "Error", PromptAlertWindowButtonEnum.OK); return; } }
                     else { if (!RepoHandler_Save.RepoSave_device_gpo_activelogicX(function_selection_param, "low")) { MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to active mode.", "Error", PromptAlertWindowButtonEnum.OK); return; } }
-                    if (!RepoHandler_Save.RepoSave_device_gpo_durationX(function_selection_param, (int)this.stepper_gpo2_pulse.Value)) { MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to duration.", "Error", PromptAlertWindowButtonEnum.OK); return; }
+                    if (this.stepper_gpo2_pulse.Value.HasValue && !RepoHandler_Save.RepoSave_device_gpo_durationX(function_selection_param, (int)this.stepper_gpo2_pulse.Value)) { MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to duration.", "Error", PromptAlertWindowButtonEnum.OK); return; }
                 }
                 if (function_selection_param == 2)
                 {
                     if (this.toggle_gpo3_state.IsChecked == true) { if (!RepoHandler_Save.RepoSave_device_gpo_activelogicX(function_selection_param, "high")) { MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to active mode.", "Error", PromptAlertWindowButtonEnum.OK); return; } }
                     else { if (!RepoHandler_Save.RepoSave_device_gpo_activelogicX(function_selection_param, "low")) { MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to active mode.", "Error", PromptAlertWindowButtonEnum.OK); return; } }
-                    if (!RepoHandler_Save.RepoSave_device_gpo_durationX(function_selection_param, (int)this.stepper_gpo3_pulse.Value)) { MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to duration.", "Error", PromptAlertWindowButtonEnum.OK); return; }
+                    if (this.stepper_gpo3_pulse.Value.HasValue && !RepoHandler_Save.RepoSave_device_gpo_durationX(function_selection_param, (int)this.stepper_gpo3_pulse.Value)) { MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to duration.", "Error", PromptAlertWindowButtonEnum.OK); return; }
                 }
             }
             else { Console.WriteLine("Error: GPO function write repositroy failed: {0}", selection); }
