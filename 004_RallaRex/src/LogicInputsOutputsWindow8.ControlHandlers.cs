@@ -385,9 +385,9 @@ namespace RallaRex
                             }
                         }
 
-                        // The stepper must hold a value, since Value.Value on an empty stepper
-                        // throws. The cast to int truncates, so 2.7 is stored as 2.
-                        if (!RepoHandler_Save.RepoSave_device_gpo_durationX(rasposition, (int)(stepper_gpo1_pulse.Value.Value)))
+                        // A cleared stepper holds no value, so no duration is saved for it. The
+                        // cast to int truncates, so 2.7 is stored as 2.
+                        if (stepper_gpo1_pulse.Value.HasValue && !RepoHandler_Save.RepoSave_device_gpo_durationX(rasposition, (int)(stepper_gpo1_pulse.Value.Value)))
                         {
                             MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to duration.", "Error", PromptAlertWindowButtonEnum.OK);
                             return;
@@ -414,7 +414,7 @@ namespace RallaRex
                             }
                         }
 
-                        if (!RepoHandler_Save.RepoSave_device_gpo_durationX(rasposition, (int)(stepper_gpo2_pulse.Value.Value)))
+                        if (stepper_gpo2_pulse.Value.HasValue && !RepoHandler_Save.RepoSave_device_gpo_durationX(rasposition, (int)(stepper_gpo2_pulse.Value.Value)))
                         {
                             MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to duration.", "Error", PromptAlertWindowButtonEnum.OK);
                             return;
@@ -439,7 +439,7 @@ namespace RallaRex
                             }
                         }
 
-                        if (!RepoHandler_Save.RepoSave_device_gpo_durationX(rasposition, (int)(stepper_gpo3_pulse.Value.Value)))
+                        if (stepper_gpo3_pulse.Value.HasValue && !RepoHandler_Save.RepoSave_device_gpo_durationX(rasposition, (int)(stepper_gpo3_pulse.Value.Value)))
                         {
                             MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to duration.", "Error", PromptAlertWindowButtonEnum.OK);
                             return;
@@ -464,7 +464,7 @@ namespace RallaRex
                             }
                         }
 
-                        if (!RepoHandler_Save.RepoSave_device_gpo_durationX(rasposition, (int)(stepper_gpo4_pulse.Value.Value)))
+                        if (stepper_gpo4_pulse.Value.HasValue && !RepoHandler_Save.RepoSave_device_gpo_durationX(rasposition, (int)(stepper_gpo4_pulse.Value.Value)))
                         {
                             MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to duration.", "Error", PromptAlertWindowButtonEnum.OK);
                             return;
@@ -489,7 +489,7 @@ namespace RallaRex
                             }
                         }
 
-                        if (!RepoHandler_Save.RepoSave_device_gpo_durationX(rasposition, (int)(stepper_gpo5_pulse.Value.Value)))
+                        if (stepper_gpo5_pulse.Value.HasValue && !RepoHandler_Save.RepoSave_device_gpo_durationX(rasposition, (int)(stepper_gpo5_pulse.Value.Value)))
                         {
                             MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to duration.", "Error", PromptAlertWindowButtonEnum.OK);
                             return;
@@ -514,7 +514,7 @@ namespace RallaRex
                             }
                         }
 
-                        if (!RepoHandler_Save.RepoSave_device_gpo_durationX(rasposition, (int)(stepper_gpo6_pulse.Value.Value)))
+                        if (stepper_gpo6_pulse.Value.HasValue && !RepoHandler_Save.RepoSave_device_gpo_durationX(rasposition, (int)(stepper_gpo6_pulse.Value.Value)))
                         {
                             MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to duration.", "Error", PromptAlertWindowButtonEnum.OK);
                             return;
@@ -539,7 +539,7 @@ namespace RallaRex
                             }
                         }
 
-                        if (!RepoHandler_Save.RepoSave_device_gpo_durationX(rasposition, (int)(stepper_gpo7_pulse.Value.Value)))
+                        if (stepper_gpo7_pulse.Value.HasValue && !RepoHandler_Save.RepoSave_device_gpo_durationX(rasposition, (int)(stepper_gpo7_pulse.Value.Value)))
                         {
                             MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to duration.", "Error", PromptAlertWindowButtonEnum.OK);
                             return;
@@ -564,7 +564,7 @@ namespace RallaRex
                             }
                         }
 
-                        if (!RepoHandler_Save.RepoSave_device_gpo_durationX(rasposition, (int)(stepper_gpo8_pulse.Value.Value)))
+                        if (stepper_gpo8_pulse.Value.HasValue && !RepoHandler_Save.RepoSave_device_gpo_durationX(rasposition, (int)(stepper_gpo8_pulse.Value.Value)))
                         {
                             MainWindowHelper.Helper_Popup_ShowAlertMessage("Failed to duration.", "Error", PromptAlertWindowButtonEnum.OK);
                             return;
