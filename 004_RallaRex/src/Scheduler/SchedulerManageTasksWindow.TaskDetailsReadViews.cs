@@ -42,14 +42,15 @@ namespace RallaRex.Scheduler
             // The checked toggle means the whole tone plays ("full"). When unchecked,
             // Duration_Seconds is what limits playback.
             taskActionType.Duration_Mode = toggle_Tones_Duration_Mode.IsChecked ? "full" : "custom";
-            // Total seconds from the three up-downs: 1 h 2 min 3 s gives 3600 + 120 + 3 = 3723. If
-            // any up-down is empty, the nullable sum is null and the (int) cast throws.
-            taskActionType.Duration_Seconds = (int)((upDown_Tones_Duration_Hour.Value * 60 * 60) + (upDown_Tones_Duration_Minute.Value * 60) + upDown_Tones_Duration_Second.Value);
-            taskActionType.PreMessageDelay_Seconds = (int)(upDown_Tones_PreMessageDelay_Second.Value);
-            taskActionType.PostMessageDelay_Seconds = (int)(upDown_Tones_PostMessageDelay_Second.Value);
+            // Total seconds from the three up-downs: 1 h 2 min 3 s gives 3600 + 120 + 3 = 3723. An
+            // empty up-down keeps the value the selected task already holds (for the duration, its
+            // hour, minute or second part).
+            taskActionType.Duration_Seconds = (int)(((upDown_Tones_Duration_Hour.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.Duration_Seconds / 3600) * 60 * 60) + ((upDown_Tones_Duration_Minute.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.Duration_Seconds % 3600 / 60) * 60) + (upDown_Tones_Duration_Second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.Duration_Seconds % 60));
+            taskActionType.PreMessageDelay_Seconds = (int)(upDown_Tones_PreMessageDelay_Second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.PreMessageDelay_Seconds);
+            taskActionType.PostMessageDelay_Seconds = (int)(upDown_Tones_PostMessageDelay_Second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.PostMessageDelay_Seconds);
             taskActionType.RepeatMessage_Enable = toggle_Tones_Repeat.IsChecked;
-            taskActionType.RepeatMessage_RepeatCount = (int)(upDown_Tones_NumberOfRepeats.Value);
-            taskActionType.RepeatMessage_DelayBetweenRepeat_Seconds = (int)(upDown_Tones_DelayBetweenRepeats_second.Value);
+            taskActionType.RepeatMessage_RepeatCount = (int)(upDown_Tones_NumberOfRepeats.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.RepeatMessage_RepeatCount);
+            taskActionType.RepeatMessage_DelayBetweenRepeat_Seconds = (int)(upDown_Tones_DelayBetweenRepeats_second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.RepeatMessage_DelayBetweenRepeat_Seconds);
             // CommandList is built before Commands because the firmware-format string is derived
             // from it; both must be set so the stored task and the device agree.
             taskActionType.CommandList = TaskList_TaskDetails_ReadView_Tones_GenerateAlmaCommands();
@@ -93,12 +94,12 @@ namespace RallaRex.Scheduler
             taskActionType.Duration_Mode = toggle_Messages_Duration_Mode.IsChecked ? "full" : "custom";
             // Same hours/minutes/seconds to total-seconds conversion as for tones, e.g. 0 h 10 min
             // 0 s gives 600.
-            taskActionType.Duration_Seconds = (int)((upDown_Messages_Duration_Hour.Value * 60 * 60) + (upDown_Messages_Duration_Minute.Value * 60) + upDown_Messages_Duration_Second.Value);
-            taskActionType.PreMessageDelay_Seconds = (int)(upDown_Messages_PreMessageDelay_Second.Value);
-            taskActionType.PostMessageDelay_Seconds = (int)(upDown_Messages_PostMessageDelay_Second.Value);
+            taskActionType.Duration_Seconds = (int)(((upDown_Messages_Duration_Hour.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.Duration_Seconds / 3600) * 60 * 60) + ((upDown_Messages_Duration_Minute.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.Duration_Seconds % 3600 / 60) * 60) + (upDown_Messages_Duration_Second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.Duration_Seconds % 60));
+            taskActionType.PreMessageDelay_Seconds = (int)(upDown_Messages_PreMessageDelay_Second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.PreMessageDelay_Seconds);
+            taskActionType.PostMessageDelay_Seconds = (int)(upDown_Messages_PostMessageDelay_Second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.PostMessageDelay_Seconds);
             taskActionType.RepeatMessage_Enable = toggle_Messages_Repeat.IsChecked;
-            taskActionType.RepeatMessage_RepeatCount = (int)(upDown_Messages_NumberOfRepeats.Value);
-            taskActionType.RepeatMessage_DelayBetweenRepeat_Seconds = (int)(upDown_Messages_DelayBetweenRepeats_second.Value);
+            taskActionType.RepeatMessage_RepeatCount = (int)(upDown_Messages_NumberOfRepeats.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.RepeatMessage_RepeatCount);
+            taskActionType.RepeatMessage_DelayBetweenRepeat_Seconds = (int)(upDown_Messages_DelayBetweenRepeats_second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.RepeatMessage_DelayBetweenRepeat_Seconds);
             taskActionType.CommandList = TaskList_TaskDetails_ReadView_Messages_GenerateAlmaCommands();
             taskActionType.Commands = SchedulerHelper.Helper_FormatCommandsForFirmware(taskActionType.CommandList);
 
@@ -221,8 +222,8 @@ namespace RallaRex.Scheduler
             {
                 // The ZONEMIX4 takes a bracketed pair of equal values, e.g. "set active out2 vol
                 // [-10,-10]"; other models take a single value, e.g. "set active out2 vol -10".
-                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active out{0} vol [{1},{2}]", index + 1, (float)upDown_AdjustVolume_OutVol.Value.Value, (float)upDown_AdjustVolume_OutVol.Value.Value));
-                else commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active out{0} vol {1}", index + 1, (float)upDown_AdjustVolume_OutVol.Value.Value));
+                if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active out{0} vol [{1},{2}]", index + 1, (float)(upDown_AdjustVolume_OutVol.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.OutVol), (float)(upDown_AdjustVolume_OutVol.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.OutVol)));
+                else commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active out{0} vol {1}", index + 1, (float)(upDown_AdjustVolume_OutVol.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.OutVol)));
             }
 
             CheckBox[] checkBox_MixOutXIn =
@@ -249,6 +250,19 @@ namespace RallaRex.Scheduler
                 upDown_AdjustVolume_MixOutXInMessage,
             };
 
+            // An empty up-down keeps the volume the selected task already holds.
+            float[] storedVol_MixOutXIn =
+            {
+                ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.MixIn1Vol,
+                ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.MixIn2Vol,
+                ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.MixIn3Vol,
+                ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.MixIn4Vol,
+                ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.MixIn5Vol,
+                ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.MixIn6Vol,
+                ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.MixInLocalVol,
+                ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_AdjustVolume.MixInMessageVol,
+            };
+
 
             for (int i = 0; i < checkBox_MixOutXIn.Length; i++)
             {
@@ -258,17 +272,17 @@ namespace RallaRex.Scheduler
                     // 10 plus the output number, so Local on output 3 becomes "mixout3in13".
                     if (i == checkBox_MixOutXIn.Length - 2) //GUI returns a Local selection as value 7, so translate this to 10 plus the output number.
                     {
-                        if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active mixout{0}in{1} vol [{2},{3}]", index + 1, 10 + (index + 1), (float)upDown_MixOutXIn[i].Value.Value, (float)upDown_MixOutXIn[i].Value.Value));
-                        else commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active mixout{0}in{1} vol {2}", index + 1, 10 + (index + 1), (float)upDown_MixOutXIn[i].Value.Value));
+                        if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active mixout{0}in{1} vol [{2},{3}]", index + 1, 10 + (index + 1), (float)(upDown_MixOutXIn[i].Value ?? storedVol_MixOutXIn[i]), (float)(upDown_MixOutXIn[i].Value ?? storedVol_MixOutXIn[i])));
+                        else commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active mixout{0}in{1} vol {2}", index + 1, 10 + (index + 1), (float)(upDown_MixOutXIn[i].Value ?? storedVol_MixOutXIn[i])));
                     }
                     else if (i == checkBox_MixOutXIn.Length - 1) //GUI returns a Message selection with value 8, so translate this to 9. 
                     {
-                        commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active mixout{0}in{1} vol {2}", index + 1, 9, (float)upDown_MixOutXIn[i].Value.Value));
+                        commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active mixout{0}in{1} vol {2}", index + 1, 9, (float)(upDown_MixOutXIn[i].Value ?? storedVol_MixOutXIn[i])));
                     }
                     else
                     {
-                        if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active mixout{0}in{1} vol [{2},{3}]", index + 1, i + 1, (float)upDown_MixOutXIn[i].Value.Value, (float)upDown_MixOutXIn[i].Value.Value));
-                        else commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active mixout{0}in{1} vol {2}", index + 1, i + 1, (float)upDown_MixOutXIn[i].Value.Value));
+                        if (((MainWindow)Application.Current.MainWindow).ZONEMIXMODEL == ZoneMixModelEnum.ZONEMIX4) commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active mixout{0}in{1} vol [{2},{3}]", index + 1, i + 1, (float)(upDown_MixOutXIn[i].Value ?? storedVol_MixOutXIn[i]), (float)(upDown_MixOutXIn[i].Value ?? storedVol_MixOutXIn[i])));
+                        else commandList.Add(string.Format(CultureInfo.InvariantCulture, "set active mixout{0}in{1} vol {2}", index + 1, i + 1, (float)(upDown_MixOutXIn[i].Value ?? storedVol_MixOutXIn[i])));
                     }
 
                 }
@@ -390,12 +404,12 @@ namespace RallaRex.Scheduler
             // zones agree only while both read the same button styles.
             string toneSelect = comboBox_ToneSelect.SelectedValue.ToString();
             string durationMode = toggle_Tones_Duration_Mode.IsChecked ? "full" : "custom";
-            int durationSec = (int)((upDown_Tones_Duration_Hour.Value * 60 * 60) + (upDown_Tones_Duration_Minute.Value * 60) + upDown_Tones_Duration_Second.Value);
-            preDelaySec = (int)(upDown_Tones_PreMessageDelay_Second.Value);
-            postDelaySec = (int)(upDown_Tones_PostMessageDelay_Second.Value);
+            int durationSec = (int)(((upDown_Tones_Duration_Hour.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.Duration_Seconds / 3600) * 60 * 60) + ((upDown_Tones_Duration_Minute.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.Duration_Seconds % 3600 / 60) * 60) + (upDown_Tones_Duration_Second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.Duration_Seconds % 60));
+            preDelaySec = (int)(upDown_Tones_PreMessageDelay_Second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.PreMessageDelay_Seconds);
+            postDelaySec = (int)(upDown_Tones_PostMessageDelay_Second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.PostMessageDelay_Seconds);
             repeatCheckbox = (bool)(toggle_Tones_Repeat.IsChecked);
-            numOfRepeats = (int)(upDown_Tones_NumberOfRepeats.Value);
-            delayBetweenRepeatsSec = (int)(upDown_Tones_DelayBetweenRepeats_second.Value);
+            numOfRepeats = (int)(upDown_Tones_NumberOfRepeats.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.RepeatMessage_RepeatCount);
+            delayBetweenRepeatsSec = (int)(upDown_Tones_DelayBetweenRepeats_second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.RepeatMessage_DelayBetweenRepeat_Seconds);
 
 
 
@@ -407,7 +421,7 @@ namespace RallaRex.Scheduler
 
             // In "full" mode no duration is sent. In custom mode each part is sent without
             // padding, e.g. 0 h 1 min 5 s gives " duration=0:1:5".
-            commandStr += durationMode == "full" ? "" : string.Format(" duration={0}:{1}:{2}", (int)upDown_Tones_Duration_Hour.Value, (int)upDown_Tones_Duration_Minute.Value, (int)upDown_Tones_Duration_Second.Value);
+            commandStr += durationMode == "full" ? "" : string.Format(" duration={0}:{1}:{2}", (int)(upDown_Tones_Duration_Hour.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.Duration_Seconds / 3600), (int)(upDown_Tones_Duration_Minute.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.Duration_Seconds % 3600 / 60), (int)(upDown_Tones_Duration_Second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Tones.Duration_Seconds % 60));
 
             commandStr += string.Format(" predelay={0}", preDelaySec);
             commandStr += string.Format(" postdelay={0}", postDelaySec);
