@@ -89,19 +89,19 @@ namespace RallaRex.Scheduler
             // The hour, minute and second values are folded into a total in seconds, for example 1
             // h 2 min 3 s gives 3600 + 120 + 3 = 3723. The command below sends the three fields
             // separately as H:M:S rather than using this total.
-            int durationHours = (int)(this.upDown_Messages_Duration_Hour.Value * 60 * 60);
-            int durationMinutes = (int)(this.upDown_Messages_Duration_Minute.Value * 60);
-            int durationSeconds = (int)(this.upDown_Messages_Duration_Second.Value);
+            int durationHours = (int)((this.upDown_Messages_Duration_Hour.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.Duration_Seconds / 3600) * 60 * 60);
+            int durationMinutes = (int)((this.upDown_Messages_Duration_Minute.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.Duration_Seconds % 3600 / 60) * 60);
+            int durationSeconds = (int)(this.upDown_Messages_Duration_Second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.Duration_Seconds % 60);
             int durationTotalSeconds = durationHours + durationMinutes + durationSeconds;
 
-            // The casts assume these up-down controls hold a value. A null Value on a nullable
-            // up-down would throw here.
-            int messagepredelay = (int)upDown_Messages_PreMessageDelay_Second.Value;
-            int messagepostdelay = (int)upDown_Messages_PostMessageDelay_Second.Value;
+            // An empty up-down keeps the value the selected task already holds, as the duration
+            // parts above do.
+            int messagepredelay = (int)(upDown_Messages_PreMessageDelay_Second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.PreMessageDelay_Seconds);
+            int messagepostdelay = (int)(upDown_Messages_PostMessageDelay_Second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.PostMessageDelay_Seconds);
 
             bool repeatMode = (bool)toggle_Messages_Repeat.IsChecked;
-            int repeatNumInt = (int)upDown_Messages_NumberOfRepeats.Value;
-            int repeatDelay = (int)upDown_Messages_DelayBetweenRepeats_second.Value;
+            int repeatNumInt = (int)(upDown_Messages_NumberOfRepeats.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.RepeatMessage_RepeatCount);
+            int repeatDelay = (int)(upDown_Messages_DelayBetweenRepeats_second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.RepeatMessage_DelayBetweenRepeat_Seconds);
 
             /// Select Play mode
             // Singe file play
@@ -128,7 +128,7 @@ namespace RallaRex.Scheduler
             // Optional Parameters
             cmd += durationModeFull == "full"
                     ? "" 
-                    : string.Format(" duration={0}:{1}:{2}", (int)upDown_Messages_Duration_Hour.Value, (int)upDown_Messages_Duration_Minute.Value, (int)upDown_Messages_Duration_Second.Value);
+                    : string.Format(" duration={0}:{1}:{2}", (int)(upDown_Messages_Duration_Hour.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.Duration_Seconds / 3600), (int)(upDown_Messages_Duration_Minute.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.Duration_Seconds % 3600 / 60), (int)(upDown_Messages_Duration_Second.Value ?? ((SchedulerRepo_Task)listView_TaskList.SelectedItem).Task_ActionType_Messages.Duration_Seconds % 60));
 
             // Predelay and postdelay are always sent, even when they are zero. Repeats are only
             // sent when repeat mode is on.
